@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Uses MonsterBase behaviour with no overrides.
+/// </summary>
+public class Amomongo : MonsterBase
+{
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class Charge : Shield {
+
+}
+
+
+
+
+/// <summary>
+/// Returns the damage plus 1.5 times itself, about 2.5 times in all. 10 becomes 25.
+/// </summary>
+public class ApolakiCharge : Charge {
+
+	public override float CheckBufferEffect (float dmg, MonsterBase mb)
+	{		
+		float finDmg = dmg + Mathf.RoundToInt(dmg * 1.5f);
+		return finDmg;
+	}
+}
+
+
+
+
+
+public class SantelmoCharge : Charge {
+	
+	public override float CheckBufferEffect (float dmg, MonsterBase mb)
+	{		
+		// 10 becomes 13.
+		float added = Mathf.RoundToInt(dmg * 0.3f);
+		float finDmg = dmg + added;
+		return finDmg;
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Uses the MonsterBase behaviour unchanged.
+/// </summary>
+public class Malandok : MonsterBase {
+
+}

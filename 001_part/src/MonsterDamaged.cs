@@ -1,0 +1,71 @@
+using UnityEngine;
+using RO;
+using System.Collections;
+
+/// <summary>
+/// Flashes the monster's sprite and texture from their current colour to "to" while shaking the
+/// camera, then releases itself.
+/// </summary>
+public class MonsterDamaged : Identity {
+
+	public UISprite spriteTarget;
+	public UITexture uiTexture;
+
+	public Color fr;
+	public Color to;
+	
+	public void PlayAnimation(GameObject go){
+		// Looks under the child "monster"; without it, fields set on an earlier use stay in place.
+		if(go.transform.Find("monster")!=null) {
+			spriteTarget = go.transform.Find("monster").GetComponentInChildren<UISprite>();
+			uiTexture = go.transform.Find("monster").GetComponentInChildren<UITexture>();
+		}
+		if(spriteTarget!=null) {
+			fr = spriteTarget.color;
+			// A looping 0.1 second tween, stopped only in OnDisable.
+			MyTcolor = UITweener.Begin<TweenColor>(spriteTarget.gameObject,.1f);
+			MyTcolor.method = UITweener.Method.EaseIn;
+			MyTcolor.style = UITweener.Style.Loop;
+			MyTcolor.from = fr;
+			MyTcolor.to = to;
+			// With both a sprite and a texture, two coroutines run and the object is released
+			// twice.
+			StartCoroutine(EffectDuration());
+		}
+		if(uiTexture!=null) {
+			fr = uiTexture.color;
+			MyTcolor = UITweener.Begin<TweenColor>(uiTexture.gameObject,.1f);
+			MyTcolor.method = UITweener.Method.EaseIn;
+			MyTcolor.style = UITweener.Style.Loop;
+			MyTcolor.from = fr;
+			MyTcolor.to = to;
+			StartCoroutine(EffectDuration());
+		}
+	}
+	
+	/// <summary>
+	/// Shakes the camera for 0.3 seconds, then hands this object back to the pool.
+	/// </summary>
+	public IEnumerator EffectDuration() {
+		Combat.Manager.cameraShake.BeginShake(true);
+		yield return new WaitForSeconds(0.3f);
+		Combat.Manager.cameraShake.BeginShake(false);
+		Resource.Manager.ReleaseObject(MyGO);
+	}
+	
+	/// <summary>
+	/// Runs when the object is released and restores the colour saved before the flash.
+	/// </summary>
+	public void OnDisable() {
+		if(spriteTarget!=null) {
+			// With both sprite and texture, MyTcolor holds only the last tween, so the first is
+			// never disabled here.
+			MyTcolor.enabled = false;
+			spriteTarget.color = fr;
+		}
+		if(uiTexture!=null) {
+			MyTcolor.enabled = false;
+			uiTexture.color = fr;
+		}
+	}
+}

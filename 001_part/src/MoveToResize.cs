@@ -1,0 +1,32 @@
+using UnityEngine;
+public class MoveToResize : AnimationModule
+{
+	TweenScale MyTscale;
+	Vector3 vec = new Vector3();
+
+	/// <summary>
+	/// Pings the X scale out by 10 units and back until stopped.
+	/// </summary>
+	public override void PlayAnimationModule (GameObject fr, GameObject to, string callback, float duration)
+	{
+		targetObj = fr;
+		MyTscale = UITweener.Begin<TweenScale>(fr,duration);
+		MyTscale.style = UITweener.Style.PingPong;
+		MyTscale.method = UITweener.Method.EaseInOut;
+		// Keeps the starting scale so stop can set it back exactly.
+		vec = fr.transform.localScale;
+		MyTscale.from = vec;
+		
+		MyTscale.to = new Vector3(vec.x+10f,vec.y,vec.z);
+
+	}
+	
+	public override void StopAnimationModule (string callback){
+		if(MyTscale!=null) {
+			// Reverses, makes it play once, then snaps to the stored scale.
+			MyTscale.Play(false);
+			MyTscale.style = UITweener.Style.Once;
+			targetObj.transform.localScale = vec;
+		}
+	}
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class StrModifier : SkillModifierBase
+{
+	private float temp;
+	
+	public override void PlayAnimation ()
+	{
+		// Saves the added amount so removal subtracts the same value even if STR changed in
+		// between. STR 80 with ModSTR 25 adds 20.
+		temp = target.STR * (skillModifier.ModSTR/100f);
+		target.STR += temp;
+	}
+	
+	public override void RemoveStatChanges ()
+	{
+		target.STR-= temp;
+		
+		base.RemoveStatChanges();
+	}
+}
