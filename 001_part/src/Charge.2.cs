@@ -1,12 +1,5 @@
 using UnityEngine;
 
-public class Charge : Shield {
-
-}
-
-
-
-
 /// <summary>
 /// Returns the damage plus 1.5 times itself, about 2.5 times in all. 10 becomes 25.
 /// </summary>

@@ -25,7 +25,7 @@ public class HeroCallController : Identity
             if (heroCallIsUsed != null)
                 heroCallIsUsed();
 
-            if (Combat.Manager.currentTurn == EngagementTurn.Player)
+            if (Combat.Manager.currentTurn == Affiliation.player)
                 StartCoroutine(RandomizeHero());
         }
     }

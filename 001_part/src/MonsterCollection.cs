@@ -183,11 +183,11 @@ public class MonsterCollection : MonoBehaviour
             monSheet[latestIndex].captureID = monSheet.Count;
             monSheet[latestIndex].currentLevel = 1;
 
-            monSheet[latestIndex].baseHealth = Monster.Manager.GetMonsterInfo(monstername, MonsterInfoType.baseHealth);
-            monSheet[latestIndex].baseStamina = Monster.Manager.GetMonsterInfo(monstername, MonsterInfoType.baseStamina);
-            monSheet[latestIndex].baseStr = Monster.Manager.GetMonsterInfo(monstername, MonsterInfoType.baseStrength);
-            monSheet[latestIndex].baseAgi = Monster.Manager.GetMonsterInfo(monstername, MonsterInfoType.baseAgility);
-            monSheet[latestIndex].baseCrit = Monster.Manager.GetMonsterInfo(monstername, MonsterInfoType.baseCrit);
+            monSheet[latestIndex].baseHealth = (float)Monster.Manager.GetMonsterInfo(monstername, MonsterInfoType.baseHealth);
+            monSheet[latestIndex].baseStamina = (float)Monster.Manager.GetMonsterInfo(monstername, MonsterInfoType.baseStamina);
+            monSheet[latestIndex].baseStr = (float)Monster.Manager.GetMonsterInfo(monstername, MonsterInfoType.baseStrength);
+            monSheet[latestIndex].baseAgi = (float)Monster.Manager.GetMonsterInfo(monstername, MonsterInfoType.baseAgility);
+            monSheet[latestIndex].baseCrit = (float)Monster.Manager.GetMonsterInfo(monstername, MonsterInfoType.baseCrit);
 
             monSheet[latestIndex].element = Monster.Manager.monSheet[index].element;
             monSheet[latestIndex].monsterSide = Monster.Manager.monSheet[index].monsterSide;

@@ -111,7 +111,7 @@ public class PartySelectionController : AdditionalLevelSelectPages
                 if (roster.Count <= MonsterCollection.Manager.monSheet.Count)
                 {
                     cs.monsterID = roster.Count - 1;
-                    cs.monsterName = Monster.Manager.GetMonsterInfo(MonsterCollection.Manager.monSheet[roster.Count - 1].name, MonsterInfoType.name);
+                    cs.monsterName = (string)Monster.Manager.GetMonsterInfo(MonsterCollection.Manager.monSheet[roster.Count - 1].name, MonsterInfoType.name);
                     cs.playerGivenName = MonsterCollection.Manager.monSheet[roster.Count - 1].playerGivenName;
                     cs.name = "monster_icon";
                     cs.GetComponent<UIDragPanelContentsEdited>().draggablePanel = MyGO.GetComponent<UIDraggablePanelEdited>();

@@ -1,0 +1,7 @@
+public enum CombatPhase {
+	SelectCaster,
+	SelectSkill,
+	SelectItem,
+	SelectTarget,
+	EndTurn
+}

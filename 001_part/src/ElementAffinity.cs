@@ -1,0 +1,7 @@
+public enum ElementAffinity {
+	none,
+	fire,
+	water,
+	wind,
+	earth
+}

@@ -1,0 +1,4 @@
+public enum FloatingTextDirection {
+	up,
+	down
+}

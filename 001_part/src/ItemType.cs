@@ -1,0 +1,6 @@
+public enum ItemType {
+	item,
+	equipment,
+	engkanto,
+	shop
+}

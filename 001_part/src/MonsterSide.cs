@@ -1,0 +1,6 @@
+public enum MonsterSide {
+	neutral,
+	good,
+	evil,
+	hybrid
+}

@@ -1,0 +1,7 @@
+public enum StatActivityType {
+	health,
+	stamina,
+	str,
+	agi,
+	exp
+}

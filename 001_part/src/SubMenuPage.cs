@@ -1,0 +1,5 @@
+public enum SubMenuPage {
+	luzon,
+	visayas,
+	mindanao
+}

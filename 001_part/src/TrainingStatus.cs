@@ -1,0 +1,5 @@
+public enum TrainingStatus {
+	none,
+	ongoing,
+	complete
+}
