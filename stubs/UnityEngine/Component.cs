@@ -75,8 +75,7 @@ namespace UnityEngine
 			{
 				if (isEnabled == value) return;
 				isEnabled = value;
-				if (this is MonoBehaviour mb && gameObject != null && gameObject.activeInHierarchy && mb.awoken)
-					Player.Call(mb, value ? "OnEnable" : "OnDisable");
+				if (this is MonoBehaviour && gameObject != null) Player.Sync(gameObject);
 			}
 		}
 

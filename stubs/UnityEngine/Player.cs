@@ -24,6 +24,18 @@ namespace UnityEngine
 
 		public static bool QuitRequested { get; internal set; }
 
+		static bool loading;
+
+		/// <summary>While the host builds a scene, objects get their fields before any Awake runs, as
+		/// when Unity loads a scene; EndScene then wakes everything that is active.</summary>
+		public static void BeginScene() { loading = true; }
+
+		public static void EndScene()
+		{
+			loading = false;
+			foreach (GameObject root in Roots()) Sync(root);
+		}
+
 		internal static void Register(GameObject go) { objects.Add(go); }
 
 		internal static void Register(MonoBehaviour mb) { behaviours.Add(mb); }
@@ -65,6 +77,7 @@ namespace UnityEngine
 		/// <summary>Delivers Awake, OnEnable and OnDisable to the scripts under go whose state changed.</summary>
 		internal static void Sync(GameObject go)
 		{
+			if (loading) return;
 			foreach (Transform t in go.transform.Subtree().ToList())
 			{
 				GameObject g = t.gameObject;
@@ -200,7 +213,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject root in objects.Where(g => g.transform.parent == null).ToList()) DestroyNow(root);
 			objects.Clear(); behaviours.Clear(); live.Clear(); pendingDestroy.Clear();
-			pendingLevel = null; QuitRequested = false; SceneLoader = null; Levels = new List<string>();
+			pendingLevel = null; QuitRequested = false; loading = false; SceneLoader = null; Levels = new List<string>();
 			Time.Reset(); Input.EndFrame(); Resources.Clear(); PlayerPrefs.Reload(); Random.seed = 0;
 			foreach (Assembly a in assemblies)
 				foreach (Type t in a.GetTypes().Where(t => !t.ContainsGenericParameters && t.Namespace != "UnityEngine"))

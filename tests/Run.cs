@@ -1,0 +1,36 @@
+// Tests drive the game through the scene the example builds. The engine's state is static, so
+// tests run one at a time.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>A run of the game on a prefs folder of its own; Next starts a later run on the same folder.</summary>
+public sealed class Run
+{
+	public readonly string Prefs;
+	public readonly StringWriter Output = new StringWriter();
+	public Host Host { get; private set; }
+
+	public Run(string prefs = null)
+	{
+		Prefs = prefs ?? Path.Combine(Path.GetTempPath(), "engkanto-test-" + Guid.NewGuid().ToString("N"));
+		Host = new Host(Prefs, Output);
+	}
+
+	public Run Next() { return new Run(Prefs); }
+
+	/// <summary>Past the loading bar and the start button, on the page the start opens.</summary>
+	public Run Started()
+	{
+		Host.Wait(2);
+		Host.Click("Menu/StartPage/Start");
+		return this;
+	}
+
+	public MenuPage Page { get { return Menu.Manager.currPage; } }
+
+	public void NoErrors() { Assert.Empty(UnityEngine.Debug.Errors); }
+}
