@@ -1,40 +1,72 @@
 // The inspector data of the run: creatures, skills, items, missions, texts, sound tracks and the
-// pool's prefabs, with plain numbers. Each area adds what its runs use.
+// pool's prefabs, with plain numbers. Each area adds what its runs use in its own file
+// (Data.*.cs), through its own hook below.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using static SceneKit;
 
+public class Sheets
+{
+	public readonly List<ResourceData> Pool = new List<ResourceData>();
+	public readonly List<MonsterSheet> Monsters = new List<MonsterSheet>();
+	public readonly List<SkillSheet> Skills = new List<SkillSheet>();
+	public readonly List<ItemSheet> Items = new List<ItemSheet>();
+	public readonly List<MissionSheet> Luzon = new List<MissionSheet>();
+	public readonly List<MissionSheet> Visayas = new List<MissionSheet>();
+	public readonly List<MissionSheet> Mindanao = new List<MissionSheet>();
+	public readonly List<string> Texts = new List<string> { "Fonts = Ampersand" };
+	public readonly List<Soundtracks> Tracks = new List<Soundtracks>();
+
+	/// <summary>A pool entry whose prefab is a blank object carrying T (set up by setup), registered
+	/// under "Pool/" + name. An entry already there is kept.</summary>
+	public void Pooled<T>(string name, int count = 1, System.Action<T> setup = null) where T : Component
+	{
+		if (Pool.Any(p => p.resourceName == name)) return;
+		Prefab<T>("Pool/" + name, setup);
+		Pool.Add(new ResourceData(name) { resourcePath = "Pool/", resourceCount = count });
+	}
+
+	public void Monster(MonsterSheet row) { if (!Monsters.Any(m => m.name == row.name)) Monsters.Add(row); }
+
+	public void Skill(SkillSheet row) { if (!Skills.Any(s => s.name == row.name)) Skills.Add(row); }
+
+	public void Item(ItemSheet row) { if (!Items.Any(i => i.itemName == row.itemName)) Items.Add(row); }
+
+	public void Text(string key, string value) { Texts.Add(key + " = " + value); }
+
+	public void Track(string name, TrackType type, float seconds, bool loop = false)
+	{
+		if (Tracks.Any(t => t.trackName == name)) return;
+		Tracks.Add(new Soundtracks { trackName = name, trackType = type, isLoop = loop, audioClip = AudioClip.Create(name, (int)(44100 * seconds), 1, 44100, false) });
+	}
+}
+
 public static partial class Data
 {
-	/// <summary>The pool's entries; each prefab is registered under the entry's path and name.</summary>
-	public static List<ResourceData> Pool()
+	public static Sheets Build()
 	{
-		var pool = new List<ResourceData>();
-		Prefab<AudioSource>("Pool/track", a => a.gameObject.AddComponent<TrackListener>());
-		pool.Add(new ResourceData("track") { resourcePath = "Pool/", resourceCount = 2 });
-		PoolEntries(pool);
-		return pool;
+		var s = new Sheets();
+		s.Pooled<AudioSource>("track", 2, a => a.gameObject.AddComponent<TrackListener>());
+		for (int i = 1; i <= 14; i++) s.Text("IntroText" + i, "Intro page " + i);
+		foreach (string bgm in new[] { "MainMenuBGM", "BattleBGM", "Victory", "Defeat" }) s.Track(bgm, TrackType.BGM, 60f, true);
+		Battle(s);
+		Skills(s);
+		Items(s);
+		Menus(s);
+		Shop(s);
+		Gallery(s);
+		Story(s);
+		return s;
 	}
 
-	static partial void PoolEntries(List<ResourceData> pool);
-
-	public static List<MonsterSheet> Monsters()
-	{
-		var sheet = new List<MonsterSheet>();
-		MonsterRows(sheet);
-		return sheet;
-	}
-
-	static partial void MonsterRows(List<MonsterSheet> sheet);
-
-	public static List<ItemSheet> Items()
-	{
-		var sheet = new List<ItemSheet>();
-		ItemRows(sheet);
-		return sheet;
-	}
-
-	static partial void ItemRows(List<ItemSheet> sheet);
+	static partial void Battle(Sheets s);
+	static partial void Skills(Sheets s);
+	static partial void Items(Sheets s);
+	static partial void Menus(Sheets s);
+	static partial void Shop(Sheets s);
+	static partial void Gallery(Sheets s);
+	static partial void Story(Sheets s);
 
 	public static List<InAppProduct> Products()
 	{
@@ -44,26 +76,4 @@ public static partial class Data
 			new InAppProduct { productId = "folkstones_large", FolkstonesPurchaseDisplay = "$9.99", FolkstonesValue = 1300 },
 		};
 	}
-
-	/// <summary>The text table of the run's one language: "key = value" lines.</summary>
-	public static TextAsset Texts()
-	{
-		var lines = new List<string> { "Fonts = Ampersand" };
-		for (int i = 1; i <= 14; i++) lines.Add("IntroText" + i + " = Intro page " + i);
-		TextRows(lines);
-		return new TextAsset { name = "English", text = string.Join("\n", lines) };
-	}
-
-	static partial void TextRows(List<string> lines);
-
-	public static List<Soundtracks> Soundtracks()
-	{
-		var tracks = new List<Soundtracks>();
-		foreach (string bgm in new[] { "MainMenuBGM", "BattleBGM", "Victory", "Defeat" })
-			tracks.Add(new Soundtracks { trackName = bgm, trackType = TrackType.BGM, isLoop = true, audioClip = AudioClip.Create(bgm, 44100 * 60, 1, 44100, false) });
-		TrackRows(tracks);
-		return tracks;
-	}
-
-	static partial void TrackRows(List<Soundtracks> tracks);
 }

@@ -17,19 +17,33 @@ public static partial class MainGame
 		bool first = !before.Any(r => r.GetComponent<Game>() != null);
 		if (first)
 		{
+			Sheets = Data.Build();
 			BuildManagers();
 			BuildMenu();
-			BuildAreas();
+			BuildMissions();
+			BuildShop();
+			BuildProfile();
+			BuildGallery();
+			BuildStory();
+			BuildSettings();
 		}
-		BuildBattleSide();
+		BuildBattle();
 		foreach (GameObject root in Player.Roots().Except(before)) Fill(root);
 		Player.EndScene();
 	}
 
-	static partial void BuildAreas();
+	// Each area of the menu side (kept), in its own file MainGame.*.cs.
+	static partial void BuildMissions();
+	static partial void BuildShop();
+	static partial void BuildProfile();
+	static partial void BuildGallery();
+	static partial void BuildStory();
+	static partial void BuildSettings();
 
-	static partial void BuildBattleSide();
+	// The battle side: built on every load of the scene.
+	static partial void BuildBattle();
 
+	public static Sheets Sheets;
 	public static GameObject GameManager, MenuRoot;
 	public static Menu MenuManager;
 
@@ -40,22 +54,22 @@ public static partial class MainGame
 		GameManager.AddComponent<Game>();
 		Obj<SaveData>("SaveDataManager", null);
 		Obj<TimerMonitor>("TimerMonitorManager", null);
-		Obj<Resource>("ResourceManager", null).resourceData = Data.Pool();
-		Obj<Monster>("MonsterManager", null).monSheet = Data.Monsters();
+		Obj<Resource>("ResourceManager", null).resourceData = Sheets.Pool;
+		Obj<Monster>("MonsterManager", null).monSheet = Sheets.Monsters;
 		Obj<MonsterCollection>("MonsterCollectionManager", null);
-		Obj<Item>("ItemManager", null).itemSheet = Data.Items();
+		Obj<Item>("ItemManager", null).itemSheet = Sheets.Items;
 		Obj<Equipment>("EquipmentManager", null);
 		Obj<IAP>("IAPManager", null).inAppProducts = Data.Products();
 		Obj<Elements>("ElementsManager", null);
 		Obj<FacebookSocial>("FacebookManager", null);
 		var language = Obj("LanguageManager");
-		language.AddComponent<Localization>().languages = new[] { Data.Texts() };
+		language.AddComponent<Localization>().languages = new[] { new TextAsset { name = "English", text = string.Join("\n", Sheets.Texts) } };
 		language.AddComponent<Language>();
 		Resources.Add("Fonts/Ampersand", Obj<UIFont>("Ampersand", null).gameObject);
 		Resources.Add("Fonts/HighTower", Obj<UIFont>("HighTower", null).gameObject);
 		var audio = Obj<Audio>("AudioManager", null);
 		audio.gameObject.AddComponent<AudioListener>();
-		audio.Soundtracks = Data.Soundtracks();
+		audio.Soundtracks = Sheets.Tracks;
 	}
 
 	/// <summary>The menu manager with its UI root and the pages of the start.</summary>
