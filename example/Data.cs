@@ -50,6 +50,9 @@ public static partial class Data
 		s.Pooled<AudioSource>("track", 2, a => a.gameObject.AddComponent<TrackListener>());
 		for (int i = 1; i <= 14; i++) s.Text("IntroText" + i, "Intro page " + i);
 		foreach (string bgm in new[] { "MainMenuBGM", "BattleBGM", "Victory", "Defeat" }) s.Track(bgm, TrackType.BGM, 60f, true);
+		Missions(s.Luzon, "luzon", "2,0,0,0,0,0,4,0,0,4,4,0,4,4,0,4,0,4,0,4,0,0,4,4,0,4,4,0,4,0,4,0,4,0,4,8,4,4,4,4");
+		Missions(s.Visayas, "visayas", "2,4,0,4,0,4,0,4,4,0,4,4,0,4,4,0,0,0,0,0,4,0,4,0,4,4,0,4,0,4,0,0,4,4,0,4,4,0,4,8");
+		Missions(s.Mindanao, "mindanao", "2,4,4,0,4,0,4,4,0,4,0,4,0,4,0,4,0,4,0,0,4,0,4,0,4,4,0,4,0,4,4,0,0,4,0,4,0,4,0,8");
 		Battle(s);
 		Skills(s);
 		Items(s);
@@ -58,6 +61,39 @@ public static partial class Data
 		Gallery(s);
 		Story(s);
 		return s;
+	}
+
+	/// <summary>The creatures of the run: the starters, the tutorials' creatures and a few enemies.
+	/// Their sheets and skills are the battle's data.</summary>
+	public static readonly string[] Creatures = { "kapre", "tikbalang", "sirena", "santelmo", "aswang", "anitun", "duwende", "manananggal" };
+
+	static readonly string[] Enemies = { "aswang", "duwende", "manananggal", "tikbalang" };
+
+	/// <summary>A region's missions, one for each status of the region's default progress: the
+	/// pins are named region + number ("luzon1"). Main missions form groups 1, 2, 3...; a side
+	/// mission opens with the main mission before it, the boss after the last main mission.</summary>
+	static void Missions(List<MissionSheet> list, string region, string progress)
+	{
+		int mains = 0;
+		string[] codes = progress.Split(',');
+		for (int i = 0; i < codes.Length; i++)
+		{
+			var status = (StageStatus)int.Parse(codes[i]);
+			if (status < StageStatus.sidelocked) mains++;
+			int n = list.Count;
+			list.Add(new MissionSheet {
+				missionTitle = region + (i + 1),
+				groupUnlocked = status >= StageStatus.bosslocked ? mains + 1 : Mathf.Max(1, mains),
+				status = status,
+				goldReward = 50 + 10 * i,
+				expReward = 40 + 10 * i,
+				description = region + (i + 1) + "_desc",
+				background = "Forest",
+				aiDifficulty = 1f,
+				enemyParty = new EnemyPartyList { middle = Enemies[n % Enemies.Length], bottom = i % 3 == 2 ? Enemies[(n + 1) % Enemies.Length] : "", top = "", middleLevel = 1 + i / 4, bottomLevel = 1 + i / 4 },
+				guestParty = new GuestPartyList { middle = "", bottom = "", top = "" },
+			});
+		}
 	}
 
 	static partial void Battle(Sheets s);

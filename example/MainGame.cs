@@ -45,6 +45,7 @@ public static partial class MainGame
 
 	public static Sheets Sheets;
 	public static GameObject GameManager, MenuRoot;
+	public static Mission MissionManager => Object.FindObjectOfType(typeof(Mission)) as Mission;
 	public static Menu MenuManager;
 
 	/// <summary>The managers that live through the whole run.</summary>
@@ -67,6 +68,15 @@ public static partial class MainGame
 		language.AddComponent<Language>();
 		Resources.Add("Fonts/Ampersand", Obj<UIFont>("Ampersand", null).gameObject);
 		Resources.Add("Fonts/HighTower", Obj<UIFont>("HighTower", null).gameObject);
+		Obj<DeathMonitorController>("DeathMonitor", GameManager);
+		var mission = Obj("MissionManager");
+		mission.AddComponent<UIRoot>();
+		var missions = mission.AddComponent<Mission>();
+		missions.gameMap = GameMap.missionMap;
+		missions.luzonSheet = Sheets.Luzon.ToArray();
+		missions.visayasSheet = Sheets.Visayas.ToArray();
+		missions.mindanaoSheet = Sheets.Mindanao.ToArray();
+		missions.missionSheet = missions.luzonSheet;
 		var audio = Obj<Audio>("AudioManager", null);
 		audio.gameObject.AddComponent<AudioListener>();
 		audio.Soundtracks = Sheets.Tracks;
