@@ -40,8 +40,10 @@ public static partial class MainGame
 	static partial void BuildStory();
 	static partial void BuildSettings();
 
-	// The battle side: built on every load of the scene.
+	// The battle side: built on every load of the scene. BuildBattle calls BuildTutorials with the
+	// battle's dialogue UI, under which the tutorial menus go.
 	static partial void BuildBattle();
+	static partial void BuildTutorials(GameObject dialogueUi);
 
 	public static Sheets Sheets;
 	public static GameObject GameManager, MenuRoot;
