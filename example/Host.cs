@@ -107,7 +107,7 @@ public class Host
 	}
 
 	/// <summary>The text of the active labels and the names of the active sprites under path (the
-	/// whole scene without one), a line each.</summary>
+	/// whole scene without one), a line each; also sliders, scroll bars and the sounds playing.</summary>
 	public string Show(string path = null)
 	{
 		var text = new StringBuilder();
@@ -115,6 +115,12 @@ public class Host
 		foreach (GameObject root in roots)
 			foreach (UISlider slider in root.GetComponentsInChildren<UISlider>())
 				text.AppendLine(PathOf(slider.transform) + ": " + slider.sliderValue.ToString("0.00", CultureInfo.InvariantCulture));
+		foreach (GameObject root in roots)
+			foreach (UIScrollBar bar in root.GetComponentsInChildren<UIScrollBar>())
+				text.AppendLine(PathOf(bar.transform) + ": scroll " + bar.scrollValue.ToString("0.00", CultureInfo.InvariantCulture));
+		foreach (GameObject root in roots)
+			foreach (AudioSource source in root.GetComponentsInChildren<AudioSource>())
+				if (source.isPlaying) text.AppendLine(PathOf(source.transform) + ": playing " + source.clip.name + " at " + source.volume.ToString("0.00", CultureInfo.InvariantCulture));
 		foreach (GameObject root in roots)
 			foreach (UIWidget w in root.GetComponentsInChildren<UIWidget>())
 			{

@@ -56,8 +56,6 @@ public class SettingsController : AddMenuController
 
         selectionLock = true;
 
-        // This checks backButton but assigns backButton2, and both the check and the field come
-        // from the base class.
         if (backButton != null)
         {
             Menu.Manager.currentBackButton = backButton;
@@ -102,7 +100,7 @@ public class SettingsController : AddMenuController
 
         selectionLock = true;
 
-        if (backButton != null)
+        if (backButton2 != null)
         {
             Menu.Manager.currentBackButton = backButton2;
         }
