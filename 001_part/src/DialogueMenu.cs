@@ -32,6 +32,12 @@ public class DialogueMenu : Identity {
 	public static void TriggerDialogue(int sequence, string methodName){
 		DialogueMenu menu = menus.Find(m => m.sequenceIndex == sequence && m.dialogueTrigger == Mission.Manager.dialogueTrigger);
 		if(menu != null){
+			// The menu of the step before stays on show until the next one launches.
+			foreach(DialogueMenu other in menus.ToArray()){
+				if(other != menu){
+					other.HideDialogueUI();
+				}
+			}
 			menu.LaunchDialogueUI();
 		}else{
 			Dialogue.Manager.ActivityFinished();
