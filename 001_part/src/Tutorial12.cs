@@ -109,6 +109,7 @@ public class Tutorial12 : Tutorial
 	
 	public void TweenFadeCallback()
 	{
+		SaveData.Manager.SaveTutorial(1);
 		Combat.Manager.EndGame();
 	}
 	public void SkipTutorial()

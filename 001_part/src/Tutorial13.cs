@@ -196,6 +196,7 @@ public class Tutorial13 : Tutorial
 	
 	public void TweenFadeCallback()
 	{
+		SaveData.Manager.SaveTutorial(2);
 		Combat.Manager.EndGame();
 	}
 	

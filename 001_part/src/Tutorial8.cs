@@ -98,6 +98,7 @@ public class Tutorial8 : Tutorial
 	
 	public void TweenFadeCallback()
 	{
+		SaveData.Manager.SaveTutorial(0);
 		Combat.Manager.EndGame();
 	}
 
