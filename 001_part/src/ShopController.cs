@@ -18,6 +18,8 @@ public class ShopController : AddMenuController {
 	public GameObject[] tweenTargets;
 	
 	public UILabel playerGold;
+	public PurchaseItemInfo itemInfo;
+	public PurchaseEngkantoInfo engkantoInfo;
 	
 	private string itemName;
 	private int itemPrice;
@@ -239,18 +241,18 @@ public class ShopController : AddMenuController {
 		itemPrice = price;
 	}
 	
-	/// <summary>
-	/// These overloads store only the name, so the price checked by the Continue methods stays
-	/// whatever the three-argument overload set last, or zero.
-	/// </summary>
 	public void SelectedItemPurchase(string name, string dName, int price, int qty, int lim)
 	{
 		itemName = name;
+		itemPrice = price;
+		itemInfo.SelectedItemPurchase(name, dName, price, qty, lim);
 	}
 	
 	public void SelectedEngkantoPurchase(string name, string dName, int price, int qty)
 	{
 		itemName = name;
+		itemPrice = price;
+		engkantoInfo.SelectedEngkantoPurchase(name, dName, price, qty);
 	}
 	
 	public void ContinueItemPurchase()
@@ -266,7 +268,6 @@ public class ShopController : AddMenuController {
 				if(updateItemQty != null)
 					updateItemQty(itemName, invt[0], invt[1]);
 
-				Game.Manager.PlayerGold -= itemPrice;	
 				playerGold.text = Game.Manager.PlayerGold + string.Empty;
 
 				// Runs after the gold is deducted and the label updated.
@@ -285,7 +286,6 @@ public class ShopController : AddMenuController {
 			{
 				// A creature purchase also adds the creature to the collection, after gold is
 				// taken.
-				Game.Manager.PlayerGold -= itemPrice;	
 				playerGold.text = Game.Manager.PlayerGold + string.Empty;
 				MonsterCollection.Manager.CaptureToCollection(itemName);
 			}
