@@ -16,13 +16,13 @@ public static partial class Data
 		Row(s, 6, "item_captureScroll", "Capture Scroll", ItemType.item, 1, 3, 100, TargetType.single, SkillType.damage);
 		Row(s, 10, "equip_amulet", "Anting-anting", ItemType.equipment, 0, 1, 80, TargetType.self, SkillType.heal, hp: 50);
 		Row(s, 11, "equip_kampilan", "Kampilan", ItemType.equipment, 0, 1, 150, TargetType.self, SkillType.damage, str: 8);
-		Row(s, 20, "sirena", "Sirena", ItemType.engkanto, 0, 1, 200, TargetType.self, SkillType.heal);
-		Row(s, 21, "santelmo", "Santelmo", ItemType.engkanto, 0, 1, 250, TargetType.self, SkillType.damage);
+		Row(s, 20, "santelmo", "Santelmo", ItemType.engkanto, 0, 1, 250, TargetType.self, SkillType.damage);
+		Row(s, 21, "sirena", "Sirena", ItemType.engkanto, 0, 1, 200, TargetType.self, SkillType.heal);
 		s.Items.Sort();
 
 		// The creatures on sale need their monster sheet (the battle's rows come first and are kept).
 		s.Monster(new MonsterSheet { name = "sirena", element = ElementAffinity.water, baseHealth = 320, baseStamina = 240, baseStr = 18, baseAgi = 22, skillList = new[] { "Heal", "Slow", "LucentLight", "ElementalShot" } });
-		s.Monster(new MonsterSheet { name = "santelmo", element = ElementAffinity.fire, baseHealth = 260, baseStamina = 300, baseStr = 24, baseAgi = 30, skillList = new[] { "FireSlash", "Burn", "HolyFire", "HellFire" } });
+		s.Monster(new MonsterSheet { name = "santelmo", element = ElementAffinity.fire, baseHealth = 260, baseStamina = 300, baseStr = 24.5f, baseAgi = 30, skillList = new[] { "FireSlash", "Burn", "HolyFire", "HellFire" } });
 
 		s.Text("Folkstones1", "Pouch of Folkstones");
 		s.Text("Folkstones2", "Sack of Folkstones");

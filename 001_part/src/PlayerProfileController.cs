@@ -41,6 +41,7 @@ public class PlayerProfileController : AddMenuController
     
     public override void MenuPageMatch ()
     {
+        base.MenuPageMatch();
         PopulateRoster();
     }
     #endregion

@@ -104,10 +104,10 @@ public class SaveData : MonoBehaviour
                 ms.playerGivenName = details[2];
                 ms.currentLevel = System.Convert.ToInt32(details[3]);
                 ms.currentXP = System.Convert.ToInt32(details[4]);
-                ms.baseHealth = System.Convert.ToInt32(details[5]);
-                ms.baseStamina = System.Convert.ToInt32(details[6]);
-                ms.baseStr = System.Convert.ToInt32(details[7]);
-                ms.baseAgi = System.Convert.ToInt32(details[8]);
+                ms.baseHealth = System.Convert.ToSingle(details[5]);
+                ms.baseStamina = System.Convert.ToSingle(details[6]);
+                ms.baseStr = System.Convert.ToSingle(details[7]);
+                ms.baseAgi = System.Convert.ToSingle(details[8]);
                 ms.currentTP = System.Convert.ToInt32(details[9]);
                 ms.hpspLevel = System.Convert.ToInt32(details[10]);
                 ms.strLevel = System.Convert.ToInt32(details[11]);
