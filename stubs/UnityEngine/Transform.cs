@@ -39,6 +39,8 @@ namespace UnityEngine
 
 		internal void AttachTo(Transform p)
 		{
+			// As in Unity, the same parent again keeps the child's place among its siblings.
+			if (p == parentTransform && p != null) return;
 			if (parentTransform != null) parentTransform.children.Remove(this);
 			parentTransform = p;
 			if (p != null) p.children.Add(this);
