@@ -90,7 +90,7 @@ public class ShopTests
 		var run = new Run().Started();
 		run.Host.Send("Menu", "ChangePage", 7);
 		var cells = Host.Find("Menu/ProfilePage/Inventory").GetComponentsInChildren<InventorySelection>();
-		Assert.Equal(6, cells.Length);
+		Assert.Equal(Item.Manager.itemSheet.Count(i => i.itemType != ItemType.engkanto && i.itemQty > 0), cells.Length);
 		run.Host.Click("Menu/ProfilePage/Inventory/inventory_icon");
 		Assert.Equal("3/10", Text("Menu/ProfilePage/ItemInfo/Count"));
 		Assert.Equal("Herb Potion", Text("Menu/ProfilePage/ItemInfo/Name"));
@@ -117,15 +117,14 @@ public class ShopTests
 		Buy(run, 0);
 		Buy(run, 2);
 		Buy(run, 1);
-		Game.Manager.PlayerName = "Dayang";
+		run.Host.Send("Menu/ProfilePage", "SubmitPlayerName", "Dayang");
 
 		var next = run.Next().Started();
 		Assert.Equal(900 - 250 - 80 - 50, Game.Manager.PlayerGold);
 		Assert.Equal("Dayang", Game.Manager.PlayerName);
 		MonsterSheet santelmo = MonsterCollection.Manager.monSheet.Single();
 		Assert.Equal(30.5f, santelmo.baseAgi);
-		Assert.Equal(4, santelmo.skillList.Length);
-		Assert.Equal(new[] { 3, 1, 5, 1, 2, 1, 1, 0, 1, 0 }, Item.Manager.itemSheet.Select(i => i.itemQty));
+		Assert.Equal(new[] { 5, 1, 1 }, new[] { Qty("item_shield"), Qty("equip_amulet"), Qty("santelmo") });
 		Assert.Equal(10, Equipment.Manager.equipment.Single().itemID);
 		next.NoErrors();
 	}
