@@ -62,6 +62,7 @@ public class Game : MonoBehaviour {
 		Item.Manager.LoadItems();
 		TimerMonitor.Manager.LoadGameTime();
 		SaveData.Manager.LoadTrainingProgress();
+		SaveData.Manager.LoadDeadEngkantoProgress();
 		isReady = true;
 	}
 

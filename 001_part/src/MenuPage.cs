@@ -9,5 +9,6 @@ public enum MenuPage {
 	shop = 6,
 	profile = 7,
 	settings = 8,
+	starter = 9,
 	intro = 10
 }

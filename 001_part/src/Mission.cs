@@ -161,8 +161,6 @@ public class Mission : MonoBehaviour
 		{		
 			missionSheet[i].status = (StageStatus)regionProgress[i];
 		}
-		
-		SaveData.Manager.LoadDeadEngkantoProgress();
 	}
 	
 	//CHANGES THE MISSION STATUS THEN SAVES

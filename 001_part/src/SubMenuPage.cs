@@ -1,5 +1,6 @@
 public enum SubMenuPage {
 	luzon,
 	visayas,
-	mindanao
+	mindanao,
+	menu
 }

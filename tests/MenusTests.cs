@@ -1,0 +1,161 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MenusTests
+{
+	/// <summary>A run on the main page: a first start (through the intro) and a later one.</summary>
+	static Run OnMain(Action<Run> beforeSecondStart = null)
+	{
+		var first = new Run().Started();
+		beforeSecondStart?.Invoke(first);
+		var run = first.Next().Started();
+		run.Host.Wait(1);
+		return run;
+	}
+
+	static void Seed(string region, int pin, StageStatus status)
+	{
+		int[] progress = SaveData.Manager.LoadRegionProgress(region);
+		progress[pin - 1] = (int)status;
+		SecurePrefs.SetString(region + "_progress", string.Join(",", progress));
+	}
+
+	static string Sprite(string path) { return Host.Find(path).GetComponent<UISprite>().spriteName; }
+
+	[Fact]
+	public void MainOptionsOpenTheirPagesAndTheBarWaitsForTheTutorials()
+	{
+		var run = OnMain();
+		foreach (var (option, page) in new[] { ("Story", MenuPage.story), ("Shop", MenuPage.shop), ("Settings", MenuPage.settings) })
+		{
+			run.Host.Click("Menu/MainPage/Options/" + option);
+			run.Host.Wait(1.5f);
+			Assert.Equal(page, run.Page);
+			run.Host.Click("Menu/MenuBar/Main");
+			run.Host.Wait(1.5f);
+			Assert.Equal(MenuPage.main, run.Page);
+		}
+		run.Host.Click("Menu/MenuBar/Gallery");
+		run.Host.Wait(0.5f);
+		Assert.Equal(MenuPage.main, run.Page);
+		SaveData.Manager.SaveTutorial(2);
+		run.Host.Click("Menu/MenuBar/Gallery");
+		run.Host.Wait(0.5f);
+		Assert.Equal(MenuPage.gallery, run.Page);
+		run.NoErrors();
+	}
+
+	[Fact]
+	public void TheChosenStarterJoinsTheCollectionAndIsKept()
+	{
+		var run = OnMain();
+		run.Host.Click("Menu/MenuBar/Starter");
+		run.Host.Wait(1);
+		Assert.Equal(MenuPage.starter, run.Page);
+		run.Host.Click("Menu/StarterPage/Panel/Sirena");
+		Assert.Equal("Health:  90", Host.Find("Menu/StarterPage/engkantoHp").GetComponent<UILabel>().text);
+		run.Host.Click("Menu/StarterPage/Panel/Accept");
+		run.Host.Wait(1);
+		Assert.Equal(MenuPage.main, run.Page);
+		run.NoErrors();
+		run.Next().Started();
+		Assert.Equal(new[] { "sirena" }, MonsterCollection.Manager.monSheet.Select(m => m.name));
+	}
+
+	[Fact]
+	public void ArcsOpenUpToTheSavedProgressAndPinsShowTheSavedStatuses()
+	{
+		var run = OnMain(_ => { Seed("luzon", 1, StageStatus.maincompleted); Seed("luzon", 2, StageStatus.maincurrent); });
+		run.Host.Click("Menu/MainPage/Options/Story");
+		run.Host.Wait(1.5f);
+		run.Host.Click("Menu/StoryPage/Panel/Visayas");
+		Assert.Equal(GameMap.menu, Game.Manager.gameMap);
+		run.Host.Click("Menu/StoryPage/Panel/Luzon");
+		Assert.Equal(GameMap.missionMap, Game.Manager.gameMap);
+		Assert.Equal(new[] { "pin-done", "pin-current", "pin-locked" }, new[] { 1, 2, 3 }.Select(i => Sprite("MissionManager/Maps/Luzon/" + i)));
+		Assert.False(Host.Find("MissionManager/Maps/Visayas").activeSelf);
+		run.Host.Key(KeyCode.Escape);
+		Assert.Equal(GameMap.menu, Game.Manager.gameMap);
+		Assert.True(Host.Find("Menu/MenuBar").activeInHierarchy);
+		run.NoErrors();
+	}
+
+	[Fact]
+	public void APinFillsThePopupAndCloseReturnsToTheMap()
+	{
+		var run = OnMain();
+		run.Host.Click("Menu/MainPage/Options/Story");
+		run.Host.Wait(1.5f);
+		run.Host.Click("Menu/StoryPage/Panel/Luzon");
+		run.Host.Click("MissionManager/Maps/Luzon/2");
+		Assert.Equal("", Host.Find("MissionManager/MissionPopup/missionTitle").GetComponent<UILabel>().text);
+		run.Host.Click("MissionManager/Maps/Luzon/1");
+		Assert.Equal("Luzon 1 | Defeat the aswang. | 50 folkstones | 40 exp", string.Join(" | ", new[] { "missionTitle", "missionDescription", "folkstonesReward", "expReward" }.Select(l => Host.Find("MissionManager/MissionPopup/" + l).GetComponent<UILabel>().text)));
+		run.Host.Wait(0.5f);
+		run.Host.Key(KeyCode.Escape);
+		run.Host.Wait(0.5f);
+		Assert.Same(Host.Find("MissionManager/Maps/Luzon/Back"), Menu.Manager.currentBackButton);
+		run.NoErrors();
+	}
+
+	[Fact]
+	public void ThePartyTakesOwnedEngkantosShowsTheRevivingAndStarts()
+	{
+		var run = OnMain(first => {
+			MonsterCollection.Manager.CaptureToCollection("kapre");
+			MonsterCollection.Manager.CaptureToCollection("sirena");
+			SecurePrefs.SetString("DeadProgress", "1," + DateTime.Now + "," + DateTime.Now.AddMinutes(5) + "|");
+		});
+		for (int i = 0; i < 2; i++)
+		{
+			run.Host.Click("Menu/MainPage/Options/Story");
+			run.Host.Wait(1.5f);
+			run.Host.Click("Menu/StoryPage/Panel/Luzon");
+			run.Host.Key(KeyCode.Escape);
+			run.Host.Wait(1);
+			run.Host.Key(KeyCode.Escape);
+			run.Host.Wait(1.5f);
+		}
+		run.Host.Click("Menu/MainPage/Options/Story");
+		run.Host.Wait(1.5f);
+		run.Host.Click("Menu/StoryPage/Panel/Luzon");
+		run.Host.Click("MissionManager/Maps/Luzon/1");
+		run.Host.Wait(0.5f);
+		run.Host.Click("MissionManager/MissionPopup/Fight");
+		run.Host.Wait(1.5f);
+		Assert.StartsWith("REVIVING", Host.Find("MissionManager/Party/Roster/sirena/Timer").GetComponent<UILabel>().text);
+		foreach (string name in new[] { "sirena", "aswang", "kapre", "kapre" }) run.Host.Click("MissionManager/Party/Roster/" + name);
+		Assert.Equal(new[] { "kapre", "box", "box" }, new[] { 1, 2, 3 }.Select(i => Sprite("MissionManager/Party/Versus" + i + "/Slot")));
+		run.Host.Click("MissionManager/Party/Versus1/Slot");
+		Assert.False(Host.Find("MissionManager/Party/Start").activeSelf);
+		run.Host.Click("MissionManager/Party/Roster/kapre");
+		Assert.True(Host.Find("MissionManager/Party/Start").activeSelf);
+		run.NoErrors();
+		Application.Quit();
+		Assert.Single(SecurePrefs.GetString("DeadProgress").Split('|', StringSplitOptions.RemoveEmptyEntries));
+	}
+
+	/// <summary>What winning a mission saves: the mission completed, a main one opens the next group,
+	/// a boss moves the arc progress. The save is read back by the next run.</summary>
+	[Theory]
+	[InlineData(1, StageStatus.maincurrent, "1:3 2:2 3:0 7:4", 0)]
+	[InlineData(7, StageStatus.sideunlocked, "7:7 6:0 8:0", 0)]
+	[InlineData(36, StageStatus.bosscurrent, "36:11 37:4", 1)]
+	public void AWonMissionIsSavedAndOpensWhatFollows(int pin, StageStatus seeded, string expected, int arcProgress)
+	{
+		var run = OnMain(_ => Seed("luzon", pin, seeded));
+		run.Host.Click("Menu/MainPage/Options/Story");
+		run.Host.Wait(1.5f);
+		run.Host.Click("Menu/StoryPage/Panel/Luzon");
+		run.Host.Click("MissionManager/Maps/Luzon/" + pin);
+		Mission.Manager.SaveRegionProgress();
+		run.NoErrors();
+		run.Next();
+		int[] saved = SaveData.Manager.LoadRegionProgress("luzon");
+		foreach (string[] e in expected.Split(' ').Select(e => e.Split(':')))
+			Assert.Equal(int.Parse(e[1]), saved[int.Parse(e[0]) - 1]);
+		Assert.Equal(arcProgress, SecurePrefs.GetInt("ArcProgress"));
+	}
+}
