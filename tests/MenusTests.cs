@@ -22,7 +22,11 @@ public class MenusTests
 		SecurePrefs.SetString(region + "_progress", string.Join(",", progress));
 	}
 
-	static string Sprite(string path) { return Host.Find(path).GetComponent<UISprite>().spriteName; }
+	static string Sprite(string path)
+	{
+		var sprite = Host.Find(path).GetComponent<UISprite>();
+		return sprite.enabled ? sprite.spriteName : "";
+	}
 
 	[Fact]
 	public void MainOptionsOpenTheirPagesAndTheBarWaitsForTheTutorials()
@@ -67,15 +71,15 @@ public class MenusTests
 	[Fact]
 	public void ArcsOpenUpToTheSavedProgressAndPinsShowTheSavedStatuses()
 	{
-		var run = OnMain(_ => { Seed("luzon", 1, StageStatus.maincompleted); Seed("luzon", 2, StageStatus.maincurrent); });
+		var run = OnMain(_ => { SecurePrefs.SetInt("ArcProgress", 1); Seed("visayas", 1, StageStatus.maincompleted); Seed("visayas", 2, StageStatus.sideunlocked); });
 		run.Host.Click("Menu/MainPage/Options/Story");
 		run.Host.Wait(1.5f);
-		run.Host.Click("Menu/StoryPage/Panel/Visayas");
+		run.Host.Click("Menu/StoryPage/Panel/Mindanao");
 		Assert.Equal(GameMap.menu, Game.Manager.gameMap);
-		run.Host.Click("Menu/StoryPage/Panel/Luzon");
+		run.Host.Click("Menu/StoryPage/Panel/Visayas");
 		Assert.Equal(GameMap.missionMap, Game.Manager.gameMap);
-		Assert.Equal(new[] { "pin-done", "pin-current", "pin-locked" }, new[] { 1, 2, 3 }.Select(i => Sprite("MissionManager/Maps/Luzon/" + i)));
-		Assert.False(Host.Find("MissionManager/Maps/Visayas").activeSelf);
+		Assert.Equal(new[] { "pin-done", "pin-sidemission", "pin-locked" }, new[] { 1, 2, 3 }.Select(i => Sprite("MissionManager/Maps/Visayas/" + i)));
+		Assert.False(Host.Find("MissionManager/Maps/Luzon").activeSelf);
 		run.Host.Key(KeyCode.Escape);
 		Assert.Equal(GameMap.menu, Game.Manager.gameMap);
 		Assert.True(Host.Find("Menu/MenuBar").activeInHierarchy);
@@ -101,49 +105,49 @@ public class MenusTests
 	}
 
 	[Fact]
-	public void ThePartyTakesOwnedEngkantosShowsTheRevivingAndStarts()
+	public void ThePartyTakesOwnedEngkantosBesideTheGuestsShowsTheRevivingAndStarts()
 	{
 		var run = OnMain(first => {
 			MonsterCollection.Manager.CaptureToCollection("kapre");
 			MonsterCollection.Manager.CaptureToCollection("sirena");
 			SecurePrefs.SetString("DeadProgress", "1," + DateTime.Now + "," + DateTime.Now.AddMinutes(5) + "|");
 		});
-		for (int i = 0; i < 2; i++)
-		{
-			run.Host.Click("Menu/MainPage/Options/Story");
-			run.Host.Wait(1.5f);
-			run.Host.Click("Menu/StoryPage/Panel/Luzon");
-			run.Host.Key(KeyCode.Escape);
-			run.Host.Wait(1);
-			run.Host.Key(KeyCode.Escape);
-			run.Host.Wait(1.5f);
-		}
 		run.Host.Click("Menu/MainPage/Options/Story");
 		run.Host.Wait(1.5f);
+		run.Host.Click("Menu/StoryPage/Panel/Luzon");
+		run.Host.Key(KeyCode.Escape);
+		run.Host.Wait(1);
+		Mission.Manager.luzonSheet[0].guestParty.top = "anitun";
 		run.Host.Click("Menu/StoryPage/Panel/Luzon");
 		run.Host.Click("MissionManager/Maps/Luzon/1");
 		run.Host.Wait(0.5f);
 		run.Host.Click("MissionManager/MissionPopup/Fight");
 		run.Host.Wait(1.5f);
 		Assert.StartsWith("REVIVING", Host.Find("MissionManager/Party/Roster/sirena/Timer").GetComponent<UILabel>().text);
-		foreach (string name in new[] { "sirena", "aswang", "kapre", "kapre" }) run.Host.Click("MissionManager/Party/Roster/" + name);
-		Assert.Equal(new[] { "kapre", "box", "box" }, new[] { 1, 2, 3 }.Select(i => Sprite("MissionManager/Party/Versus" + i + "/Slot")));
+		foreach (string name in new[] { "sirena", "aswang", "kapre", "kapre", "duwende" }) run.Host.Click("MissionManager/Party/Roster/" + name);
+		Assert.Equal(new[] { "kapre", "box", "anitun" }, new[] { 1, 2, 3 }.Select(i => Sprite("MissionManager/Party/Versus" + i + "/Slot")));
 		run.Host.Click("MissionManager/Party/Versus1/Slot");
-		Assert.False(Host.Find("MissionManager/Party/Start").activeSelf);
+		run.Host.Click("MissionManager/Party/Versus3/Slot");
+		Assert.Equal(new[] { "box", "box", "anitun" }, new[] { 1, 2, 3 }.Select(i => Sprite("MissionManager/Party/Versus" + i + "/Slot")));
 		run.Host.Click("MissionManager/Party/Roster/kapre");
-		Assert.True(Host.Find("MissionManager/Party/Start").activeSelf);
 		run.NoErrors();
+		run.Host.Click("MissionManager/Party/Start");
+		var party = Mission.Manager.battleSelectController;
+		Assert.Equal(new[] { "kapre", "", "anitun" }, party.playerparty);
+		Assert.Equal(new[] { 1, 0, -1 }, party.playerId);
+		Assert.Equal(new[] { "aswang", "", "" }, party.enemyparty);
+		Assert.Equal(GameMap.combat, Game.Manager.gameMap);
 		Application.Quit();
 		Assert.Single(SecurePrefs.GetString("DeadProgress").Split('|', StringSplitOptions.RemoveEmptyEntries));
 	}
 
 	/// <summary>What winning a mission saves: the mission completed, a main one opens the next group,
-	/// a boss moves the arc progress. The save is read back by the next run.</summary>
+	/// a boss moves the arc progress. Back from the battle the map shows it; the next run reads it.</summary>
 	[Theory]
-	[InlineData(1, StageStatus.maincurrent, "1:3 2:2 3:0 7:4", 0)]
-	[InlineData(7, StageStatus.sideunlocked, "7:7 6:0 8:0", 0)]
-	[InlineData(36, StageStatus.bosscurrent, "36:11 37:4", 1)]
-	public void AWonMissionIsSavedAndOpensWhatFollows(int pin, StageStatus seeded, string expected, int arcProgress)
+	[InlineData(1, StageStatus.maincurrent, "1:3 2:2 3:0 7:4", "1:pin-done 2:pin-current", 0)]
+	[InlineData(7, StageStatus.sideunlocked, "7:7 6:0 8:0", "7:", 0)]
+	[InlineData(36, StageStatus.bosscurrent, "36:11 37:4", "36:pin-done", 1)]
+	public void AWonMissionIsSavedAndOpensWhatFollows(int pin, StageStatus seeded, string saved, string pins, int arcProgress)
 	{
 		var run = OnMain(_ => Seed("luzon", pin, seeded));
 		run.Host.Click("Menu/MainPage/Options/Story");
@@ -151,11 +155,16 @@ public class MenusTests
 		run.Host.Click("Menu/StoryPage/Panel/Luzon");
 		run.Host.Click("MissionManager/Maps/Luzon/" + pin);
 		Mission.Manager.SaveRegionProgress();
+		Game.Manager.LoadMenuScene();
+		run.Host.Frames(1);
+		Assert.Equal(GameMap.missionMap, Game.Manager.gameMap);
+		foreach (string[] p in pins.Split(' ').Select(p => p.Split(':')))
+			Assert.Equal(p[1], Sprite("MissionManager/Maps/Luzon/" + p[0]));
 		run.NoErrors();
 		run.Next();
-		int[] saved = SaveData.Manager.LoadRegionProgress("luzon");
-		foreach (string[] e in expected.Split(' ').Select(e => e.Split(':')))
-			Assert.Equal(int.Parse(e[1]), saved[int.Parse(e[0]) - 1]);
+		int[] progress = SaveData.Manager.LoadRegionProgress("luzon");
+		foreach (string[] e in saved.Split(' ').Select(e => e.Split(':')))
+			Assert.Equal(int.Parse(e[1]), progress[int.Parse(e[0]) - 1]);
 		Assert.Equal(arcProgress, SecurePrefs.GetInt("ArcProgress"));
 	}
 }
