@@ -59,7 +59,7 @@ public class MenusTests
 		run.Host.Wait(1);
 		Assert.Equal(MenuPage.starter, run.Page);
 		run.Host.Click("Menu/StarterPage/Panel/Sirena");
-		Assert.Equal("Health:  90", Host.Find("Menu/StarterPage/engkantoHp").GetComponent<UILabel>().text);
+		Assert.Equal("Health:  " + Monster.Manager.monSheet[Monster.Manager.MonsterInfo("sirena")].baseHealth, Host.Find("Menu/StarterPage/engkantoHp").GetComponent<UILabel>().text);
 		run.Host.Click("Menu/StarterPage/Panel/Accept");
 		run.Host.Wait(1);
 		Assert.Equal(MenuPage.main, run.Page);
