@@ -41,7 +41,7 @@ public class Host
 	}
 
 	/// <summary>Runs one command: frames N, wait SECONDS, click PATH, send PATH METHOD [ARG], key KEY,
-	/// show PATH, quit.</summary>
+	/// show PATH, pref KEY VALUE, quit.</summary>
 	public void Execute(string command)
 	{
 		string[] words = command.Split(new[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries);
@@ -53,6 +53,7 @@ public class Host
 			case "send": Send(words[1], words[2], words.Length > 3 ? Argument(words[3]) : null); break;
 			case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), words[1])); break;
 			case "show": output.Write(Show(words.Length > 1 ? words[1] : null)); break;
+			case "pref": Pref(words[1], words.Length > 2 ? command.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries)[2] : ""); break;
 			case "quit": Application.Quit(); break;
 			default: output.WriteLine("unknown command: " + words[0]); break;
 		}
@@ -63,6 +64,14 @@ public class Host
 		if (int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i)) return i;
 		if (float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) return f;
 		return text;
+	}
+
+	/// <summary>A saved value, as an earlier session left it (an int, or else a string): given before
+	/// the first frame, the game's start reads it back.</summary>
+	public static void Pref(string key, string value)
+	{
+		if (int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i)) SecurePrefs.SetInt(key, i);
+		else SecurePrefs.SetString(key, value);
 	}
 
 	public void Frames(int count)
