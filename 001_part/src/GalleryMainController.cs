@@ -138,6 +138,7 @@ public class GalleryMainController : AddMenuController                          
     
     public void ShowEngkantosInfo(GalleryBtnController gbc)
     {
+        if(selectionLock) return;                                               //A click during the slide-in would drop its ClearSelectionLock
         engkantosInfo.gameObject.SetActive(true);
         engkantosInfo.Initialize(MonsterCollection.Manager.MonsterInfo(gbc.name), isTraining);
         // IndexOf returns -1 if gbc is not in the list. The browse then starts from the wrapped

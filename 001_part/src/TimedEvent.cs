@@ -54,8 +54,8 @@ public class TimedEvent {
 	public string CountdownTime{
 		// Past the end this gives an empty string, not a zero time.
 		get{if(endTime >= DateTime.Now){
-			string str = endTime.Subtract(DateTime.Now).ToString();
-			return DateTime.Parse(str).ToString("HH:mm:ss");
+			TimeSpan left = endTime.Subtract(DateTime.Now);
+			return ((int)left.TotalHours).ToString("00") + left.ToString(@"\:mm\:ss");
 			}
 			return string.Empty;
 		}
