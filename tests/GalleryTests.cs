@@ -94,7 +94,8 @@ public class GalleryTests
 		next.NoErrors();
 	}
 
-	/// <summary>The rules of a training by level: its TP cost, its length, its speed-up price and its gain.</summary>
+	/// <summary>The rules of a training by level: its TP cost, its length, its speed-up price and its
+	/// gain, collected when its time ends while the popup is closed (back still leaves then).</summary>
 	[Theory]
 	[InlineData(TrainingContent.hpsp, 0, 1, 10, 2, 10)]
 	[InlineData(TrainingContent.hpsp, 3, 2, 810, 12, 25)]
@@ -113,12 +114,17 @@ public class GalleryTests
 		Assert.Equal(4 - tp, kapre.currentTP);
 		Assert.Equal(seconds, info.trainTimedEvents[0].TimeLength, 1);
 		button.OnClick();
-		button.OnClick();
-		run.Host.Frames(1);
 		Assert.Equal(100 - gold, Game.Manager.PlayerGold);
+		run.Host.Key(KeyCode.Escape);
+		run.Host.Wait(1);
+		info.trainTimedEvents[0].TimeSpeedUp();
+		run.Host.Frames(1);
 		float after = content == TrainingContent.hpsp ? kapre.baseHealth : content == TrainingContent.str ? kapre.baseStr : kapre.baseAgi;
 		Assert.Equal(gain, after - before);
 		Assert.Equal(level + 1, content == TrainingContent.hpsp ? kapre.hpspLevel : content == TrainingContent.str ? kapre.strLevel : kapre.agiLevel);
+		run.Host.Key(KeyCode.Escape);
+		run.Host.Wait(1);
+		Assert.Equal(MenuPage.main, run.Page);
 		run.NoErrors();
 	}
 

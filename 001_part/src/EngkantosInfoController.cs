@@ -253,9 +253,9 @@ public class EngkantosInfoController : AddMenuController                        
                     case TrainingContent.agi    : monSheet.agiLevel++;  break;
                 }
 
-                // Reinitializing after the level bump refreshes costs and button state, and keeps
-                // the current tab.
-                Initialize(displayedMonID, isTraining);
+                // Reloading after the level bump refreshes costs and button state; the tab and the
+                // back button stay as they are, also when the popup is hidden.
+                LoadMonsterInfo(displayedMonID);
                 SaveData.Manager.SaveMonsterData();
                 OnApplicationQuit();
                 break;
