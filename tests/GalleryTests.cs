@@ -109,7 +109,8 @@ public class GalleryTests
 		Open(run, 3, "kapre");
 		EngkantosInfoController info = InfoPopup;
 		TrainingBtnController button = info.trainBtnController[(int)content];
-		float before = content == TrainingContent.hpsp ? kapre.baseHealth : content == TrainingContent.str ? kapre.baseStr : kapre.baseAgi;
+		Func<float> stat = () => content == TrainingContent.hpsp ? kapre.baseHealth : content == TrainingContent.str ? kapre.baseStr : kapre.baseAgi;
+		float before = stat();
 		button.OnClick();
 		Assert.Equal(4 - tp, kapre.currentTP);
 		Assert.Equal(seconds, info.trainTimedEvents[0].TimeLength, 1);
@@ -119,8 +120,7 @@ public class GalleryTests
 		run.Host.Wait(1);
 		info.trainTimedEvents[0].TimeSpeedUp();
 		run.Host.Frames(1);
-		float after = content == TrainingContent.hpsp ? kapre.baseHealth : content == TrainingContent.str ? kapre.baseStr : kapre.baseAgi;
-		Assert.Equal(gain, after - before);
+		Assert.Equal(gain, stat() - before);
 		Assert.Equal(level + 1, content == TrainingContent.hpsp ? kapre.hpspLevel : content == TrainingContent.str ? kapre.strLevel : kapre.agiLevel);
 		run.Host.Key(KeyCode.Escape);
 		run.Host.Wait(1);
@@ -140,6 +140,7 @@ public class GalleryTests
 		Assert.Matches(@"^1 True REVIVING\n00:01:(19|20)$", shown[shown.Count - 1]);
 		string[] saved = SecurePrefs.GetString("DeadProgress").Split(',');
 		Assert.InRange((DateTime.Parse(saved[2].TrimEnd('|')) - DateTime.Parse(saved[1])).TotalSeconds, 80, 81);
+		run.NoErrors();
 		Application.Quit();
 
 		var next = run.Next().Started();
@@ -166,6 +167,7 @@ public class GalleryTests
 		var next = run.Next();
 		next.Host.Wait(1);
 		Assert.InRange(TimerMonitor.Manager.gameTime, first + 0.9f, first + 1.1f);
+		next.NoErrors();
 	}
 
 	[Fact]
