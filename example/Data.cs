@@ -56,9 +56,9 @@ public static partial class Data
 		Battle(s);
 		Skills(s);
 		Items(s);
+		Gallery(s);
 		Menus(s);
 		Shop(s);
-		Gallery(s);
 		Story(s);
 		return s;
 	}

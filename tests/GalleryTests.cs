@@ -146,7 +146,6 @@ public class GalleryTests
 		var next = run.Next().Started();
 		shown.Clear();
 		DeathMonitorController.Instance.reviveTimer += (id, text, reviving) => shown.Add(id + " " + reviving + " " + text);
-		SaveData.Manager.LoadDeadEngkantoProgress();
 		DeathMonitorController.Instance.LoadDeadEngkanto(0, DateTime.Now.AddSeconds(-120), DateTime.Now.AddSeconds(-1));
 		next.Host.Frames(2);
 		Assert.Contains("1 True REVIVING\n00:01:1", string.Join("|", shown));
