@@ -12,6 +12,13 @@ public class BattleEvaluation : Identity {
     public int ctr;
     public bool isCalled;
 
+    public void TweenVictory()
+    {
+        playerParty = new System.Collections.Generic.List<int>(CombatSetup.Manager.playerMonId);
+        Initialize();
+        MyTpos.Play(true);
+    }
+
     public void Initialize()
     {
         expReward = Mission.Manager.GetMissionExp();

@@ -116,6 +116,15 @@ public class Game : MonoBehaviour {
 	}
 
 	public void OnLevelWasLoaded(int level){
+		StartCoroutine(LevelLoaded());
+	}
+
+	/// <summary>
+	/// Waits a frame, so that the kept managers have handled the load first (the pool drops the
+	/// copies destroyed with the old scene) and the new scene has started.
+	/// </summary>
+	private System.Collections.IEnumerator LevelLoaded(){
+		yield return null;
 		if(gameMap == GameMap.combat){
 			Combat.Manager.SetTeams(playerTeam, guestLevels, enemyTeam, enemyLevels, playerMonID);
 		}else if(gameMap == GameMap.missionMap){

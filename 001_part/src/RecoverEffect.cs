@@ -40,8 +40,7 @@ public class RecoverEffect : AnimationModule {
 			}
 		}
 		
-		// RequireReceiver logs an error if no component on targetObj has a method with this name.
-		targetObj.SendMessage(callback, SendMessageOptions.RequireReceiver);
+		targetObj.SendMessage(callback, SendMessageOptions.DontRequireReceiver);
 		Resource.Manager.ReleaseObject(MyGO);
 
 	}

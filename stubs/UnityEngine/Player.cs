@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 
 namespace UnityEngine
 {
@@ -220,8 +221,19 @@ namespace UnityEngine
 				{
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 						if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-					t.TypeInitializer?.Invoke(null, null);
+					if (t.TypeInitializer != null) RunAgain(t.TypeInitializer);
 				}
+		}
+
+		/// <summary>Runs a static constructor's body again: the runtime runs it once only, so
+		/// Reflection's Invoke does nothing on a type already initialized.</summary>
+		static void RunAgain(ConstructorInfo initializer)
+		{
+			var method = new DynamicMethod("RunAgain", null, Type.EmptyTypes, initializer.Module, true);
+			ILGenerator il = method.GetILGenerator();
+			il.Emit(OpCodes.Call, initializer);
+			il.Emit(OpCodes.Ret);
+			((Action)method.CreateDelegate(typeof(Action)))();
 		}
 	}
 
