@@ -19,6 +19,8 @@ public static partial class Data
 		Creature<Anitun>(s, "anitun", ElementAffinity.wind, MonsterSide.good, 100, 90, 20, 22, "gust", "storm", "rain", "tempest");
 		Creature<Duwende>(s, "duwende", ElementAffinity.earth, MonsterSide.hybrid, 80, 60, 16, 26, "pinch", "mischief", "charm", "hex");
 		Creature<Manananggal>(s, "manananggal", ElementAffinity.wind, MonsterSide.evil, 100, 60, 22, 20, "claw", "swoop", "drink", "shriek");
+		// The manananggal's idle float flips between its two idle frames.
+		s.Monsters.Find(m => m.name == "manananggal").idle = "manananggal_idle1";
 		// ItemCaster (Combat.itemCaster) loads this sheet; evil, so that no hero call picks it.
 		s.Monster(new MonsterSheet { name = "ItemCaster", monsterSide = MonsterSide.evil, skillList = new string[0], idle = "", attack = "" });
 
