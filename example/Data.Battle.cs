@@ -49,7 +49,7 @@ public static partial class Data
 
 	/// <summary>A creature's sheet, its four skills (rows and prefabs) and its prefab: the creature
 	/// class on a clickable root, its sprite in the child "monster".</summary>
-	static void Creature<T>(Sheets s, string name, ElementAffinity element, MonsterSide side, float hp, float sp, float str, float agi, params string[] skills) where T : MonsterBase
+	public static void Creature<T>(Sheets s, string name, ElementAffinity element, MonsterSide side, float hp, float sp, float str, float agi, params string[] skills) where T : MonsterBase
 	{
 		for (int i = 0; i < skills.Length; i++) skills[i] = name + "_" + skills[i];
 		s.Monster(new MonsterSheet {

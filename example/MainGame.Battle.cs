@@ -30,7 +30,7 @@ public static partial class MainGame
 		// The UI of the battle, shown on the combat map only.
 		var ui = Obj("UI", root, false);
 		combat.partsList = new List<GameObject> { ui };
-		var setup = BuildField(ui);
+		BuildField(ui);
 		combat.effectsPanel = Obj("Effects", ui).transform;
 		combat.itemCaster = Obj<ItemCaster>("ItemCaster", ui);
 		combat.darken = Obj<UISprite>("Darken", ui).gameObject;
@@ -65,7 +65,7 @@ public static partial class MainGame
 	/// <summary>The battle field: three slots a side (middle, bottom, top on layers 14, 15, 13), the
 	/// target points the casters move to (named by the row whose layer they take), the centres, the
 	/// stat bars' parents and the background.</summary>
-	static CombatSetup BuildField(GameObject ui)
+	static void BuildField(GameObject ui)
 	{
 		var bg = Obj("Background", ui);
 		var field = Obj("Field", ui);
@@ -99,7 +99,6 @@ public static partial class MainGame
 		setup.RangedPlayerPartyCenter = Point("GlobalCenter", field, -100f, 0f, 0);
 		setup.RangedEnemyPartyCenter = Point("GlobalCenter", field, 100f, 0f, 0);
 		setup.heroPoint = Point("HeroPoint", field, -550f, 0f, 0);
-		return setup;
 	}
 
 	static Transform Point(string name, GameObject parent, float x, float y, int layer)

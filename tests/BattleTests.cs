@@ -211,4 +211,31 @@ public class BattleTests
 		Assert.Equal(hit, Enemies.Count(m => m.HP < m.BaseHP));
 		run.NoErrors();
 	}
+
+	/// <summary>The creature classes outside the run's roster that have their own attack or idle
+	/// float: each, as a sheet and prefab of its own, spawns in the party, acts and is acted on.</summary>
+	[Theory]
+	[InlineData(typeof(Apolaki))]
+	[InlineData(typeof(Bakunawa))]
+	[InlineData(typeof(Mayari))]
+	[InlineData(typeof(Minokawa))]
+	[InlineData(typeof(Diwata))]
+	[InlineData(typeof(Siyokoy))]
+	public void OtherCreatureClassesSpawnAndAct(System.Type creature)
+	{
+		var run = new Run();
+		string name = creature.Name.ToLower();
+		Player.BeginScene();
+		typeof(Data).GetMethod("Creature").MakeGenericMethod(creature).Invoke(null, new object[] {
+			MainGame.Sheets, name, ElementAffinity.fire, MonsterSide.good, 100f, 60f, 20f, 20f, new[] { "a", "b", "c", "d" } });
+		Player.EndScene();
+		Battle("luzon1 " + name + ":5,kapre:5", run);
+		MonsterBase mb = Party[0], aswang = Enemies[0];
+		Assert.IsType(creature, mb);
+		Act(run, mb, 0, aswang);
+		run.Host.Wait(3.5f);
+		Assert.True(aswang.HP < aswang.BaseHP);
+		Assert.Equal(2, Combat.Manager.turnCount);
+		run.NoErrors();
+	}
 }
