@@ -219,14 +219,15 @@ namespace UnityEngine
 			foreach (Assembly a in assemblies)
 				foreach (Type t in a.GetTypes().Where(t => !t.ContainsGenericParameters && t.Namespace != "UnityEngine"))
 				{
+					bool reset = false;
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-					if (t.TypeInitializer != null) RunAgain(t.TypeInitializer);
+						if (!f.IsLiteral && !f.IsInitOnly) { f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null); reset = true; }
+					if (reset && t.TypeInitializer != null) RunAgain(t.TypeInitializer);
 				}
 		}
 
-		/// <summary>Runs a static constructor's body again: the runtime runs it once only, so
-		/// Reflection's Invoke does nothing on a type already initialized.</summary>
+		/// <summary>Runs a static constructor's body again (the fields' initial values): the runtime
+		/// runs it once only, so Reflection's Invoke does nothing on a type already initialized.</summary>
 		static void RunAgain(ConstructorInfo initializer)
 		{
 			var method = new DynamicMethod("RunAgain", null, Type.EmptyTypes, initializer.Module, true);
