@@ -20,10 +20,6 @@ public static partial class Data
 		Row(s, 21, "sirena", "Sirena", ItemType.engkanto, 0, 1, 200, TargetType.self, SkillType.heal);
 		s.Items.Sort();
 
-		// The creatures on sale need their monster sheet (the battle's rows come first and are kept).
-		s.Monster(new MonsterSheet { name = "sirena", element = ElementAffinity.water, baseHealth = 320, baseStamina = 240, baseStr = 18, baseAgi = 22, skillList = new[] { "Heal", "Slow", "LucentLight", "ElementalShot" } });
-		s.Monster(new MonsterSheet { name = "santelmo", element = ElementAffinity.fire, baseHealth = 260, baseStamina = 300, baseStr = 24.5f, baseAgi = 30, skillList = new[] { "FireSlash", "Burn", "HolyFire", "HellFire" } });
-
 		s.Text("Folkstones1", "Pouch of Folkstones");
 		s.Text("Folkstones2", "Sack of Folkstones");
 		s.Text("Folkstones3", "Chest of Folkstones");

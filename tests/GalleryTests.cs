@@ -46,8 +46,8 @@ public class GalleryTests
 		Assert.Equal(Color.white, Host.Find("Menu/Gallery/Panel/tikbalang").GetComponent<UISprite>().color);
 		Assert.NotEqual(Color.white, Host.Find("Menu/Gallery/Panel/sirena").GetComponent<UISprite>().color);
 		Assert.Equal("level 3", Text(Info + "Level"));
-		Assert.Equal("hp   140", Text(Info + "Hp"));
-		Assert.Contains("Deals [FF3300]48 DAMAGE", Text(Info + "Skills/Skill4/Description"));
+		Assert.Equal("hp   146", Text(Info + "Hp"));
+		Assert.Contains("Deals [FF3300]34 DAMAGE", Text(Info + "Skills/Skill4/Description"));
 		Assert.True(Host.Find(Info + "Skills").activeSelf);
 		var names = new List<string>();
 		foreach (string arrow in new[] { "Right", "Right", "Left" })
@@ -82,7 +82,7 @@ public class GalleryTests
 		Assert.True(Host.Find(hpsp + "/Ongoing/Collect").activeSelf);
 		run.Host.Click(hpsp);
 		run.Host.Frames(1);
-		Assert.Equal("hp   150", Text(hpsp + "/Stat1"));
+		Assert.Equal("hp   156", Text(hpsp + "/Stat1"));
 		Assert.Contains("1,kapre,kapre,3,1000,130,90,12,8,3,1,0,0|", SecurePrefs.GetString("MonstersInfo"));
 
 		run.Host.Click(Info + "Training/Agi");

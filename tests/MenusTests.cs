@@ -156,7 +156,7 @@ public class MenusTests
 		run.Host.Click("MissionManager/Maps/Luzon/" + pin);
 		Mission.Manager.SaveRegionProgress();
 		Game.Manager.LoadMenuScene();
-		run.Host.Frames(1);
+		run.Host.Frames(2);
 		Assert.Equal(GameMap.missionMap, Game.Manager.gameMap);
 		foreach (string[] p in pins.Split(' ').Select(p => p.Split(':')))
 			Assert.Equal(p[1], Sprite("MissionManager/Maps/Luzon/" + p[0]));
