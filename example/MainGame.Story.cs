@@ -8,7 +8,6 @@
 using System.Linq;
 using UnityEngine;
 using static SceneKit;
-using Object = UnityEngine.Object;
 
 public static partial class MainGame
 {
@@ -69,9 +68,11 @@ public static partial class MainGame
 			Set(t, "curtain_from", new Color(0f, 0f, 0f, 0f));
 			Set(t, "curtain_to", Color.black);
 		}
-		Set(t, "enemyAI", Object.FindObjectOfType(typeof(EnemyAIController)));
-		Set(t, "slot_machine", Object.FindObjectOfType(typeof(SlotMachineMinigame)));
-		Set(t, "battleStatsInfo", Object.FindObjectOfType(typeof(BattleStatsInfoController)));
+		// The battle's parts that the menus rig, from the battle UI around the dialogue UI.
+		GameObject ui = go.transform.parent.parent.gameObject;
+		Set(t, "enemyAI", ui.GetComponentsInChildren<EnemyAIController>(true).FirstOrDefault());
+		Set(t, "slot_machine", ui.GetComponentsInChildren<SlotMachineMinigame>(true).FirstOrDefault());
+		Set(t, "battleStatsInfo", ui.GetComponentsInChildren<BattleStatsInfoController>(true).FirstOrDefault());
 	}
 
 	static bool Has(Tutorial t, string field) { return t.GetType().GetField(field) != null; }

@@ -104,4 +104,74 @@ public class StoryTests
 		Assert.Equal(("Intro page 3", loaded, "Intro page 3"), (label.text, label.font.name, sprite.spriteName));
 		run.NoErrors();
 	}
+
+	const string T = "Battle/UI/DialogueUI/Tutorial";
+
+	static Run Battle(string mission, Run run = null)
+	{
+		run = run ?? new Run().Started();
+		run.Host.Send("BattleEntry", "Enter", mission);
+		run.Host.Wait(2);
+		return run;
+	}
+
+	/// <summary>The tutorial menus whose contents show.</summary>
+	static int[] Showing() { return Enumerable.Range(0, 14).Where(i => Host.Find(T + i + "/Contents").activeSelf).ToArray(); }
+
+	static void Next(Run run, int tutorial, int taps) { for (int i = 0; i < taps; i++) run.Host.Click(T + tutorial + "/Contents/Next"); }
+
+	[Fact]
+	public void FirstTutorialBattleTeachesEachStepThenRewardsSavesAndEnds()
+	{
+		var run = Battle("luzon1 tikbalang:1");
+		Assert.Equal(10f, CombatSetup.Manager.GetEnemyParty()[0].STR);
+		string[] steps = { "Field/PlayerMiddle/tikbalang", "Lower/Skill1", "Field/EnemyMiddle/aswang", "", "Field/PlayerMiddle/tikbalang", "Lower/Skill1", "Field/EnemyMiddle/aswang" };
+		int[] menus = { 1, 2, 5, 5, 6, 7, 8 }, taps = { 3, 4, 0, 1, 2, 1, 5 };
+		for (int i = 0; i < steps.Length; i++)
+		{
+			if (steps[i] != "") run.Host.Click("Battle/UI/" + steps[i]);
+			run.Host.Wait(i == 2 ? 3 : 0.1f);
+			Assert.Equal(new[] { menus[i] }, Showing());
+			Next(run, menus[i], taps[i]);
+		}
+		Assert.Equal("Received 250 folkstones", Text(T + "8/Contents/Instruction"));
+		run.Host.Wait(1.5f);
+		Assert.Equal(GameMap.missionMap, Game.Manager.gameMap);
+		Assert.Equal((250, 2, 1), (Game.Manager.PlayerGold, MonsterCollection.Manager.monSheet.Count, SecurePrefs.GetInt("CombatStarter")));
+		Assert.StartsWith("3,2,", SecurePrefs.GetString("luzon_progress"));
+		run.NoErrors();
+	}
+
+	[Theory]
+	[InlineData("luzon1", -1, 1, true)]
+	[InlineData("luzon2", 9, 0, true)]
+	[InlineData("luzon3", 13, 0, false)]
+	[InlineData("luzon4", -1, 0, false)]
+	public void EachTutorialBattleOpensWithItsMenuAndOtherBattlesAreUntouched(string mission, int showing, int step, bool rigged)
+	{
+		var run = Battle(mission + " kapre:3");
+		Assert.Equal(showing < 0 ? new int[0] : new[] { showing }, Showing());
+		Assert.Equal((step, rigged), (Dialogue.Manager.sequenceIndex, Item.Manager.isRigged));
+		run.NoErrors();
+	}
+
+	[Theory]
+	[InlineData("luzon1", 8, 250, 1, 0)]
+	[InlineData("luzon2", 12, 150, 1, 0)]
+	[InlineData("luzon3", 13, 100, 0, 3)]
+	public void SkippingGivesTheRewardsOnlyOnceAndEndsTheBattle(string mission, int last, int gold, int creatures, int potions)
+	{
+		var run = new Run().Started();
+		int stock = Item.Manager.CheckItemStock("item_herbPotion")[0];
+		for (int time = 0; time < 2; time++)
+		{
+			Battle(mission + " kapre:3", run);
+			run.Host.Send(T + last, "SkipTutorial");
+			run.Host.Wait(1.5f);
+			Assert.Equal(GameMap.missionMap, Game.Manager.gameMap);
+			Assert.Equal((gold, 1 + creatures, stock + potions), (Game.Manager.PlayerGold, MonsterCollection.Manager.monSheet.Count, Item.Manager.CheckItemStock("item_herbPotion")[0]));
+		}
+		Assert.Equal(last == 13 ? 2 : last == 12 ? 1 : 0, SaveData.Manager.LoadTutorial());
+		run.NoErrors();
+	}
 }
