@@ -167,4 +167,36 @@ public class MenusTests
 			Assert.Equal(int.Parse(e[1]), progress[int.Parse(e[0]) - 1]);
 		Assert.Equal(arcProgress, SecurePrefs.GetInt("ArcProgress"));
 	}
+
+	/// <summary>From the party into the battle of the first mission and back: a victory shows the map
+	/// with the mission completed and the next opened; a defeat brings the fallen back reviving.</summary>
+	[Theory]
+	[InlineData(true, "pin-done", "pin-current")]
+	[InlineData(false, "pin-current", "pin-locked")]
+	public void TheBattleFromThePartyComesBackToTheMap(bool win, string first, string second)
+	{
+		var run = OnMain(_ => MonsterCollection.Manager.CaptureToCollection("kapre"));
+		run.Host.Click("Menu/MainPage/Options/Story");
+		run.Host.Wait(1.5f);
+		run.Host.Click("Menu/StoryPage/Panel/Luzon");
+		run.Host.Click("MissionManager/Maps/Luzon/1");
+		run.Host.Wait(0.5f);
+		run.Host.Click("MissionManager/MissionPopup/Fight");
+		run.Host.Wait(2.5f);
+		run.Host.Click("MissionManager/Party/Roster/kapre");
+		run.Host.Click("MissionManager/Party/Start");
+		run.Host.Wait(1);
+		(win ? CombatSetup.Manager.GetEnemyParty() : CombatSetup.Manager.GetPlayerParty())[0].HP = 0;
+		run.Host.Wait(3);
+		run.Host.Click(win ? "Battle/UI/Victory/Continue" : "Battle/UI/Defeat/Leave");
+		run.Host.Wait(1);
+		Assert.Equal(GameMap.missionMap, Game.Manager.gameMap);
+		Assert.Equal(new[] { first, second }, new[] { 1, 2 }.Select(i => Sprite("MissionManager/Maps/Luzon/" + i)));
+		run.Host.Click("MissionManager/Maps/Luzon/1");
+		run.Host.Wait(0.5f);
+		run.Host.Click("MissionManager/MissionPopup/Fight");
+		run.Host.Wait(2.5f);
+		Assert.Equal(win ? "" : "REVIVING", Host.Find("MissionManager/Party/Roster/kapre/Timer").GetComponent<UILabel>().text.Split('\n')[0]);
+		run.NoErrors();
+	}
 }
