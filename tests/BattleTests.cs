@@ -42,13 +42,17 @@ public class BattleTests
 	[Fact]
 	public void BattleFromStartToVictoryPaysGoldAndExp()
 	{
-		var run = Battle("luzon1 kapre:5,sirena:5");
+		var run = new Run();
+		int[] progress = SaveData.Manager.LoadRegionProgress("luzon");
+		progress[4] = (int)StageStatus.maincurrent;
+		SecurePrefs.SetString("luzon_progress", string.Join(",", progress));
+		Battle("luzon5 kapre:5,sirena:5", run);
 		MonsterSheet kapreSheet = MonsterCollection.Manager.monSheet[0];
 		kapreSheet.currentXP = 2495;
 		MonsterBase kapre = Party[0], sirena = Party[1], aswang = Enemies.Single();
 		Assert.Equal(new[] { "kapre", "sirena" }, Party.Select(m => m.monstername));
 		Assert.Equal(kapreSheet.HP(5), kapre.BaseHP);
-		Assert.Equal(Monster.Manager.monSheet[Monster.Manager.MonsterInfo("aswang")].HP(1) * Mission.Manager.aiDifficulty, aswang.HP);
+		Assert.Equal(Monster.Manager.monSheet[Monster.Manager.MonsterInfo("aswang")].HP(2) * Mission.Manager.aiDifficulty, aswang.HP);
 		Assert.Equal(Affiliation.player, Combat.Manager.currentTurn);
 
 		Act(run, kapre, 0, aswang);
@@ -67,17 +71,17 @@ public class BattleTests
 		}
 		run.Host.Wait(6);
 		Assert.Equal(Vector3.zero, Host.Find("Battle/UI/Victory").transform.localPosition);
-		Assert.Equal(50, Game.Manager.PlayerGold);
-		Assert.Equal("50", Label("Battle/UI/Victory/Gold"));
-		Assert.Equal("40", Label("Battle/UI/Victory/Exp"));
+		Assert.Equal(90, Game.Manager.PlayerGold);
+		Assert.Equal("90", Label("Battle/UI/Victory/Gold"));
+		Assert.Equal("80", Label("Battle/UI/Victory/Exp"));
 		Assert.Equal("LEVEL UP!", Label("Battle/UI/Victory/Slot1"));
 		Assert.Equal(6, kapreSheet.currentLevel);
-		Assert.Equal(2000 + 13, MonsterCollection.Manager.monSheet[1].currentXP);
+		Assert.Equal(2000 + 26, MonsterCollection.Manager.monSheet[1].currentXP);
 
 		run.Host.Click("Battle/UI/Victory/Continue");
 		run.Host.Wait(1);
 		Assert.Equal(GameMap.missionMap, Game.Manager.gameMap);
-		Assert.StartsWith("3,2,", SecurePrefs.GetString("luzon_progress"));
+		Assert.Equal(new[] { 3, 2 }, SaveData.Manager.LoadRegionProgress("luzon").Skip(4).Take(2));
 		run.NoErrors();
 	}
 
@@ -110,7 +114,7 @@ public class BattleTests
 	[Fact]
 	public void PausePassRestartAndQuit()
 	{
-		var run = Battle("luzon1 kapre:5,sirena:5");
+		var run = Battle("luzon5 kapre:5,sirena:5");
 		run.Host.Click("Battle/UI/Upper/Pause");
 		Assert.Equal(0, Time.timeScale);
 		run.Host.Click("Battle/UI/Pause/Resume");
@@ -144,7 +148,7 @@ public class BattleTests
 	[InlineData(ElementAffinity.wind, -10)]
 	public void ElementAddsOrTakesAQuarterOfTheHit(ElementAffinity element, float extra)
 	{
-		Battle("luzon1 kapre:5");
+		Battle("luzon5 kapre:5");
 		MonsterBase aswang = Enemies[0], kapre = Party[0];
 		float full = aswang.HP;
 		Random.seed = 3;
@@ -159,7 +163,7 @@ public class BattleTests
 	[Fact]
 	public void AnEvadedHitDealsNothing()
 	{
-		var run = Battle("luzon1 kapre:5");
+		var run = Battle("luzon5 kapre:5");
 		MonsterBase aswang = Enemies[0];
 		aswang.AGI = 10000;
 		Assert.False(aswang.TakeDamage(40, ElementAffinity.water, Party[0], false));
@@ -173,7 +177,7 @@ public class BattleTests
 	[Fact]
 	public void TurnsAlternateAndAUnitThatActedRests()
 	{
-		var run = Battle("luzon1 kapre:5,sirena:5");
+		var run = Battle("luzon5 kapre:5,sirena:5");
 		Assert.Equal(Affiliation.player, Combat.Manager.currentTurn);
 		Assert.Equal(0, Combat.Manager.roundCount);
 		MonsterBase kapre = Party[0], sirena = Party[1];
@@ -229,7 +233,7 @@ public class BattleTests
 		typeof(Data).GetMethod("Creature").MakeGenericMethod(creature).Invoke(null, new object[] {
 			MainGame.Sheets, name, ElementAffinity.fire, MonsterSide.good, 100f, 60f, 20f, 20f, new[] { "a", "b", "c", "d" } });
 		Player.EndScene();
-		Battle("luzon1 " + name + ":5,kapre:5", run);
+		Battle("luzon5 " + name + ":5,kapre:5", run);
 		MonsterBase mb = Party[0], aswang = Enemies[0];
 		Assert.IsType(creature, mb);
 		Act(run, mb, 0, aswang);
