@@ -68,6 +68,7 @@ public static partial class Data
 			m.monsterSprite.gameObject.AddComponent<DefaultPosition>();
 			m.captureButton = Obj<MonsterCapture>("Capture", m.gameObject).gameObject;
 			m.captureButton.AddComponent<BoxCollider>();
+			Obj<UISprite>("Icon", m.captureButton).spriteName = "button-capture";
 		});
 	}
 

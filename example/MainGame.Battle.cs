@@ -53,8 +53,11 @@ public static partial class MainGame
 		Button("Quit", combat.pausePopUP, root, "EndGame");
 		combat.defeatPopUP = BuildDefeat(ui);
 		combat.victoryPopUP = BuildVictory(ui);
-		combat.battleShop = Obj("BattleShop", ui, false);
-		combat.slot_machine = Obj<SlotMachineMinigame>("SlotMachine", ui, false);
+		// The item bar under the skills, the in-battle shop, the capture's slot machine, the hero call.
+		var items = BuildItemBar(combat.lowerArea.gameObject);
+		combat.battleShop = BuildBattleShop(ui, root, combat.upperArea.gameObject, items);
+		combat.slot_machine = BuildSlotMachine(ui);
+		BuildHeroCall(combat.upperArea.gameObject, ui.transform.Find("Field").GetComponent<CombatSetup>().heroPoint);
 
 		// Every battle step passes the dialogue gate: this menu of no step lets each one go on.
 		var dialogueUi = Obj("DialogueUI", ui);
@@ -187,6 +190,88 @@ public static partial class MainGame
 		for (int i = 0; i < 3; i++) victory.expEval[i] = Counter("Slot" + (i + 1), victory.gameObject, "ApplyExp");
 		Button("Continue", victory.gameObject, victory.gameObject, "SkipBattleEvaluation");
 		return victory.gameObject;
+	}
+
+	/// <summary>The item bar: a button for each of the item loader's six items, showing its stock.</summary>
+	static ItemLoaderController BuildItemBar(GameObject lower)
+	{
+		var loader = Obj<ItemLoaderController>("Items", lower);
+		loader.itemBtns = new ItemBtn[6];
+		for (int i = 0; i < 6; i++)
+		{
+			var button = Obj<ItemBtn>("Item" + (i + 1), loader.gameObject);
+			button.gameObject.AddComponent<BoxCollider>();
+			button.itemIcon = Obj<UISprite>("Icon", button.gameObject);
+			button.itemQtyLabel = Obj<UILabel>("Qty", button.gameObject);
+			loader.itemBtns[i] = button;
+		}
+		return loader;
+	}
+
+	/// <summary>The in-battle shop: its upper button opens the list (Combat.ToggleBattleShop) and
+	/// slides the panel in (InGamePurchController.TweenShop); a cell opens the item's card, whose Buy
+	/// buys one; Close slides the panel out and closes the list.</summary>
+	static GameObject BuildBattleShop(GameObject ui, GameObject combat, GameObject upper, ItemLoaderController items)
+	{
+		var panel = Obj<InGamePurchController>("Shop", ui);
+		panel.shopTweener = Slide(panel.gameObject);
+		panel.playerGold = Obj<UILabel>("Gold", panel.gameObject);
+		var shop = Obj<InGameShopController>("BattleShop", panel.gameObject, false);
+		shop.playerGold = panel.playerGold;
+		shop.rosterParent = Obj("Roster", shop.gameObject).transform;
+		shop.ilc = items;
+		var card = Obj("ItemInfo", shop.gameObject);
+		shop.itemNameLabel = Obj<UILabel>("Name", card);
+		shop.descNameLabel = Obj<UILabel>("Desc", card);
+		shop.itemPriceLabel = Obj<UILabel>("Price", card);
+		shop.itemQty = Obj<UILabel>("Stock", card);
+		shop.itemIcon = Obj<UISprite>("Icon", card);
+		Popup(card, out shop.itemTpos, out shop.itemTscale);
+		Button("Buy", card, shop.gameObject, "ContinueItemPurchase");
+		Button("Cancel", card, shop.gameObject, "CancelItemPurchase");
+		Also(Button("Shop", upper, combat, "ToggleBattleShop"), panel.gameObject, "TweenShop");
+		Also(Button("Close", shop.gameObject, panel.gameObject, "UnTweenShop"), combat, "ToggleBattleShop");
+		return shop.gameObject;
+	}
+
+	/// <summary>The capture's slot machine: three reels of nine YES/NO symbols (the first three
+	/// again at the end, where the reel loops), each a tenth of a second of its 0.9 s roll, and the
+	/// button that starts and stops them.</summary>
+	static SlotMachineMinigame BuildSlotMachine(GameObject ui)
+	{
+		var machine = Obj<SlotMachineMinigame>("SlotMachine", ui, false);
+		machine.settingsTweener = Slide(machine.gameObject);
+		machine.instruction = Obj<UILabel>("Instruction", machine.gameObject);
+		machine.buttonEvent = Button("Roll", machine.gameObject, machine.gameObject, "BeginSlotRoll").GetComponent<UIButtonEvent>();
+		// GetTimeReference gives the symbol before the last mark the reel has passed: the first mark
+		// is a lead-in at the start.
+		machine.slot_item_ranges.Add(new SlotItemRanges { slot_name = "start", centered = 0f });
+		for (int i = 0; i < 9; i++) machine.slot_item_ranges.Add(new SlotItemRanges { slot_name = "slot" + (i + 1), centered = i * 0.1f });
+		machine.slotRoll = new SlotRollController[3];
+		for (int r = 0; r < 3; r++)
+		{
+			var reel = Obj<SlotRollController>("Reel" + (r + 1), machine.gameObject);
+			reel.slotRoll = reel.gameObject.AddComponent<Animation>();
+			reel.slotRoll.clip = new AnimationClip { name = "slotrollanim", length = 0.9f };
+			reel.slotMachine = machine;
+			for (int i = 0; i < 12; i++) reel.slot_item.Add(Obj<UISprite>("Symbol" + (i + 1), reel.gameObject));
+			machine.slotRoll[r] = reel;
+		}
+		return machine;
+	}
+
+	/// <summary>The hero call's button, and the skill button its guest hero uses (the first skill).</summary>
+	static void BuildHeroCall(GameObject upper, Transform heroPoint)
+	{
+		var call = Obj<HeroCallController>("HeroCall", upper);
+		Button("Call", call.gameObject, call.gameObject, "CallHero");
+		call.heroPoint = heroPoint;
+		var skill = Obj("HeroSkill", call.gameObject);
+		skill.AddComponent<BoxCollider>();
+		skill.AddComponent<UICheckbox>();
+		Obj<UISprite>("Image", skill).spriteName = "skillbox";
+		call.skillButtons = skill.AddComponent<SkillButtons>();
+		call.skillButtons.lockSprite = Obj<UISprite>("Lock", skill);
 	}
 
 	/// <summary>A panel waiting off screen, brought in by its tween.</summary>

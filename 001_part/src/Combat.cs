@@ -533,6 +533,7 @@ public class Combat : MonoBehaviour
 		}
 		else if(phase == CombatPhase.SelectItem)
 		{
+			phase = CombatPhase.SelectTarget;
 			// The item is used up before its animation plays, and itemCaster acts in place of a
 			// party monster.
 			Item.Manager.ConsumeItem(skill);

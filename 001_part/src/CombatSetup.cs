@@ -57,6 +57,7 @@ public class CombatSetup : Identity
 	}
     public void Awake()
     {
+        base.Awake();
         if (manager == null)
         {
             manager = this;

@@ -88,12 +88,13 @@ public class HeroCallController : Identity
 
     /// <summary>
     /// On any turn change the summoned guest is stripped and returned to the pool, so it lasts for
-    /// one turn.
+    /// one turn. HP 0 takes it out of the player count and releases its stat bar.
     /// </summary>
     public virtual void changedTurn(int i)
     {
         if(monster != null)
         {
+            monster.HP = 0;
             monster.RemoveStatusEffects();
             monster.RemoveModules();
             if(Resource.Manager != null)

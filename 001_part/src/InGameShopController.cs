@@ -137,8 +137,6 @@ public class InGameShopController : Identity
             {
                 if(updateItemQty != null) updateItemQty(itemName, qty[0]);
                 if(itemPurchased != null) itemPurchased();
-                // Gold is taken after the listeners run, so they still see the old balance.
-                Game.Manager.PlayerGold -= itemPrice;
                 itemQty.text = "ITEM IN STOCK: " + qty[0] + "/" + qty[1];
                 playerGold.text = "" + Game.Manager.PlayerGold;
                 

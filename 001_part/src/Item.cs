@@ -76,7 +76,7 @@ public class Item : MonoBehaviour {
 
     /// <summary>
     /// While rigged, quantity is not reduced but listeners are still notified. Nothing stops the
-    /// quantity going below zero, and nothing is saved here.
+    /// quantity going below zero.
     /// </summary>
     public void ConsumeItem(string name) { // function that can decrease quatity of a select item in the item sheet list
         for(int i=0; i< itemSheet.Count; i++) {
@@ -87,6 +87,7 @@ public class Item : MonoBehaviour {
                 if (updateItemQty != null) {
                     updateItemQty( name, itemSheet[i].itemQty, itemSheet[i].itemLimit);
                 }
+                SaveItems();
             }
         }
     }
