@@ -2,8 +2,6 @@
 // checks items with Skills.VerifySkill), played by the invisible ItemCaster through a pooled prefab
 // carrying its skill class; the modifiers and effects those classes request; the slot machine's
 // instructions.
-using UnityEngine;
-using static SceneKit;
 
 public static partial class Data
 {

@@ -1,7 +1,8 @@
 // The battle side of the MainGame scene, built again on every load: the combat manager under its
 // UI root, the battle field with its slots and target points, the skill bar, the enemy AI, the
-// dialogue gate, the skill table, and the battle's panels (pause, defeat, victory...). Its UI
-// shows only on the combat map.
+// dialogue gate, the skill table, the battle's panels (pause, defeat, victory...), the item bar,
+// the in-battle shop, the capture's slot machine and the hero call. Its UI shows only on the combat
+// map.
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
