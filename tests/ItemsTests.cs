@@ -37,7 +37,7 @@ public class ItemsTests
 	[InlineData(0, false)]
 	public void AnItemWithStockIsUsedOnItsTargetAndEndsTheTurn(int stock, bool used)
 	{
-		var run = Battle("luzon1 kapre:5,sirena:5", stock);
+		var run = Battle("luzon5 kapre:5,sirena:5", stock);
 		MonsterBase kapre = Party[0], sirena = Party[1];
 		sirena.HP = 50;
 		Assert.Equal(stock.ToString(), Label("Battle/UI/Lower/Items/Item1/Qty"));
@@ -64,7 +64,7 @@ public class ItemsTests
 	[InlineData(10, 100, false)]
 	public void TheBattleShopSellsWithinGoldAndLimit(int potions, int gold, bool bought)
 	{
-		var run = Battle("luzon1 kapre:5", potions, gold);
+		var run = Battle("luzon5 kapre:5", potions, gold);
 		run.Host.Click("Battle/UI/Upper/Shop");
 		run.Host.Wait(0.5f);
 		Assert.Equal(new[] { "item_herbPotion", "item_healingScroll" },
@@ -89,7 +89,7 @@ public class ItemsTests
 	[InlineData("kapre:5,duwende:5", 1.7f, true, 20)]
 	public void TheSlotMachineCapturesWithThreeYes(string party, float spin, bool captured, int reward)
 	{
-		var run = Battle("luzon2 " + party);
+		var run = Battle("visayas2 " + party);
 		MonsterBase duwende = Enemy;
 		duwende.HP = Mathf.Round(duwende.BaseHP * 0.25f);
 		Combat.Manager.slot_machine.isRigged = true;
@@ -117,9 +117,9 @@ public class ItemsTests
 
 	/// <summary>Only a hybrid enemy at 30% of its HP or less shows the capture button.</summary>
 	[Theory]
-	[InlineData("luzon2", 0.30f, true)]
-	[InlineData("luzon2", 0.31f, false)]
-	[InlineData("luzon1", 0.10f, false)]
+	[InlineData("visayas2", 0.30f, true)]
+	[InlineData("visayas2", 0.31f, false)]
+	[InlineData("luzon5", 0.10f, false)]
 	public void TheCaptureButtonShowsForAHybridAtAThirdOfItsHP(string mission, float part, bool shown)
 	{
 		var run = Battle(mission + " kapre:5");
@@ -149,7 +149,7 @@ public class ItemsTests
 	[Fact]
 	public void TheHeroCallBringsAGuestForOneAction()
 	{
-		var run = Battle("luzon1 kapre:5,sirena:5");
+		var run = Battle("luzon5 kapre:5,sirena:5");
 		run.Host.Click("Battle/UI/Upper/HeroCall/Call");
 		run.Host.Wait(0.2f);
 		MonsterBase hero = Host.Find("Battle/UI/Field/HeroPoint").GetComponentInChildren<MonsterBase>();

@@ -49,7 +49,8 @@ public class HeroCallController : Identity
 
         Debug.Log("Hero Call: Summon - " + monsterName);
 
-        monster = Resource.Manager.RequestObject(monsterName, heroPoint, string.Empty, true).GetComponent<MonsterBase>();
+        GameObject hero = Resource.Manager.RequestObject(monsterName, heroPoint, string.Empty, true);
+        monster = hero != null ? hero.GetComponent<MonsterBase>() : null;
         if (monster != null)
         {
             monster.monstername = monsterName;
