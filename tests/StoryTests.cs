@@ -142,6 +142,48 @@ public class StoryTests
 		run.NoErrors();
 	}
 
+	[Fact]
+	public void SecondTutorialBattleTeachesTheCaptureScrollAndSlotMachineThenRewardsOnce()
+	{
+		var run = new Run().Started();
+		for (int time = 0; time < 2; time++)
+		{
+			Battle("luzon2 kapre:3", run);
+			Next(run, 9, 4);
+			run.Host.Click("Battle/UI/Lower/Items/Item6");
+			Assert.Equal(new[] { 10 }, Showing());
+			run.Host.Click("Battle/UI/Field/EnemyMiddle/duwende");
+			run.Host.Wait(1.5f);
+			Assert.Equal(new[] { 12 }, Showing());
+			string reel = string.Join(",", Enumerable.Range(1, 9).Select(i => Host.Find("Battle/UI/SlotMachine/Reel1/Symbol" + i).GetComponent<UISprite>().spriteName.Substring(7)));
+			Assert.Equal("NO,YES,NO,NO,YES,NO,NO,YES,YES", reel);
+			Next(run, 12, 9);
+			run.Host.Wait(1.5f);
+			Assert.Equal((GameMap.missionMap, 150, 2), (Game.Manager.gameMap, Game.Manager.PlayerGold, MonsterCollection.Manager.monSheet.Count));
+		}
+		Assert.Equal(1, SaveData.Manager.LoadTutorial());
+		Battle("luzon4 kapre:3", run);
+		Assert.Equal((0, false), (Showing().Length, Item.Manager.isRigged));
+		run.NoErrors();
+	}
+
+	[Fact]
+	public void ThirdTutorialBattleShowsTheInfoPanelAndSkillBarThenRewardsAndEndsTheTutorials()
+	{
+		var run = Battle("luzon3 kapre:3");
+		int stock = Item.Manager.CheckItemStock("item_herbPotion")[0];
+		Next(run, 13, 2);
+		run.Host.Wait(0.5f);
+		Assert.Equal(("kapre", 7), (Text("Battle/UI/StatsInfo/Panel/Name"), Host.Find("Battle/UI/StatsInfo/Panel").GetComponentsInChildren<StatusAilmentInfo>().Length));
+		Next(run, 13, 13);
+		run.Host.Wait(0.5f);
+		Assert.Equal((false, "kapre_smash"), (Host.Find("Battle/UI/StatsInfo/Panel").activeSelf, Host.Find("Battle/UI/Lower/Skill1/Image").GetComponent<UISprite>().spriteName));
+		Next(run, 13, 5);
+		run.Host.Wait(1.5f);
+		Assert.Equal((GameMap.missionMap, 100, stock + 3, 2), (Game.Manager.gameMap, Game.Manager.PlayerGold, Item.Manager.CheckItemStock("item_herbPotion")[0], SaveData.Manager.LoadTutorial()));
+		run.NoErrors();
+	}
+
 	[Theory]
 	[InlineData("luzon1", -1, 1, true)]
 	[InlineData("luzon2", 9, 0, true)]
