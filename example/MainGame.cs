@@ -24,6 +24,7 @@ public static partial class MainGame
 			BuildShop();
 			BuildProfile();
 			BuildGallery();
+			BuildTraining();
 			BuildStory();
 			BuildSettings();
 		}
@@ -37,6 +38,7 @@ public static partial class MainGame
 	static partial void BuildShop();
 	static partial void BuildProfile();
 	static partial void BuildGallery();
+	static partial void BuildTraining();
 	static partial void BuildStory();
 	static partial void BuildSettings();
 

@@ -5,6 +5,7 @@ public enum MenuPage {
 	start = 0,
 	main = 1,
 	story = 2,
+	training = 4,
 	gallery = 5,
 	shop = 6,
 	profile = 7,

@@ -173,7 +173,7 @@ public class SaveData : MonoBehaviour
             save += tte[i].monsterID + "," + (int)tte[i].trainingContent + "," + tte[i].StartTime.ToString() + "," + tte[i].EndTime.ToString() + "|";
         }
 
-        SecurePrefs.SetString("TrainingProgress", save);
+        SecurePrefs.SetString("TrainingPageProgress", save);
         TimerMonitor.Manager.SaveGameTime();
         Debug.Log ("SaveTrainingProgress:  " + save);
     }
@@ -194,16 +194,23 @@ public class SaveData : MonoBehaviour
 
     public void LoadTrainingProgress()
     {
-        if (SecurePrefs.HasKey("TrainingProgress"))
+        // The info popup's trainings go to the menu; the training page keeps its own.
+        LoadTrainingProgress("TrainingProgress", Menu.Manager.LoadSavedTraining);
+        LoadTrainingProgress("TrainingPageProgress", ((TrainingController)FindObjectOfType(typeof(TrainingController))).LoadSavedTraining);
+    }
+
+    void LoadTrainingProgress(string key, Action<int, TrainingContent, DateTime, DateTime> loadSavedTraining)
+    {
+        if (SecurePrefs.HasKey(key))
         {
-            string load = SecurePrefs.GetString("TrainingProgress");
+            string load = SecurePrefs.GetString(key);
             string[] lp = load.Split(new char[] { '|' }, System.StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < lp.Length; i++)
             {
                 string[] events = lp[i].Split(new char[] { ',' });
                 // Field order is monsterID, content enum value, start, end. It mirrors the save
                 // format above.
-                Menu.Manager.LoadSavedTraining(System.Convert.ToInt32(events[0]), (TrainingContent)System.Convert.ToInt32(events[1]), DateTime.Parse(events[2]), DateTime.Parse(events[3]));
+                loadSavedTraining(System.Convert.ToInt32(events[0]), (TrainingContent)System.Convert.ToInt32(events[1]), DateTime.Parse(events[2]), DateTime.Parse(events[3]));
             }
 
             Debug.Log(string.Format("LoadTrainingProgress:  {0}", load));

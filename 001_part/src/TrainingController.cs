@@ -208,7 +208,7 @@ public class TrainingController : AddMenuController {
 		}
 		else
 		{
-			SecurePrefs.DeleteKey("TrainingProgress");
+			SecurePrefs.DeleteKey("TrainingPageProgress");
 		}
 	}
 	

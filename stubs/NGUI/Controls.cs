@@ -45,7 +45,8 @@ public class UIScrollBar : MonoBehaviour
 }
 
 /// <summary>A click checks it (a radio button unchecks the others under radioButtonRoot, a plain
-/// checkbox toggles); the check sprite shows the state.</summary>
+/// checkbox toggles); the check sprite shows the state. Set before its Start, it also sets
+/// startsChecked, as NGUI does.</summary>
 public class UICheckbox : MonoBehaviour
 {
 	public UISprite checkSprite;
@@ -71,6 +72,7 @@ public class UICheckbox : MonoBehaviour
 	void Set(bool state)
 	{
 		initialized = true;
+		if (!started) startsChecked = state;
 		if (radioButtonRoot != null && !state && isCheckedValue) return;
 		if (radioButtonRoot != null && state)
 			foreach (UICheckbox other in radioButtonRoot.GetComponentsInChildren<UICheckbox>(true))
