@@ -57,19 +57,9 @@ public static partial class MainGame
 		button.AddComponent<BoxCollider>();
 		Obj<UISprite>("Sprite", button);
 		Obj<UILabel>("Label", button).text = "TRAIN";
-		if (button.AddComponent<T>() is TrainingBtn btn)
-		{
-			btn.trainingContent = content;
-			btn.trainingController = page;
-			btn.relativeIcon = icon;
-		}
-		else
-		{
-			var buttons = button.GetComponent<TrainingButtons>();
-			buttons.trainingContent = content;
-			buttons.trainingController = page;
-			buttons.relativeIcon = icon;
-		}
+		Component c = button.AddComponent<T>();
+		if (c is TrainingBtn btn) { btn.trainingContent = content; btn.trainingController = page; btn.relativeIcon = icon; }
+		if (c is TrainingButtons buttons) { buttons.trainingContent = content; buttons.trainingController = page; buttons.relativeIcon = icon; }
 		return stat;
 	}
 }
