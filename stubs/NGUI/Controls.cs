@@ -45,8 +45,8 @@ public class UIScrollBar : MonoBehaviour
 }
 
 /// <summary>A click checks it (a radio button unchecks the others under radioButtonRoot, a plain
-/// checkbox toggles); the check sprite shows the state. Set before its Start, it also sets
-/// startsChecked, as NGUI does.</summary>
+/// checkbox toggles); the check sprite shows the state. A state set before its Start is also the
+/// state it starts with (startsChecked, which the scripts read when a cell wakes).</summary>
 public class UICheckbox : MonoBehaviour
 {
 	public UISprite checkSprite;
