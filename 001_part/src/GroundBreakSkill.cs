@@ -49,4 +49,9 @@ public class GroundBreakSkill : SkillBase
 		// ended.
 		caster.SendMessage ("FinishAttack", SendMessageOptions.DontRequireReceiver);
 	}
+	
+	public void RemoveGroundEffect(GameObject go)
+	{
+		Resource.Manager.ReleaseObject (go);	
+	}
 }

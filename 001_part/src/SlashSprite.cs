@@ -42,7 +42,7 @@ public class SlashSprite : SpriteAnimationModule
 		}
 		
 		// The callback is sent even when there is no sprite, so the skill always goes on.
-		targetObj.SendMessage(callback, SendMessageOptions.RequireReceiver);
+		targetObj.SendMessage(callback, SendMessageOptions.DontRequireReceiver);
 		
 		Resource.Manager.ReleaseObject(MyGO);
 		

@@ -32,8 +32,16 @@ namespace UnityEngine
 		public bool loop;
 		public bool playOnAwake = true;
 		float elapsed = -1f;
+		bool active;
 
 		public bool isPlaying { get { return elapsed >= 0f; } }
+
+		/// <summary>With playOnAwake, it starts playing each time its object becomes active.</summary>
+		internal void Activate(bool now)
+		{
+			if (now && !active && playOnAwake) Play();
+			active = now;
+		}
 
 		public void Play() { elapsed = 0f; }
 

@@ -82,6 +82,7 @@ namespace UnityEngine
 			foreach (Transform t in go.transform.Subtree().ToList())
 			{
 				GameObject g = t.gameObject;
+				foreach (ParticleSystem ps in g.components.OfType<ParticleSystem>()) ps.Activate(g.activeInHierarchy);
 				foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToList())
 				{
 					if (mb.destroyed) continue;
