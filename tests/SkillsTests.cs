@@ -7,11 +7,11 @@ using Xunit;
 /// modifiers.</summary>
 public class SkillsTests
 {
-	static Run Battle(string party, string mission = "luzon3")
+	static Run Battle(string party, Run run = null)
 	{
-		var run = new Run();
+		run = run ?? new Run();
 		run.Host.Wait(2);
-		run.Host.Send("BattleEntry", "Enter", mission + " " + party);
+		run.Host.Send("BattleEntry", "Enter", "luzon3 " + party);
 		run.Host.Wait(1);
 		return run;
 	}
@@ -29,14 +29,13 @@ public class SkillsTests
 		for (int i = 0; i < 150 && Combat.Manager.currentTurn == Affiliation.player; i++) run.Host.Frames(1);
 	}
 
-	/// <summary>The player passes; runs until the enemy has acted and the player's turn is back.</summary>
+	/// <summary>Runs until the player's turn, then the player passes: runs until the enemy's turn.</summary>
 	static void Pass(Run run)
 	{
+		for (int i = 0; i < 150 && Combat.Manager.currentTurn == Affiliation.enemy; i++) run.Host.Frames(1);
 		run.Host.Click("Battle/UI/Upper/Pause");
 		run.Host.Click("Battle/UI/Pause/Pass");
-		run.Host.Frames(2);
-		for (int i = 0; i < 150 && Combat.Manager.currentTurn == Affiliation.enemy; i++) run.Host.Frames(1);
-		run.Host.Frames(2);
+		for (int i = 0; i < 150 && Combat.Manager.currentTurn == Affiliation.player; i++) run.Host.Frames(1);
 	}
 
 	static SkillSheet Row(string skill) { return Skills.Manager.skillSheet.Single(s => s.name == skill); }
@@ -50,9 +49,23 @@ public class SkillsTests
 		return e;
 	}
 
-	static T[] Held<T>(MonsterBase mb) where T : SkillModifierBase
+	/// <summary>Puts a modifier (or, with a sure roll, an ailment) from the pool on the holder, as the
+	/// skills do; the kinds that no skill requests by name are pooled first.</summary>
+	static GameObject Put(string kind, string skill, MonsterBase caster, MonsterBase holder)
 	{
-		return Object.FindObjectsOfType(typeof(T)).Cast<T>().Where(m => m.target == mb).ToArray();
+		System.Type type = typeof(Game).Assembly.GetType(kind);
+		Player.BeginScene();
+		typeof(Sheets).GetMethod("Pooled").MakeGenericMethod(type).Invoke(MainGame.Sheets, new object[] { kind, 1, null });
+		Player.EndScene();
+		GameObject go = Resource.Manager.RequestObject(kind, holder.transform, string.Empty, true);
+		if (go.GetComponent(type) is SkillModifierBase modifier) modifier.Initializer(skill, caster, holder);
+		else { Row(skill).statusAilmentChance = 100; go.GetComponent<StatusEffectBase>().Initializer(skill, caster, holder); }
+		return go;
+	}
+
+	static SkillModifierBase[] Held(MonsterBase mb, System.Type type)
+	{
+		return Object.FindObjectsOfType(type).Cast<SkillModifierBase>().Where(m => m.target == mb).ToArray();
 	}
 
 	static bool Busy(string effect) { return Resource.Manager.resourceData.Single(d => d.resourceName == effect).cacheData.Any(c => c.isAssigned); }
@@ -112,5 +125,192 @@ public class SkillsTests
 		Assert.Equal(1, Combat.Manager.turnCount);
 		Assert.True(effect == null || !Busy(effect), effect + " kept");
 		run.NoErrors();
+	}
+
+	static SkillSheet Skill(MonsterBase caster, int skill) { return Row(Skills.Manager.SortSkillsByLevel(caster.SkillList)[skill]); }
+
+	/// <summary>The heals give the clicked ally (or every ally) a flat amount or a share of its HP.</summary>
+	[Theory]
+	[InlineData("sari", 2, true)]
+	[InlineData("sari", 3, false)]
+	[InlineData("sigbin", 3, true)]
+	public void HealsRestoreTheirAmount(string creature, int skill, bool share)
+	{
+		var run = Battle(creature + ":7,kapre:7");
+		MonsterBase caster = Party[0], kapre = Party[1];
+		kapre.HP -= 100;
+		float hp = kapre.HP, amount = Skill(caster, skill).skillDamage;
+		Cast(run, caster, skill, kapre);
+		Assert.Equal(hp + (share ? Mathf.Round(kapre.BaseHP * amount / 100) : amount), kapre.HP);
+		run.NoErrors();
+	}
+
+	/// <summary>Antidote takes the poison, ointment every burn, cure all every ailment (and makes the
+	/// ally immune for its turns).</summary>
+	[Theory]
+	[InlineData("sari", 0, "Poison")]
+	[InlineData("sari", 1, "Burn,Burn")]
+	[InlineData("diwata", 2, "Poison,Burn,Bleed")]
+	public void CleansesTakeTheirAilments(string creature, int skill, string ailments)
+	{
+		var run = Battle(creature + ":7,kapre:7");
+		MonsterBase caster = Party[0], kapre = Party[1];
+		foreach (string a in ailments.Split(',')) Afflict(a, a == "Poison" ? "diwata_saplingBomb" : a == "Burn" ? "balbal_fireSlash" : "apolaki_slash", Enemies[0], kapre);
+		Assert.Equal(ailments.Split(',').Length, kapre.GetStatusEffects.Count);
+		Cast(run, caster, skill, kapre);
+		Assert.Empty(kapre.GetStatusEffects);
+		Assert.Equal(creature == "diwata", kapre.StatusImmunity);
+		run.NoErrors();
+	}
+
+	/// <summary>Each buff puts its modifier on its target (the caster, the clicked ally or every
+	/// ally); the modifier goes when its turns run out.</summary>
+	[Theory]
+	[InlineData("apolaki", 1, typeof(Charge), true)]
+	[InlineData("apolaki", 2, typeof(StrModifier), false)]
+	[InlineData("mayari", 2, typeof(AgiModifier), false)]
+	[InlineData("minokawa", 1, typeof(AbsorbShield), false)]
+	[InlineData("minokawa", 2, typeof(ReflectShield), false)]
+	[InlineData("diwata", 3, typeof(AbsorbShield), false)]
+	[InlineData("batibat", 2, typeof(Lifesteal), true)]
+	[InlineData("sigbin", 2, typeof(AgiModifier), false)]
+	[InlineData("bakunawa", 2, typeof(StrModifier), true)]
+	public void BuffsHoldTheirModifierForItsTurns(string creature, int skill, System.Type modifier, bool self)
+	{
+		var run = Battle(creature + ":7,kapre:7");
+		MonsterBase caster = Party[0], holder = self ? caster : Party[1];
+		Cast(run, caster, skill, creature == "bakunawa" ? Enemies[0] : holder);
+		Pass(run);
+		Assert.Single(Held(holder, modifier));
+		Pass(run);
+		Assert.Empty(Held(holder, modifier));
+		run.NoErrors();
+	}
+
+	/// <summary>A hit rolls its skill's ailment on the target: held with a sure chance, not with none.</summary>
+	[Theory]
+	[InlineData("apolaki", 0, StatusAilment.bleed)]
+	[InlineData("balbal", 0, StatusAilment.burn)]
+	[InlineData("minokawa", 0, StatusAilment.stun)]
+	[InlineData("diwata", 1, StatusAilment.poison)]
+	[InlineData("batibat", 3, StatusAilment.taunt)]
+	[InlineData("batibat", 0, StatusAilment.curse)]
+	[InlineData("siyokoy", 2, StatusAilment.slow)]
+	public void HitsRollTheirAilment(string creature, int skill, StatusAilment ailment)
+	{
+		foreach (int chance in new[] { 0, 100 })
+		{
+			var run = Battle(creature + ":7");
+			MonsterBase target = Enemies[0];
+			float str = target.STR, agi = target.AGI;
+			Skill(Party[0], skill).statusAilmentChance = chance;
+			Cast(run, Party[0], skill, target);
+			Assert.Equal(chance > 0, target.CheckStatusEffect(ailment));
+			if (chance == 0) Assert.Equal((str, agi, 0f), (target.STR, target.AGI, target.spCostBuffer));
+			run.NoErrors();
+		}
+	}
+
+	/// <summary>An ailment on the manananggal acts on the enemy's turns only (the damage of each, read
+	/// as the turn starts) and goes after its turns; the player passes.</summary>
+	[Theory]
+	[InlineData("Bleed", "apolaki_slash", "4,4,4")]
+	[InlineData("Burn", "balbal_fireSlash", "2,2,2")]
+	[InlineData("Stun", "minokawa_peck", "2")]
+	[InlineData("Poison", "diwata_saplingBomb", "10,20,30,40")]
+	[InlineData("Curse", "batibat_smother", "0,0,0,0,0")]
+	public void AnAilmentActsOnItsHoldersTurnsUntilItExpires(string effect, string skill, string ticks)
+	{
+		var run = Battle("kapre:7");
+		MonsterBase holder = Enemies[0];
+		StatusEffectBase e = Afflict(effect, skill, Party[0], holder);
+		var taken = new System.Collections.Generic.List<float>();
+		while (holder.GetStatusEffects.Contains(e) && taken.Count < 12)
+		{
+			float hp = holder.HP;
+			Pass(run);
+			if (holder.GetStatusEffects.Contains(e) || holder.isDead) taken.Add(hp - holder.HP);
+		}
+		Assert.Equal(ticks, string.Join(",", taken));
+		run.NoErrors();
+	}
+
+	/// <summary>A stat buff or ailment changes its holder's stat by its share and gives back exactly
+	/// what it took when its turns run out (Weaken and SmokeSlow, which no skill requests, put on
+	/// directly).</summary>
+	[Theory]
+	[InlineData("StrModifier", "apolaki_warCry", 1.25f, 1f)]
+	[InlineData("AgiModifier", "sigbin_rapidDash", 1f, 1.3f)]
+	[InlineData("Weaken", "apolaki_warCry", 0.9f, 1f)]
+	[InlineData("Curse", "batibat_smother", 0.8f, 1f)]
+	[InlineData("Slow", "siyokoy_spear", 1f, 0.8f)]
+	[InlineData("SmokeSlow", "siyokoy_riptide", 1f, 0.88f)]
+	public void AStatChangeIsGivenBackWhenItsTurnsRunOut(string kind, string skill, float str, float agi)
+	{
+		var run = Battle("kapre:7");
+		MonsterBase holder = Enemies[0];
+		float STR = holder.STR, AGI = holder.AGI;
+		GameObject go = Put(kind, skill, Party[0], holder);
+		Assert.InRange(holder.STR, STR * str - 1, STR * str + 1);
+		Assert.InRange(holder.AGI, AGI * agi - 1, AGI * agi + 1);
+		for (int i = 0; i < 8 && go.activeSelf; i++) Pass(run);
+		Assert.False(go.activeSelf);
+		Assert.Equal((STR, AGI), (holder.STR, holder.AGI));
+		run.NoErrors();
+	}
+
+	/// <summary>A shield takes its share of each hit on its holder: absorb 40% (30 of 50 through),
+	/// reflect 30% (15 back to the attacker, 35 through); the base shield lets all through.</summary>
+	[Theory]
+	[InlineData("AbsorbShield", "minokawa_steelShield", 30, 0)]
+	[InlineData("ReflectShield", "minokawa_mirrorWing", 35, 15)]
+	[InlineData("Shield", "minokawa_steelShield", 50, 0)]
+	public void AShieldTakesItsShareOfAHit(string kind, string skill, float taken, float back)
+	{
+		var run = Battle("minokawa:7,kapre:7");
+		MonsterBase minokawa = Party[0], kapre = Party[1];
+		foreach (MonsterBase m in Party) m.STR = m.AGI = 0;
+		Put(kind, skill, minokawa, kapre);
+		float hp = kapre.HP, own = minokawa.HP;
+		Assert.True(kapre.TakeDamage(50, ElementAffinity.none, minokawa, false));
+		Assert.Equal((taken, back), (hp - kapre.HP, own - minokawa.HP));
+		run.NoErrors();
+	}
+
+	/// <summary>A charge adds its share to its holder's next hit, once: 50% (solar charge's sheet),
+	/// 150% (Apolaki's), 30% (Santelmo's); lifesteal adds nothing and the buff's caster recovers the hit.</summary>
+	[Theory]
+	[InlineData("Charge", "apolaki_solarCharge", 20)]
+	[InlineData("ApolakiCharge", "apolaki_solarCharge", 60)]
+	[InlineData("SantelmoCharge", "apolaki_solarCharge", 12)]
+	[InlineData("Lifesteal", "batibat_leech", 0)]
+	public void AChargeAddsItsShareToTheNextHitOnce(string kind, string skill, float boost)
+	{
+		var run = Battle("apolaki:7,kapre:7");
+		MonsterBase caster = Party[0], holder = Party[1];
+		caster.HP -= 50;
+		float hp = caster.HP;
+		Put(kind, skill, caster, holder);
+		Assert.Equal(boost, holder.GetBoostCallback(40));
+		Assert.Equal(0, holder.GetBoostCallback(40));
+		Assert.Equal(kind == "Lifesteal" ? hp + 40 : hp, caster.HP);
+		run.NoErrors();
+	}
+
+	/// <summary>The capture scroll (sarangay's snare) deals nothing and opens the capture's slot
+	/// machine on its target; the turn waits for the capture (the slot machine itself, still blank
+	/// in this scene, is the capture's).</summary>
+	[Fact]
+	public void TheCaptureScrollStartsACapture()
+	{
+		var run = Battle("sarangay:7");
+		MonsterBase tikbalang = Enemies[1];
+		run.Host.Click(Host.PathOf(Party[0].transform));
+		run.Host.Click("Battle/UI/Lower/Skill4");
+		run.Host.Click(Host.PathOf(tikbalang.transform));
+		run.Host.Wait(2);
+		Assert.True(Host.Find("Battle/UI/SlotMachine").activeSelf);
+		Assert.Equal(tikbalang.BaseHP, tikbalang.HP);
+		Assert.Equal(Affiliation.player, Combat.Manager.currentTurn);
 	}
 }

@@ -7,7 +7,7 @@ public class AbsorbShield : Shield {
 		float newDmg;
 		// Absorbs a percent of damage rounded to whole numbers: with 50 damage and ModHP 30 it
 		// removes 15, so 35 reaches the base shield.
-		float healAmount = Mathf.RoundToInt(dmg * (skillModifier.ModHP/100));
+		float healAmount = Mathf.RoundToInt(dmg * (skillModifier.ModHP/100f));
 		
 		if(healAmount > dmg)
 		{

@@ -8,7 +8,7 @@ public class AgiModifier : SkillModifierBase {
 	{
 		// The added amount is stored so exactly the same amount comes off later, even if AGI
 		// changes in between.
-		temp = target.AGI * (skillModifier.ModAGI/100);
+		temp = target.AGI * (skillModifier.ModAGI/100f);
 		target.AGI += temp;
 	}
 	

@@ -50,9 +50,8 @@ public class CureAll : SkillBase {
 		
 		List<StatusEffectBase> seb = primaryTarget.GetStatusEffects;
 		
-		// If RemoveStatusEffect takes the entry out of this list, the forward loop skips every
-		// other effect.
-		for(int i = 0; i < seb.Count; i++)
+		// Backwards, as RemoveStatusEffect takes the entry out of this list.
+		for(int i = seb.Count - 1; i >= 0; i--)
 		{
 			seb[i].RemoveStatusEffect();
 		}

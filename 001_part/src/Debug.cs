@@ -279,14 +279,15 @@ public class Ointment : SkillBase
         }
 
         // Only ailments of type burn are removed. Every other status effect is left on the target.
+        // Backwards, as RemoveStatusEffect takes the entry out of this list.
         System.Collections.Generic.List<StatusEffectBase> seb = primaryTarget.GetStatusEffects;
-        int x = 0;
+        int x = seb.Count - 1;
 
-        while(x < seb.Count) {
+        while(x >= 0) {
             if(seb[x].statusAilment == StatusAilment.burn)
                 seb[x].RemoveStatusEffect();
 
-            ++x;
+            --x;
         }
 
         UnityEngine.GameObject go = Resource.Manager.RequestObject("HpHeal", string.Empty, true);

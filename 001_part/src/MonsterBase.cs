@@ -874,8 +874,8 @@ public class MonsterBase : Identity
 		if(boost.Count > 0)
 		{
 			// Only the first boost is applied, and it is consumed on use; later boosts wait for
-			// later hits.
-			addBoost = boost[0](damage, this);
+			// later hits. A boost returns the boosted damage, of which the caller adds the rise.
+			addBoost = boost[0](damage, this) - damage;
 			RemoveBoostCallback = boost[0];
 		}
 

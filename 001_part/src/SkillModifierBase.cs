@@ -8,11 +8,9 @@ public class SkillModifierBase : Identity {
 	public MonsterBase target;
 	
 	/// <summary>
-	/// RegisterThis comes first so the modifier hears turn changes from the same turn PlayAnimation
-	/// applies it.
+	/// The modifier already hears turn changes: OnEnable registered it when the pool handed it out.
 	/// </summary>
 	public void Initializer(string sname, MonsterBase cas, MonsterBase tar){
-		RegisterThis();
 		caster = cas;
 		target = tar;
 		skillname = sname;

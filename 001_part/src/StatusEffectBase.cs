@@ -31,7 +31,10 @@ public class StatusEffectBase : Identity {
 		if(eff < statusEffectValues.StatusEffectChance && !target.StatusImmunity){
 			CheckEffectIteration();
 		}else{
-			RemoveStatusEffect();
+			// Released without RemoveStatusEffect, whose overrides give back what was never taken.
+			Combat.triggerStatus -= triggerStatus;
+			Combat.beginBattle -= beginBattle;
+			Resource.Manager.ReleaseObject(gameObject);
 		}
 	}
 	public virtual void CheckEffectIteration(){
