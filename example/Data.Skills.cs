@@ -41,12 +41,16 @@ public static partial class Data
 		foreach (string lazer in new[] { "LazerEffect", "BakunawaLazerEffect" })
 			s.Pooled<LazerEffect>(lazer, 1, e => { e.particleSystem = Particles(e.gameObject, 1.2f); e.rotationObj = Obj("Rotation", e.gameObject).transform; });
 		s.Pooled<SmokeScreenEffect>("SmokeScreenEffect", 1, e => e.particleSystem = Particles(e.gameObject, 0.6f));
-		s.Pooled<SolarChargeEffect>("SolarChargeEffect", 1, e => e.particleSystem = Particles(e.gameObject, 0.6f));
+		s.Pooled<SolarChargeEffect>("SolarChargeEffect", 1, e => e.particleSystem = Particles(e.gameObject, 0.5f));
 		s.Pooled<BatibatNightmareEffect>("BatibatNightmareEffect", 1, e => e.particleSystem = Particles(e.gameObject, 0.6f));
 		s.Pooled<SlashSprite>("SlashSprite", 3, e => e.gameObject.AddComponent<UISprite>());
 		// The rows of a unit's ailments in its info panel (a double click on the unit).
-		s.Pooled<StatusAilmentInfo>("StatusAilmentInfo", 2, i => { i.statusIcon = Obj<UISprite>("Icon", i.gameObject); i.statusDesc = Obj<UILabel>("Text", i.gameObject); });
+		s.Pooled<StatusAilmentInfo>("StatusAilmentInfo", 7);
 		s.Pooled<MonsterDamaged>("MonsterPoisoned", 1, d => { d.to = Color.magenta; d.gameObject.AddComponent<TweenColor>().enabled = false; });
+
+		// A mission whose enemies burn and poison (the balbal and diwata of level 5), so that the party's
+		// cleanses have ailments to take.
+		s.Mindanao[19].enemyParty = new EnemyPartyList { middle = "balbal", bottom = "diwata", top = "", middleLevel = 5, bottomLevel = 5 };
 
 		// name, element, side, HP, SP, STR, AGI, and four skills (levels 1, 3, 5, 7).
 		Caster<Apolaki>(s, "apolaki", ElementAffinity.fire, MonsterSide.good, 120, 90, 24, 20,

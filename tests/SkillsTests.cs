@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The skill classes cast by the creatures of Data.Skills in a battle against the level 1
-/// manananggal (middle) and tikbalang (bottom) of luzon3, and the rules of their ailments and
+/// <summary>The skill classes cast by the creatures of Data.Skills in a battle against the level 2
+/// duwende (middle) and manananggal (bottom) of luzon6, and the rules of their ailments and
 /// modifiers.</summary>
 public class SkillsTests
 {
@@ -11,7 +11,7 @@ public class SkillsTests
 	{
 		run = run ?? new Run();
 		run.Host.Wait(2);
-		run.Host.Send("BattleEntry", "Enter", "luzon3 " + party);
+		run.Host.Send("BattleEntry", "Enter", "luzon6 " + party);
 		run.Host.Wait(1);
 		return run;
 	}
@@ -211,13 +211,14 @@ public class SkillsTests
 		}
 	}
 
-	/// <summary>An ailment on the manananggal acts on the enemy's turns only (the damage of each, read
-	/// as the turn starts) and goes after its turns; the player passes.</summary>
+	/// <summary>An ailment on the duwende (88 HP, 64 SP) acts on the enemy's turns only (the damage
+	/// of each, read as the turn starts) and goes after its turns, or with its holder (the poison's
+	/// fourth tick takes the last 28 HP); the player passes.</summary>
 	[Theory]
 	[InlineData("Bleed", "apolaki_slash", "4,4,4")]
-	[InlineData("Burn", "balbal_fireSlash", "2,2,2")]
+	[InlineData("Burn", "balbal_fireSlash", "3,3,3")]
 	[InlineData("Stun", "minokawa_peck", "2")]
-	[InlineData("Poison", "diwata_saplingBomb", "10,20,30,40")]
+	[InlineData("Poison", "diwata_saplingBomb", "10,20,30,28")]
 	[InlineData("Curse", "batibat_smother", "0,0,0,0,0")]
 	public void AnAilmentActsOnItsHoldersTurnsUntilItExpires(string effect, string skill, string ticks)
 	{
