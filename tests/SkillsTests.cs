@@ -40,23 +40,17 @@ public class SkillsTests
 
 	static SkillSheet Row(string skill) { return Skills.Manager.skillSheet.Single(s => s.name == skill); }
 
-	/// <summary>Puts the ailment of a skill's row on the target, as the skill's hit does, with a sure roll.</summary>
-	static StatusEffectBase Afflict(string effect, string skill, MonsterBase caster, MonsterBase target)
-	{
-		Row(skill).statusAilmentChance = 100;
-		var e = Resource.Manager.RequestObject(effect, target.transform, string.Empty, true).GetComponent<StatusEffectBase>();
-		e.Initializer(skill, caster, target);
-		return e;
-	}
-
 	/// <summary>Puts a modifier (or, with a sure roll, an ailment) from the pool on the holder, as the
 	/// skills do; the kinds that no skill requests by name are pooled first.</summary>
 	static GameObject Put(string kind, string skill, MonsterBase caster, MonsterBase holder)
 	{
 		System.Type type = typeof(Game).Assembly.GetType(kind);
-		Player.BeginScene();
-		typeof(Sheets).GetMethod("Pooled").MakeGenericMethod(type).Invoke(MainGame.Sheets, new object[] { kind, 1, null });
-		Player.EndScene();
+		if (!MainGame.Sheets.Pool.Any(p => p.resourceName == kind))
+		{
+			Player.BeginScene();
+			typeof(Sheets).GetMethod("Pooled").MakeGenericMethod(type).Invoke(MainGame.Sheets, new object[] { kind, 1, null });
+			Player.EndScene();
+		}
 		GameObject go = Resource.Manager.RequestObject(kind, holder.transform, string.Empty, true);
 		if (go.GetComponent(type) is SkillModifierBase modifier) modifier.Initializer(skill, caster, holder);
 		else { Row(skill).statusAilmentChance = 100; go.GetComponent<StatusEffectBase>().Initializer(skill, caster, holder); }
@@ -73,19 +67,19 @@ public class SkillsTests
 	/// <summary>Each single damage skill hits the clicked enemy only, through its effect (back in the
 	/// pool after), and the turn passes once.</summary>
 	[Theory]
-	[InlineData("apolaki", 0, "SlashSprite")]
-	[InlineData("mayari", 0, "GenericHitEffect")]
-	[InlineData("bakunawa", 0, "BakunawaLazerEffect")]
-	[InlineData("bakunawa", 2, "FlashEffect")]
-	[InlineData("minokawa", 0, null)]
-	[InlineData("diwata", 0, "EarthSpiritEffect")]
-	[InlineData("diwata", 1, "SaplingBombEffect")]
-	[InlineData("siyokoy", 0, "LazerEffect")]
-	[InlineData("siyokoy", 2, null)]
-	[InlineData("batibat", 0, "CurseEffect")]
-	[InlineData("balbal", 0, "BurnEffect")]
-	[InlineData("balbal", 2, "BurnEffect")]
-	[InlineData("sarangay", 0, "GroundEffect")]
+	[InlineData("apolaki", 0, "SlashSprite")] // SlashDamage
+	[InlineData("mayari", 0, "GenericHitEffect")] // RainbowArrow
+	[InlineData("bakunawa", 0, "BakunawaLazerEffect")] // BakunawaWaterBeam
+	[InlineData("bakunawa", 2, "FlashEffect")] // AttackAndBuff
+	[InlineData("minokawa", 0, null)] // SingleStun
+	[InlineData("diwata", 0, "EarthSpiritEffect")] // EarthSpirit
+	[InlineData("diwata", 1, "SaplingBombEffect")] // SaplingBomb
+	[InlineData("siyokoy", 0, "LazerEffect")] // ElementalShot
+	[InlineData("siyokoy", 2, null)] // SingleSlow
+	[InlineData("batibat", 0, "CurseEffect")] // SingleCurse
+	[InlineData("balbal", 0, "BurnEffect")] // FireSlash
+	[InlineData("balbal", 2, "BurnEffect")] // SingleBurn
+	[InlineData("sarangay", 0, "GroundEffect")] // GroundBreakSkill
 	public void SingleDamageSkillsHitTheClickedEnemy(string creature, int skill, string effect)
 	{
 		var run = Battle(creature + ":7");
@@ -101,21 +95,21 @@ public class SkillsTests
 	/// <summary>Each multi damage skill hits every enemy (victorious fury: three random picks), through
 	/// its effects, and the turn passes once.</summary>
 	[Theory]
-	[InlineData("apolaki", 3, "SlashSprite")]
-	[InlineData("mayari", 1, "LunarLightEffect")]
-	[InlineData("mayari", 3, "HolyFireEffect")]
-	[InlineData("bakunawa", 1, "CurseEffect")]
-	[InlineData("bakunawa", 3, "CurseEffect")]
-	[InlineData("minokawa", 3, "LightningEffect")]
-	[InlineData("siyokoy", 1, "GenericHitEffect")]
-	[InlineData("siyokoy", 3, "GenericHitEffect")]
-	[InlineData("batibat", 1, "BatibatNightmareEffect")]
-	[InlineData("sigbin", 0, null)]
-	[InlineData("sigbin", 1, "GenericHitEffect")]
-	[InlineData("balbal", 1, "HellFireEffect")]
-	[InlineData("balbal", 3, "BurnEffect")]
-	[InlineData("sarangay", 1, "GenericHitEffectRandom")]
-	[InlineData("sarangay", 2, "GroundEffect")]
+	[InlineData("apolaki", 3, "SlashSprite")] // VictoriousFury
+	[InlineData("mayari", 1, "LunarLightEffect")] // LucentLight
+	[InlineData("mayari", 3, "HolyFireEffect")] // HolyFire
+	[InlineData("bakunawa", 1, "CurseEffect")] // Growl
+	[InlineData("bakunawa", 3, "CurseEffect")] // MultiCurse
+	[InlineData("minokawa", 3, "LightningEffect")] // StormFury
+	[InlineData("siyokoy", 1, "GenericHitEffect")] // MultiStun
+	[InlineData("siyokoy", 3, "GenericHitEffect")] // MultiSlow
+	[InlineData("batibat", 1, "BatibatNightmareEffect")] // Nightmare
+	[InlineData("sigbin", 0, null)] // MultiBleed
+	[InlineData("sigbin", 1, "GenericHitEffect")] // SpectralArrow
+	[InlineData("balbal", 1, "HellFireEffect")] // HellFire
+	[InlineData("balbal", 3, "BurnEffect")] // MultiBurn
+	[InlineData("sarangay", 1, "GenericHitEffectRandom")] // GreatStampede
+	[InlineData("sarangay", 2, "GroundEffect")] // MultiGroundBreakSkill
 	public void MultiDamageSkillsHitEveryEnemy(string creature, int skill, string effect)
 	{
 		var run = Battle(creature + ":7");
@@ -131,9 +125,9 @@ public class SkillsTests
 
 	/// <summary>The heals give the clicked ally (or every ally) a flat amount or a share of its HP.</summary>
 	[Theory]
-	[InlineData("sari", 2, true)]
-	[InlineData("sari", 3, false)]
-	[InlineData("sigbin", 3, true)]
+	[InlineData("sari", 2, true)] // ItemHeal
+	[InlineData("sari", 3, false)] // MultiHeal
+	[InlineData("sigbin", 3, true)] // ItemMultiHeal
 	public void HealsRestoreTheirAmount(string creature, int skill, bool share)
 	{
 		var run = Battle(creature + ":7,kapre:7");
@@ -148,14 +142,14 @@ public class SkillsTests
 	/// <summary>Antidote takes the poison, ointment every burn, cure all every ailment (and makes the
 	/// ally immune for its turns).</summary>
 	[Theory]
-	[InlineData("sari", 0, "Poison")]
-	[InlineData("sari", 1, "Burn,Burn")]
-	[InlineData("diwata", 2, "Poison,Burn,Bleed")]
+	[InlineData("sari", 0, "Poison")] // Antidote
+	[InlineData("sari", 1, "Burn,Burn")] // Ointment
+	[InlineData("diwata", 2, "Poison,Burn,Bleed")] // CureAll
 	public void CleansesTakeTheirAilments(string creature, int skill, string ailments)
 	{
 		var run = Battle(creature + ":7,kapre:7");
 		MonsterBase caster = Party[0], kapre = Party[1];
-		foreach (string a in ailments.Split(',')) Afflict(a, a == "Poison" ? "diwata_saplingBomb" : a == "Burn" ? "balbal_fireSlash" : "apolaki_slash", Enemies[0], kapre);
+		foreach (string a in ailments.Split(',')) Put(a, a == "Poison" ? "diwata_saplingBomb" : a == "Burn" ? "balbal_fireSlash" : "apolaki_slash", Enemies[0], kapre);
 		Assert.Equal(ailments.Split(',').Length, kapre.GetStatusEffects.Count);
 		Cast(run, caster, skill, kapre);
 		Assert.Empty(kapre.GetStatusEffects);
@@ -166,15 +160,15 @@ public class SkillsTests
 	/// <summary>Each buff puts its modifier on its target (the caster, the clicked ally or every
 	/// ally); the modifier goes when its turns run out.</summary>
 	[Theory]
-	[InlineData("apolaki", 1, typeof(Charge), true)]
-	[InlineData("apolaki", 2, typeof(StrModifier), false)]
-	[InlineData("mayari", 2, typeof(AgiModifier), false)]
-	[InlineData("minokawa", 1, typeof(AbsorbShield), false)]
-	[InlineData("minokawa", 2, typeof(ReflectShield), false)]
-	[InlineData("diwata", 3, typeof(AbsorbShield), false)]
-	[InlineData("batibat", 2, typeof(Lifesteal), true)]
-	[InlineData("sigbin", 2, typeof(AgiModifier), false)]
-	[InlineData("bakunawa", 2, typeof(StrModifier), true)]
+	[InlineData("apolaki", 1, typeof(Charge), true)] // SolarCharge
+	[InlineData("apolaki", 2, typeof(StrModifier), false)] // WarCry
+	[InlineData("mayari", 2, typeof(AgiModifier), false)] // MajesticRadiance
+	[InlineData("minokawa", 1, typeof(AbsorbShield), false)] // AbsorbSpellShield
+	[InlineData("minokawa", 2, typeof(ReflectShield), false)] // ReflectSpellShield
+	[InlineData("diwata", 3, typeof(AbsorbShield), false)] // MultiAbsorbSpellShield
+	[InlineData("batibat", 2, typeof(Lifesteal), true)] // LifestealBuff
+	[InlineData("sigbin", 2, typeof(AgiModifier), false)] // RapidDash
+	[InlineData("bakunawa", 2, typeof(StrModifier), true)] // AttackAndBuff
 	public void BuffsHoldTheirModifierForItsTurns(string creature, int skill, System.Type modifier, bool self)
 	{
 		var run = Battle(creature + ":7,kapre:7");
@@ -224,7 +218,7 @@ public class SkillsTests
 	{
 		var run = Battle("kapre:7");
 		MonsterBase holder = Enemies[0];
-		StatusEffectBase e = Afflict(effect, skill, Party[0], holder);
+		StatusEffectBase e = Put(effect, skill, Party[0], holder).GetComponent<StatusEffectBase>();
 		var taken = new System.Collections.Generic.List<float>();
 		while (holder.GetStatusEffects.Contains(e) && taken.Count < 12)
 		{
@@ -305,13 +299,13 @@ public class SkillsTests
 	public void TheCaptureScrollStartsACapture()
 	{
 		var run = Battle("sarangay:7");
-		MonsterBase tikbalang = Enemies[1];
+		MonsterBase target = Enemies[1];
 		run.Host.Click(Host.PathOf(Party[0].transform));
 		run.Host.Click("Battle/UI/Lower/Skill4");
-		run.Host.Click(Host.PathOf(tikbalang.transform));
+		run.Host.Click(Host.PathOf(target.transform));
 		run.Host.Wait(2);
 		Assert.True(Host.Find("Battle/UI/SlotMachine").activeSelf);
-		Assert.Equal(tikbalang.BaseHP, tikbalang.HP);
+		Assert.Equal(target.BaseHP, target.HP);
 		Assert.Equal(Affiliation.player, Combat.Manager.currentTurn);
 	}
 }
