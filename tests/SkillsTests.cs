@@ -230,6 +230,29 @@ public class SkillsTests
 		run.NoErrors();
 	}
 
+	/// <summary>An ailment rolled on a unit that holds one already (a bleed, over the ailment's cap)
+	/// is not taken and leaves nothing behind, though its pooled object served before.</summary>
+	[Theory]
+	[InlineData("Curse", "batibat_smother")]
+	[InlineData("Slow", "siyokoy_spear")]
+	[InlineData("Taunt", "batibat_dread")]
+	[InlineData("Stun", "minokawa_peck")]
+	public void AnAilmentOverItsCapIsNotTaken(string kind, string skill)
+	{
+		var run = Battle("kapre:7");
+		MonsterBase holder = Enemies[0];
+		var stats = (holder.STR, holder.AGI, holder.spCostBuffer);
+		GameObject go = Put(kind, skill, Party[0], holder);
+		for (int i = 0; i < 12 && go.activeSelf; i++) Pass(run);
+		Put("Bleed", "apolaki_slash", Party[0], holder);
+		Assert.Same(go, Put(kind, skill, Party[0], holder));
+		Assert.False(go.activeSelf);
+		float hp = holder.HP;
+		for (int i = 0; i < 8; i++) Pass(run);
+		Assert.Equal((stats, hp - 12), ((holder.STR, holder.AGI, holder.spCostBuffer), holder.HP));
+		run.NoErrors();
+	}
+
 	/// <summary>A stat buff or ailment changes its holder's stat by its share and gives back exactly
 	/// what it took when its turns run out (Weaken and SmokeSlow, which no skill requests, put on
 	/// directly).</summary>

@@ -26,12 +26,14 @@ public class StatusEffectBase : Identity {
 			ps = GetComponentInChildren<ParticleSystem>();
 		}
 		
-		// The roll is 0 to 98. Immune targets, or a failed roll, release the effect at once.
+		// The roll is 0 to 98. Immune targets, a failed roll, or a target at the effect's cap release
+		// the effect at once, without RemoveStatusEffect, whose overrides give back what was never
+		// taken.
 		int eff = UnityEngine.Random.Range(0, 99);
 		if(eff < statusEffectValues.StatusEffectChance && !target.StatusImmunity){
 			CheckEffectIteration();
-		}else{
-			// Released without RemoveStatusEffect, whose overrides give back what was never taken.
+		}
+		if(!target.GetStatusEffects.Contains(this)){
 			Combat.triggerStatus -= triggerStatus;
 			Combat.beginBattle -= beginBattle;
 			Resource.Manager.ReleaseObject(gameObject);

@@ -6,10 +6,6 @@ public class Taunt : StatusEffectBase {
 	{
 		effectIteration = 1;
 		
-		// The SP cost increase is added before the apply-or-remove check, even when the taunt is
-		// not applied.
-		target.spCostBuffer += 0.2f;
-		
 		if(target.StatusEffectCount<StatusEffectBase>() < effectIteration)
 		{
 			ApplyStatusEffect();
@@ -25,12 +21,13 @@ public class Taunt : StatusEffectBase {
 	{
 		base.PlayAnimation();
 		
+		target.spCostBuffer += 0.2f;
 		statusAilmentDuration = 7;
 	}
 	
 	public override void RemoveStatusEffect ()
 	{
-		// Takes back the 0.2 that CheckEffectIteration added.
+		// Takes back the 0.2 that PlayAnimation added.
 		target.spCostBuffer -= 0.2f;
 		
 		base.RemoveStatusEffect ();
