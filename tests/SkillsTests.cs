@@ -169,6 +169,7 @@ public class SkillsTests
 	[InlineData("batibat", 2, typeof(Lifesteal), true)] // LifestealBuff
 	[InlineData("sigbin", 2, typeof(AgiModifier), false)] // RapidDash
 	[InlineData("bakunawa", 2, typeof(StrModifier), true)] // AttackAndBuff
+	[InlineData("diwata", 2, typeof(StatusImmunity), false)] // CureAll
 	public void BuffsHoldTheirModifierForItsTurns(string creature, int skill, System.Type modifier, bool self)
 	{
 		var run = Battle(creature + ":7,kapre:7");
