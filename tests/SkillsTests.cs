@@ -317,8 +317,7 @@ public class SkillsTests
 	}
 
 	/// <summary>The capture scroll (sarangay's snare) deals nothing and opens the capture's slot
-	/// machine on its target; the turn waits for the capture (the slot machine itself, still blank
-	/// in this scene, is the capture's).</summary>
+	/// machine on its target; the turn waits for the capture.</summary>
 	[Fact]
 	public void TheCaptureScrollStartsACapture()
 	{
@@ -331,5 +330,6 @@ public class SkillsTests
 		Assert.True(Host.Find("Battle/UI/SlotMachine").activeSelf);
 		Assert.Equal(target.BaseHP, target.HP);
 		Assert.Equal(Affiliation.player, Combat.Manager.currentTurn);
+		run.NoErrors();
 	}
 }
