@@ -85,6 +85,23 @@ public class BattleTests
 		run.NoErrors();
 	}
 
+	/// <summary>After a turn the skill bar is reset: an empty slot selects nothing, so a click on a
+	/// target then starts no action.</summary>
+	[Fact]
+	public void AnEmptySkillSlotSelectsNothing()
+	{
+		var run = Battle("luzon5 kapre:5");
+		Act(run, Party[0], 0, Enemies[0]);
+		run.Host.Wait(4);
+		float hp = Enemies[0].HP;
+		run.Host.Click("Battle/UI/Lower/Skill1");
+		run.Host.Click(Host.PathOf(Enemies[0].transform));
+		run.Host.Wait(2);
+		Assert.Equal(CombatPhase.SelectCaster, Combat.Manager.phase);
+		Assert.Equal(hp, Enemies[0].HP);
+		run.NoErrors();
+	}
+
 	[Fact]
 	public void DefeatRevivesForGoldOrLeavesTheFallenToTheirTimers()
 	{

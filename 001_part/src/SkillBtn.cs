@@ -115,6 +115,8 @@ public class SkillBtn : Identity {
 		PlayTweener(false);
 		imageSprite.spriteName = skillname[boxID];
 		imageSprite.MakePixelPerfect();
+		// A reset (no caster) leaves the slot unclickable, so an empty slot selects nothing.
+		isClickable = false;
 		if(castr != null){
 			caster = castr;
 			if (!caster.CheckBanned(imageSprite.spriteName)){
