@@ -19,6 +19,15 @@ public static partial class Data
 		Creature<Anitun>(s, "anitun", ElementAffinity.wind, MonsterSide.good, 100, 90, 20, 22, "gust", "storm", "rain", "tempest");
 		Creature<Duwende>(s, "duwende", ElementAffinity.earth, MonsterSide.hybrid, 80, 60, 16, 26, "pinch", "mischief", "charm", "hex");
 		Creature<Manananggal>(s, "manananggal", ElementAffinity.wind, MonsterSide.evil, 100, 60, 22, 20, "claw", "swoop", "drink", "shriek");
+		// The creatures whose classes add nothing to MonsterBase, so that every class has a sheet.
+		Creature<Amangpuno>(s, "amangpuno", ElementAffinity.earth, MonsterSide.good, 120, 70, 20, 12, "strike", "quake", "mend", "uproot");
+		Creature<Amanikable>(s, "amanikable", ElementAffinity.water, MonsterSide.good, 100, 80, 18, 18, "strike", "wave", "mend", "storm");
+		Creature<Amomongo>(s, "amomongo", ElementAffinity.earth, MonsterSide.evil, 110, 60, 24, 14, "strike", "maul", "mend", "frenzy");
+		Creature<Berberoka>(s, "berberoka", ElementAffinity.water, MonsterSide.evil, 120, 60, 20, 12, "strike", "flood", "mend", "drown");
+		Creature<Bungisngis>(s, "bungisngis", ElementAffinity.earth, MonsterSide.evil, 130, 50, 26, 8, "strike", "stomp", "mend", "crush");
+		Creature<Lidagat>(s, "lidagat", ElementAffinity.water, MonsterSide.good, 90, 90, 16, 20, "strike", "tide", "mend", "surge");
+		Creature<Malandok>(s, "malandok", ElementAffinity.wind, MonsterSide.neutral, 100, 70, 18, 22, "strike", "gale", "mend", "cyclone");
+		Creature<Mambabarang>(s, "mambabarang", ElementAffinity.fire, MonsterSide.evil, 90, 90, 20, 18, "strike", "swarm", "mend", "plague");
 		// The manananggal's idle float flips between its two idle frames.
 		s.Monsters.Find(m => m.name == "manananggal").idle = "manananggal_idle1";
 		// ItemCaster (Combat.itemCaster) loads this sheet; evil, so that no hero call picks it.
@@ -49,7 +58,7 @@ public static partial class Data
 
 	/// <summary>A creature's sheet, its four skills (rows and prefabs) and its prefab: the creature
 	/// class on a clickable root, its sprite in the child "monster".</summary>
-	public static void Creature<T>(Sheets s, string name, ElementAffinity element, MonsterSide side, float hp, float sp, float str, float agi, params string[] skills) where T : MonsterBase
+	static void Creature<T>(Sheets s, string name, ElementAffinity element, MonsterSide side, float hp, float sp, float str, float agi, params string[] skills) where T : MonsterBase
 	{
 		for (int i = 0; i < skills.Length; i++) skills[i] = name + "_" + skills[i];
 		s.Monster(new MonsterSheet {

@@ -233,8 +233,8 @@ public class BattleTests
 		run.NoErrors();
 	}
 
-	/// <summary>The creature classes outside the run's roster that have their own attack or idle
-	/// float: each, as a sheet and prefab of its own, spawns in the party, acts and is acted on.</summary>
+	/// <summary>The creature classes that have their own attack or idle float: each spawns in the
+	/// party, acts and is acted on.</summary>
 	[Theory]
 	[InlineData(typeof(Apolaki))]
 	[InlineData(typeof(Bakunawa))]
@@ -244,13 +244,7 @@ public class BattleTests
 	[InlineData(typeof(Siyokoy))]
 	public void OtherCreatureClassesSpawnAndAct(System.Type creature)
 	{
-		var run = new Run();
-		string name = creature.Name.ToLower();
-		Player.BeginScene();
-		typeof(Data).GetMethod("Creature").MakeGenericMethod(creature).Invoke(null, new object[] {
-			MainGame.Sheets, name, ElementAffinity.fire, MonsterSide.good, 100f, 60f, 20f, 20f, new[] { "a", "b", "c", "d" } });
-		Player.EndScene();
-		Battle("luzon5 " + name + ":5,kapre:5", run);
+		var run = Battle("luzon5 " + creature.Name.ToLower() + ":5,kapre:5");
 		MonsterBase mb = Party[0], aswang = Enemies[0];
 		Assert.IsType(creature, mb);
 		Act(run, mb, 0, aswang);
