@@ -69,12 +69,14 @@ public class Minokawa : MonsterBase {
 	}
 	
 	/// <summary>
-	/// Each turn change rebuilds the idle float.
+	/// Each turn change rebuilds the idle float, unless the turn change took the creature out (a
+	/// called hero leaves then).
 	/// </summary>
 	public override void changedTurn(int i)
 	{
 		base.changedTurn(i);
-		PlayIdle();
+		if(!isDead)
+			PlayIdle();
 	}
 
 	/// <summary>
