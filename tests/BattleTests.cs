@@ -1,22 +1,12 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Run;
 
 public class BattleTests
 {
 	/// <summary>A run that enters a battle the way the host's BattleEntry does: "MISSION PARTY".</summary>
-	static Run Battle(string spec, Run run = null)
-	{
-		run = run ?? new Run();
-		run.Host.Wait(2);
-		run.Host.Send("BattleEntry", "Enter", spec);
-		run.Host.Wait(1);
-		return run;
-	}
-
-	static MonsterBase[] Party { get { return CombatSetup.Manager.PlayerParty.ToArray(); } }
-
-	static MonsterBase[] Enemies { get { return CombatSetup.Manager.EnemyParty.ToArray(); } }
+	static Run Battle(string spec, Run run = null) { return (run ?? new Run()).Battle(spec); }
 
 	/// <summary>Clicks a caster and a skill (0..3); a target too, when given.</summary>
 	static void Act(Run run, MonsterBase caster, int skill, MonsterBase target = null)
@@ -25,8 +15,6 @@ public class BattleTests
 		run.Host.Click("Battle/UI/Lower/Skill" + (skill + 1));
 		if (target != null) run.Host.Click(Host.PathOf(target.transform));
 	}
-
-	static string Label(string path) { return Host.Find(path).GetComponent<UILabel>().text; }
 
 	static void PassUntilDefeat(Run run)
 	{
@@ -72,9 +60,9 @@ public class BattleTests
 		run.Host.Wait(6);
 		Assert.Equal(Vector3.zero, Host.Find("Battle/UI/Victory").transform.localPosition);
 		Assert.Equal(90, Game.Manager.PlayerGold);
-		Assert.Equal("90", Label("Battle/UI/Victory/Gold"));
-		Assert.Equal("80", Label("Battle/UI/Victory/Exp"));
-		Assert.Equal("LEVEL UP!", Label("Battle/UI/Victory/Slot1"));
+		Assert.Equal("90", Text("Battle/UI/Victory/Gold"));
+		Assert.Equal("80", Text("Battle/UI/Victory/Exp"));
+		Assert.Equal("LEVEL UP!", Text("Battle/UI/Victory/Slot1"));
 		Assert.Equal(6, kapreSheet.currentLevel);
 		Assert.Equal(2000 + 26, MonsterCollection.Manager.monSheet[1].currentXP);
 
@@ -107,7 +95,7 @@ public class BattleTests
 	{
 		var run = Battle("luzon33 kapre:1,sirena:1");
 		PassUntilDefeat(run);
-		Assert.Equal("24", Label("Battle/UI/Defeat/Cost"));
+		Assert.Equal("24", Text("Battle/UI/Defeat/Cost"));
 		run.Host.Click("Battle/UI/Defeat/Revive");
 		Assert.Empty(Party);
 		Assert.Equal(0, Game.Manager.PlayerGold);

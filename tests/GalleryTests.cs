@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static Run;
 
 public class GalleryTests
 {
@@ -26,8 +27,6 @@ public class GalleryTests
 		run.Host.Click("Menu/Gallery/Panel/" + creature);
 		run.Host.Wait(0.5f);
 	}
-
-	static string Text(string path) { return Host.Find(path).GetComponent<UILabel>().text; }
 
 	static EngkantosInfoController InfoPopup { get { return Host.Find("Menu/Gallery/Info").GetComponent<EngkantosInfoController>(); } }
 

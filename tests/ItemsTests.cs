@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Run;
 
 public class ItemsTests
 {
@@ -17,11 +18,7 @@ public class ItemsTests
 		return run;
 	}
 
-	static MonsterBase[] Party { get { return CombatSetup.Manager.PlayerParty.ToArray(); } }
-
 	static MonsterBase Enemy { get { return CombatSetup.Manager.EnemyParty[0]; } }
-
-	static string Label(string path) { return Host.Find(path).GetComponent<UILabel>().text; }
 
 	static void Pass(Run run)
 	{
@@ -40,13 +37,13 @@ public class ItemsTests
 		var run = Battle("luzon5 kapre:5,sirena:5", stock);
 		MonsterBase kapre = Party[0], sirena = Party[1];
 		sirena.HP = 50;
-		Assert.Equal(stock.ToString(), Label("Battle/UI/Lower/Items/Item1/Qty"));
+		Assert.Equal(stock.ToString(), Text("Battle/UI/Lower/Items/Item1/Qty"));
 		run.Host.Click("Battle/UI/Lower/Items/Item1");
 		run.Host.Click(Host.PathOf(sirena.transform));
 		run.Host.Click(Host.PathOf(kapre.transform));
 		run.Host.Wait(0.5f);
 		Assert.Equal(used ? 50 + Mathf.Round(sirena.BaseHP * 0.3f) : 50, sirena.HP);
-		Assert.Equal("0", Label("Battle/UI/Lower/Items/Item1/Qty"));
+		Assert.Equal("0", Text("Battle/UI/Lower/Items/Item1/Qty"));
 		run.Host.Wait(1);
 		Assert.Equal(used ? 1 : 0, Combat.Manager.turnCount);
 		run.NoErrors();
@@ -73,9 +70,9 @@ public class ItemsTests
 		run.Host.Click("Battle/UI/Shop/BattleShop/ItemInfo/Buy");
 		int qty = bought ? potions + 1 : potions;
 		Assert.Equal(bought ? gold - 20 : gold, Game.Manager.PlayerGold);
-		Assert.Equal(Game.Manager.PlayerGold.ToString(), Label("Battle/UI/Shop/Gold"));
-		Assert.Equal(qty.ToString(), Label("Battle/UI/Lower/Items/Item1/Qty"));
-		Assert.Equal("ITEM IN STOCK: " + qty + "/10", Label("Battle/UI/Shop/BattleShop/ItemInfo/Stock"));
+		Assert.Equal(Game.Manager.PlayerGold.ToString(), Text("Battle/UI/Shop/Gold"));
+		Assert.Equal(qty.ToString(), Text("Battle/UI/Lower/Items/Item1/Qty"));
+		Assert.Equal("ITEM IN STOCK: " + qty + "/10", Text("Battle/UI/Shop/BattleShop/ItemInfo/Stock"));
 		run.NoErrors();
 	}
 
@@ -105,7 +102,7 @@ public class ItemsTests
 		run.Host.Wait(spin);
 		run.Host.Click("Battle/UI/SlotMachine/Roll");
 		run.Host.Wait(3);
-		Assert.Equal(captured ? "Capture Success!" : "Capture Failed!", Label("Battle/UI/CombatText/label"));
+		Assert.Equal(captured ? "Capture Success!" : "Capture Failed!", Text("Battle/UI/CombatText/label"));
 		Assert.False(Host.Find("Battle/UI/SlotMachine").activeSelf);
 		Assert.Equal(captured, duwende.isDead);
 		Assert.Equal(captured && reward == 0 ? owned + 1 : owned, MonsterCollection.Manager.monSheet.Count);
@@ -171,7 +168,7 @@ public class ItemsTests
 		Assert.Null(Host.Find("Battle/UI/Field/HeroPoint").GetComponentInChildren<MonsterBase>());
 		foreach (MonsterBase m in Party) m.HP = 0;
 		run.Host.Wait(1.5f);
-		Assert.Equal("120", Label("Battle/UI/Defeat/Cost"));
+		Assert.Equal("120", Text("Battle/UI/Defeat/Cost"));
 		run.NoErrors();
 	}
 }

@@ -2,6 +2,7 @@
 // tests run one at a time.
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -31,6 +32,22 @@ public sealed class Run
 	}
 
 	public MenuPage Page { get { return Menu.Manager.currPage; } }
+
+	/// <summary>Into a battle as the party selection starts one, through the scene's BattleEntry:
+	/// "MISSION NAME:LEVEL,..." (the mission's enemies and guests, the named engkantos owned).</summary>
+	public Run Battle(string spec)
+	{
+		Host.Wait(2);
+		Host.Send("BattleEntry", "Enter", spec);
+		Host.Wait(1);
+		return this;
+	}
+
+	public static MonsterBase[] Party { get { return CombatSetup.Manager.PlayerParty.ToArray(); } }
+
+	public static MonsterBase[] Enemies { get { return CombatSetup.Manager.EnemyParty.ToArray(); } }
+
+	public static string Text(string path) { return global::Host.Find(path).GetComponent<UILabel>().text; }
 
 	public void NoErrors() { Assert.Empty(UnityEngine.Debug.Errors); }
 }

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Run;
 
 public class ShopTests
 {
@@ -13,8 +14,6 @@ public class ShopTests
 		run.Host.Wait(1);
 		return run;
 	}
-
-	static string Text(string path) { return Host.Find(path).GetComponent<UILabel>().text; }
 
 	static int Qty(string name) { return Item.Manager.CheckItemStock(name)[0]; }
 

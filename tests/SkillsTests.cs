@@ -1,24 +1,14 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Run;
 
 /// <summary>The skill classes cast by the creatures of Data.Skills in a battle against the level 2
 /// duwende (middle) and manananggal (bottom) of luzon6, and the rules of their ailments and
 /// modifiers.</summary>
 public class SkillsTests
 {
-	static Run Battle(string party, Run run = null)
-	{
-		run = run ?? new Run();
-		run.Host.Wait(2);
-		run.Host.Send("BattleEntry", "Enter", "luzon6 " + party);
-		run.Host.Wait(1);
-		return run;
-	}
-
-	static MonsterBase[] Party { get { return CombatSetup.Manager.PlayerParty.ToArray(); } }
-
-	static MonsterBase[] Enemies { get { return CombatSetup.Manager.EnemyParty.ToArray(); } }
+	static Run Battle(string party, Run run = null) { return (run ?? new Run()).Battle("luzon6 " + party); }
 
 	/// <summary>Clicks the caster, its skill (0..3) and the target, then runs until the enemy's turn.</summary>
 	static void Cast(Run run, MonsterBase caster, int skill, MonsterBase target)

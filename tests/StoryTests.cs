@@ -1,11 +1,10 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Run;
 
 public class StoryTests
 {
-	static string Text(string path) { return Host.Find(path).GetComponent<UILabel>().text; }
-
 	static Run Settings(Run run)
 	{
 		run.Host.Wait(1);

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Run;
 
 public class TrainingTests
 {
@@ -31,8 +32,6 @@ public class TrainingTests
 		Host.Find(Page + "Roster").GetComponentsInChildren<TrainingSelection>()[i].SendMessage("OnClick");
 		run.Host.Frames(1);
 	}
-
-	static string Text(string path) { return Host.Find(path).GetComponent<UILabel>().text; }
 
 	[Fact]
 	public void TrainingPageStartsATrainingSpeedsItUpCollectsItAndResumesAfterAQuit()
