@@ -156,9 +156,8 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
-			var routine = Messages.Invoke(this, methodName, value, true) as IEnumerator;
-			if (routine == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			return Start(routine, methodName);
+			var routine = Messages.Invoke(this, methodName, value) as IEnumerator;
+			return routine == null ? null : Start(routine, methodName);
 		}
 
 		internal Coroutine Start(IEnumerator routine, string methodName)

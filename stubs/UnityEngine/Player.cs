@@ -109,7 +109,7 @@ namespace UnityEngine
 
 		internal static void Call(MonoBehaviour mb, string method, object arg = null)
 		{
-			if (Messages.Invoke(mb, method, arg, false) is IEnumerator routine && mb.gameObject.activeInHierarchy)
+			if (Messages.Invoke(mb, method, arg) is IEnumerator routine && mb.gameObject.activeInHierarchy)
 				mb.Start(routine, method);
 		}
 
@@ -271,8 +271,8 @@ namespace UnityEngine
 			return methods.FirstOrDefault(m => m.GetParameters().Length == 0) ?? methods.FirstOrDefault();
 		}
 
-		/// <summary>Calls the method and returns its result; found tells whether the script has it.</summary>
-		internal static object Invoke(MonoBehaviour mb, string name, object value, bool logMissing)
+		/// <summary>Calls the method, when the script has it, and returns its result.</summary>
+		internal static object Invoke(MonoBehaviour mb, string name, object value)
 		{
 			MethodInfo m = Choose(Candidates(mb.GetType(), name), value);
 			if (m == null) return null;
