@@ -241,4 +241,27 @@ public class BattleTests
 		Assert.Equal(2, Combat.Manager.turnCount);
 		run.NoErrors();
 	}
+
+	/// <summary>An attacker that dies on its own turn (its hit sent back by a mirror wing) hands the
+	/// turn on, and the battle goes on.</summary>
+	[Fact]
+	public void AnAttackerKilledOnItsTurnHandsTheTurnOn()
+	{
+		var run = Battle("luzon6 minokawa:7,apolaki:7");
+		MonsterBase minokawa = Party[0], duwende = Enemies[0];
+		Act(run, minokawa, 2, minokawa);
+		var ai = Object.FindObjectOfType<EnemyAIController>();
+		ai.RigEnemyAttacker(duwende);
+		ai.RigDefender(minokawa);
+		duwende.HP = 1;
+		run.Host.Wait(5);
+		Assert.True(duwende.isDead);
+		Assert.Equal(Affiliation.player, Combat.Manager.currentTurn);
+
+		ai.RigEnemyAttacker(null);
+		Act(run, Party[1], 0, Enemies[0]);
+		run.Host.Wait(5);
+		Assert.Equal(4, Combat.Manager.turnCount);
+		run.NoErrors();
+	}
 }

@@ -283,6 +283,7 @@ public class MonsterBase : Identity
 				if(Combat.Manager.currentTurn == Affiliation && hasAttacked)
 				{
 					Debug.Log("Death - Changed Turn");
+					Combat.Manager.ChangeTurn();
 				}
 
 				if(Affiliation == Affiliation.enemy)
