@@ -134,7 +134,7 @@ public class Host
 			foreach (UIWidget w in root.GetComponentsInChildren<UIWidget>())
 			{
 				if (!w.enabled) continue;
-				if (w is UILabel label && label.text.Length > 0) text.AppendLine(PathOf(w.transform) + ": " + label.text.Replace("\n", " / "));
+				if (w is UILabel label && label.text.Length > 0) text.AppendLine(PathOf(w.transform) + ": " + label.text.Replace("\n", " / ") + (new Color(label.color.r, label.color.g, label.color.b) != Color.white ? " (" + label.color + ")" : ""));
 				else if (w is UISprite sprite && sprite.spriteName.Length > 0) text.AppendLine(PathOf(w.transform) + ": [" + sprite.spriteName + "]");
 			}
 		return text.ToString();

@@ -32,8 +32,8 @@ public static partial class MainGame
 		mission.partsList = new List<GameObject> { maps, mission.missionPopup.gameObject, mission.battleSelectController.gameObject };
 	}
 
-	/// <summary>The menu bar: a button per page (its id), on every menu page; ids 4 and 5 wait for
-	/// the tutorials.</summary>
+	/// <summary>The menu bar: a button per page (its id), on every menu page, the chosen one in its
+	/// colour; ids 4 and 5 wait for the tutorials.</summary>
 	static GameObject MenuBar()
 	{
 		var bar = Obj<MenuSelectionsController>("MenuBar", MenuRoot);
@@ -45,6 +45,7 @@ public static partial class MainGame
 			var button = Obj<MenuButtons>(names[id], bar.gameObject);
 			button.id = id;
 			button.menuSelections = bar;
+			button.color = new Color(1f, 0.8f, 0f);
 			button.gameObject.AddComponent<BoxCollider>();
 			button.gameObject.AddComponent<UIButtonTween>();
 			Obj<UILabel>("Label", button.gameObject).text = names[id];

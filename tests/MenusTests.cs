@@ -48,6 +48,8 @@ public class MenusTests
 		run.Host.Click("Menu/MenuBar/Gallery");
 		run.Host.Wait(0.5f);
 		Assert.Equal(MenuPage.gallery, run.Page);
+		Assert.Equal(Host.Find("Menu/MenuBar/Gallery").GetComponent<MenuButtons>().color, Host.Find("Menu/MenuBar/Gallery/Label").GetComponent<UILabel>().color);
+		Assert.Equal(Color.white, Host.Find("Menu/MenuBar/Main/Label").GetComponent<UILabel>().color);
 		run.NoErrors();
 	}
 

@@ -38,7 +38,7 @@ public class MenuButtons : Identity {
 
 	public void updateMenuButtons(int i)
 	{
-
+		label.color = (i == id) ? color : Color.white;
 	}
 	
 	public void OnClick()
