@@ -62,6 +62,29 @@ public class TrainingTests
 		next.NoErrors();
 	}
 
+	/// <summary>The page saves each change at once, so a quit away from it (on a map) keeps them: a
+	/// sped-up training comes back complete, a collected one does not come back.</summary>
+	[Fact]
+	public void TrainingPageKeepsItsTrainingsThroughAQuitOnAMap()
+	{
+		var run = Opened(Saved());
+		run.Host.Click(Page + "Str/Button");
+		run.Host.Click(Page + "Str/Button");
+		run.Host.Click(Page + "SpeedPopup/SpeedUp");
+		for (int i = 0; i < 2; i++)
+		{
+			run.Host.Click("Menu/MainPage/Options/Story");
+			run.Host.Wait(1.5f);
+			run.Host.Click("Menu/StoryPage/Panel/Luzon");
+			Application.Quit();
+			run = Opened(run.Next());
+			Assert.Equal(i == 0 ? "COMPLETE!" : "TRAIN", Text(Page + "Str/Button/Label"));
+			if (i == 0) run.Host.Click(Page + "Str/Button");
+		}
+		Assert.Equal(12 + 7, MonsterCollection.Manager.monSheet[0].baseStr);
+		run.NoErrors();
+	}
+
 	/// <summary>The page's own rules by training level: 20 s at level 0, else 90·L² s; a flat gain of
 	/// 25 hp and sp, or 7 str or agi; the level rises by one.</summary>
 	[Theory]

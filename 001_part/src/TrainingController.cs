@@ -262,6 +262,7 @@ public class TrainingController : AddMenuController {
 				trainTimedEvents[trainTimedEvents.Count -1].timedCallback += timedCallback;
 			}
 		}
+		OnApplicationQuit();
 	}
 	
 	public void TimedEventCompleted(TrainingTimedEvent tte)
@@ -302,6 +303,7 @@ public class TrainingController : AddMenuController {
 				break;
 			}
 		}
+		OnApplicationQuit();
 	}
 	
 	/// <summary>
@@ -319,6 +321,7 @@ public class TrainingController : AddMenuController {
 				break;
 			}
 		}
+		OnApplicationQuit();
 	}
 	
 	public void timedCallback(TrainingTimedEvent tte)
