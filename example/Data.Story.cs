@@ -13,6 +13,8 @@ public static partial class Data
 			for (int page = 1; page <= int.Parse(p[1]); page++) s.Text("Tutorial" + p[0] + "_p" + page, "Tutorial " + p[0].Replace('_', '.') + " page " + page);
 		}
 		for (int i = 0; i < 3; i++) s.Luzon[i].hasDialogue = true;
+		// luzon1's guest, anitun, whom Tutorial5 rigs as the aswang's target.
+		s.Luzon[0].guestParty = new GuestPartyList { middle = "", bottom = "anitun", top = "", bottomLevel = 3 };
 		// The rows of ailments in a unit's info panel, which Tutorial13 shows.
 		s.Pooled<StatusAilmentInfo>("StatusAilmentInfo", 7);
 		s.Track("Charge", TrackType.Effect, 1f);

@@ -119,7 +119,6 @@ public class MenusTests
 		run.Host.Click("Menu/StoryPage/Panel/Luzon");
 		run.Host.Key(KeyCode.Escape);
 		run.Host.Wait(1);
-		Mission.Manager.luzonSheet[0].guestParty.top = "anitun";
 		run.Host.Click("Menu/StoryPage/Panel/Luzon");
 		run.Host.Click("MissionManager/Maps/Luzon/1");
 		run.Host.Wait(0.5f);
@@ -127,20 +126,42 @@ public class MenusTests
 		run.Host.Wait(1.5f);
 		Assert.StartsWith("REVIVING", Host.Find("MissionManager/Party/Roster/sirena/Timer").GetComponent<UILabel>().text);
 		foreach (string name in new[] { "sirena", "aswang", "kapre", "kapre", "duwende" }) run.Host.Click("MissionManager/Party/Roster/" + name);
-		Assert.Equal(new[] { "kapre", "box", "anitun" }, new[] { 1, 2, 3 }.Select(i => Sprite("MissionManager/Party/Versus" + i + "/Slot")));
+		Assert.Equal(new[] { "kapre", "anitun", "box" }, new[] { 1, 2, 3 }.Select(i => Sprite("MissionManager/Party/Versus" + i + "/Slot")));
 		run.Host.Click("MissionManager/Party/Versus1/Slot");
-		run.Host.Click("MissionManager/Party/Versus3/Slot");
-		Assert.Equal(new[] { "box", "box", "anitun" }, new[] { 1, 2, 3 }.Select(i => Sprite("MissionManager/Party/Versus" + i + "/Slot")));
+		run.Host.Click("MissionManager/Party/Versus2/Slot");
+		Assert.Equal(new[] { "box", "anitun", "box" }, new[] { 1, 2, 3 }.Select(i => Sprite("MissionManager/Party/Versus" + i + "/Slot")));
 		run.Host.Click("MissionManager/Party/Roster/kapre");
 		run.NoErrors();
 		run.Host.Click("MissionManager/Party/Start");
 		var party = Mission.Manager.battleSelectController;
-		Assert.Equal(new[] { "kapre", "", "anitun" }, party.playerparty);
-		Assert.Equal(new[] { 1, 0, -1 }, party.playerId);
+		Assert.Equal(new[] { "kapre", "anitun", "" }, party.playerparty);
+		Assert.Equal(new[] { 1, -1, 0 }, party.playerId);
 		Assert.Equal(new[] { "aswang", "", "" }, party.enemyparty);
 		Assert.Equal(GameMap.combat, Game.Manager.gameMap);
 		Application.Quit();
 		Assert.Single(SecurePrefs.GetString("DeadProgress").Split('|', StringSplitOptions.RemoveEmptyEntries));
+	}
+
+	/// <summary>The first mission's guest: a new player who owns nothing has it in its fixed slot and
+	/// may start; the battle has it on the player's side.</summary>
+	[Fact]
+	public void TheFirstMissionsGuestLetsANewPlayerStart()
+	{
+		var run = OnMain();
+		run.Host.Click("Menu/MainPage/Options/Story");
+		run.Host.Wait(1.5f);
+		run.Host.Click("Menu/StoryPage/Panel/Luzon");
+		run.Host.Click("MissionManager/Maps/Luzon/1");
+		run.Host.Wait(0.5f);
+		run.Host.Click("MissionManager/MissionPopup/Fight");
+		run.Host.Wait(2.5f);
+		Assert.Equal("Prepare for Battle!", Host.Find("MissionManager/Party/Header").GetComponent<UILabel>().text);
+		Assert.True(Host.Find("MissionManager/Party/Start").activeSelf);
+		run.Host.Click("MissionManager/Party/Start");
+		run.Host.Wait(1);
+		MonsterBase guest = CombatSetup.Manager.GetPlayerParty().Single();
+		Assert.Equal(("anitun", true, 3), (guest.monstername, guest.isGuest, guest.LVL));
+		run.NoErrors();
 	}
 
 	/// <summary>What winning a mission saves: the mission completed, a main one opens the next group,

@@ -124,7 +124,7 @@ public class StoryTests
 	{
 		var run = Battle("luzon1 tikbalang:1");
 		Assert.Equal(10f, CombatSetup.Manager.GetEnemyParty()[0].STR);
-		string[] steps = { "Field/PlayerMiddle/tikbalang", "Lower/Skill1", "Field/EnemyMiddle/aswang", "", "Field/PlayerMiddle/tikbalang", "Lower/Skill1", "Field/EnemyMiddle/aswang" };
+		string[] steps = { "Field/PlayerMiddle/tikbalang", "Lower/Skill1", "Field/EnemyMiddle/aswang", "", "Field/PlayerBottom/anitun", "Lower/Skill1", "Field/EnemyMiddle/aswang" };
 		int[] menus = { 1, 2, 5, 5, 6, 7, 8 }, taps = { 3, 4, 0, 1, 2, 1, 5 };
 		for (int i = 0; i < steps.Length; i++)
 		{
