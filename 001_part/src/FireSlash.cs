@@ -35,11 +35,8 @@ public class FireSlash : SingleBurn
 		go.transform.localRotation = Quaternion.identity;
 		// The slash sprite calls back DealSkillDamage by name on this object.
 		go.GetComponent<SlashSprite>().PlaySpriteAnim(MyGO, "DealSkillDamage");
-	}
-	
-	// The burn effect starts when the slash ends.
-	public void DealSkillDamage ()
-	{
+		
+		// The burn effect starts in the same frame as the slash, so both animations overlap.
 		StartCoroutine (DealDamage ());
 	}
 	
