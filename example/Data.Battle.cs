@@ -53,7 +53,8 @@ public static partial class Data
 		s.Pooled<AnimatedFloater>("AnimatedFloater", 1);
 		s.Pooled<GenericHitEffect>("GenericHitEffect", 3, e => e.particleSystem = Particles(e.gameObject, 0.3f));
 		s.Pooled<RecoverEffect>("HpHeal", 1, e => e.particleSystem = Particles(e.gameObject, 0.5f));
-		s.Pooled<UITexture>("Forest", 1);
+		// The battle backgrounds that the missions name (blank placeholders).
+		foreach (string background in new[] { "Forest", "Riverside", "Mountain", "Volcano" }) s.Pooled<UITexture>(background, 1);
 	}
 
 	/// <summary>A creature's sheet, its four skills (rows and prefabs) and its prefab: the creature

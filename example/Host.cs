@@ -136,6 +136,7 @@ public class Host
 				if (!w.enabled) continue;
 				if (w is UILabel label && label.text.Length > 0) text.AppendLine(PathOf(w.transform) + ": " + label.text.Replace("\n", " / ") + (new Color(label.color.r, label.color.g, label.color.b) != Color.white ? " (" + label.color + ")" : ""));
 				else if (w is UISprite sprite && sprite.spriteName.Length > 0) text.AppendLine(PathOf(w.transform) + ": [" + sprite.spriteName + "]");
+				else if (w is UITexture) text.AppendLine(PathOf(w.transform) + ": texture");
 			}
 		return text.ToString();
 	}

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -161,6 +162,21 @@ public class MenusTests
 		run.Host.Wait(1);
 		MonsterBase guest = CombatSetup.Manager.GetPlayerParty().Single();
 		Assert.Equal(("anitun", true, 3), (guest.monstername, guest.isGuest, guest.LVL));
+		run.NoErrors();
+	}
+
+	/// <summary>The missions' editor commands on a new machine: the export writes every mission to the
+	/// data folder; AssignLocations gives luzon9 the Riverside, on which its battle is fought.</summary>
+	[Fact]
+	public void MissionEditorCommandsExportAndAssignTheBackgrounds()
+	{
+		var run = new Run();
+		Directory.Delete(Application.dataPath, true);
+		run.Host.Send("MissionManager", "GenerateMissionSheet");
+		Assert.Contains("luzon1,50,40,Forest,aswang,1,,1,,1,,1,anitun,3,,1,", File.ReadAllLines(Application.dataPath + "/MissionsExport.csv"));
+		run.Host.Send("MissionManager", "AssignLocations");
+		run.Battle("luzon9 kapre:5");
+		Assert.Equal("Riverside", Host.Find("Battle/UI/Background").transform.GetChild(0).name);
 		run.NoErrors();
 	}
 

@@ -52,7 +52,9 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static string dataPath = Path.Combine(Path.GetTempPath(), "engkanto-data");
+		static readonly string dataFolder = Path.Combine(Path.GetTempPath(), "engkanto-data");
+		/// <summary>The project's data folder; as in Unity, it always exists.</summary>
+		public static string dataPath { get { Directory.CreateDirectory(dataFolder); return dataFolder; } }
 		public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "engkanto-prefs");
 		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static string loadedLevelName { get; internal set; }
