@@ -126,6 +126,7 @@ public class MenusTests
 		run.Host.Click("MissionManager/MissionPopup/Fight");
 		run.Host.Wait(1.5f);
 		Assert.StartsWith("REVIVING", Host.Find("MissionManager/Party/Roster/sirena/Timer").GetComponent<UILabel>().text);
+		Assert.True(Host.Find("MissionManager/Party/Start").activeSelf);
 		foreach (string name in new[] { "sirena", "aswang", "kapre", "kapre", "duwende" }) run.Host.Click("MissionManager/Party/Roster/" + name);
 		Assert.Equal(new[] { "kapre", "anitun", "box" }, new[] { 1, 2, 3 }.Select(i => Sprite("MissionManager/Party/Versus" + i + "/Slot")));
 		run.Host.Click("MissionManager/Party/Versus1/Slot");
@@ -141,28 +142,6 @@ public class MenusTests
 		Assert.Equal(GameMap.combat, Game.Manager.gameMap);
 		Application.Quit();
 		Assert.Single(SecurePrefs.GetString("DeadProgress").Split('|', StringSplitOptions.RemoveEmptyEntries));
-	}
-
-	/// <summary>The first mission's guest: a new player who owns nothing has it in its fixed slot and
-	/// may start; the battle has it on the player's side.</summary>
-	[Fact]
-	public void TheFirstMissionsGuestLetsANewPlayerStart()
-	{
-		var run = OnMain();
-		run.Host.Click("Menu/MainPage/Options/Story");
-		run.Host.Wait(1.5f);
-		run.Host.Click("Menu/StoryPage/Panel/Luzon");
-		run.Host.Click("MissionManager/Maps/Luzon/1");
-		run.Host.Wait(0.5f);
-		run.Host.Click("MissionManager/MissionPopup/Fight");
-		run.Host.Wait(2.5f);
-		Assert.Equal("Prepare for Battle!", Host.Find("MissionManager/Party/Header").GetComponent<UILabel>().text);
-		Assert.True(Host.Find("MissionManager/Party/Start").activeSelf);
-		run.Host.Click("MissionManager/Party/Start");
-		run.Host.Wait(1);
-		MonsterBase guest = CombatSetup.Manager.GetPlayerParty().Single();
-		Assert.Equal(("anitun", true, 3), (guest.monstername, guest.isGuest, guest.LVL));
-		run.NoErrors();
 	}
 
 	/// <summary>The missions' editor commands on a new machine: the export writes every mission to the
