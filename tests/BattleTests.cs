@@ -64,7 +64,7 @@ public class BattleTests
 		Assert.Equal("80", Text("Battle/UI/Victory/Exp"));
 		Assert.Equal("LEVEL UP!", Text("Battle/UI/Victory/Slot1"));
 		Assert.Equal(6, kapreSheet.currentLevel);
-		Assert.Equal(2000 + 26, MonsterCollection.Manager.monSheet[1].currentXP);
+		Assert.Equal(2000 + 40, MonsterCollection.Manager.monSheet[1].currentXP);
 
 		run.Host.Click("Battle/UI/Victory/Continue");
 		run.Host.Wait(1);
@@ -222,7 +222,7 @@ public class BattleTests
 	}
 
 	/// <summary>The creature classes that have their own attack or idle float: each spawns in the
-	/// party, acts and is acted on.</summary>
+	/// party, acts and is acted on; a float bobs over a second.</summary>
 	[Theory]
 	[InlineData(typeof(Apolaki))]
 	[InlineData(typeof(Bakunawa))]
@@ -230,6 +230,7 @@ public class BattleTests
 	[InlineData(typeof(Minokawa))]
 	[InlineData(typeof(Diwata))]
 	[InlineData(typeof(Siyokoy))]
+	[InlineData(typeof(Anitun))]
 	public void OtherCreatureClassesSpawnAndAct(System.Type creature)
 	{
 		var run = Battle("luzon5 " + creature.Name.ToLower() + ":5,kapre:5");
@@ -239,6 +240,7 @@ public class BattleTests
 		run.Host.Wait(3.5f);
 		Assert.True(aswang.HP < aswang.BaseHP);
 		Assert.Equal(2, Combat.Manager.turnCount);
+		Assert.All(mb.monsterSprite.GetComponents<TweenPosition>(), t => Assert.Equal(1f, t.duration));
 		run.NoErrors();
 	}
 

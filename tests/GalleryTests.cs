@@ -93,6 +93,43 @@ public class GalleryTests
 		next.NoErrors();
 	}
 
+	/// <summary>A training that ends while another creature is shown raises its own creature's stat
+	/// and leaves the list, so its button offers a new training when that creature is back.</summary>
+	[Fact]
+	public void ATrainingEndingWhileAnotherCreatureIsShownIsCollected()
+	{
+		var run = Saved();
+		MonsterSheet kapre = MonsterCollection.Manager.monSheet[0];
+		Open(run, 3, "kapre");
+		run.Host.Click(Info + "Training/Hpsp");
+		run.Host.Click(Info + "Browse/Right");
+		InfoPopup.trainTimedEvents[0].TimeSpeedUp();
+		run.Host.Frames(1);
+		Assert.Equal("Tikbalang", Text(Info + "Name"));
+		Assert.Equal(1, kapre.hpspLevel);
+		Assert.Empty(InfoPopup.trainTimedEvents);
+		run.Host.Click(Info + "Browse/Left");
+		Assert.Equal(TrainingStatus.none, InfoPopup.trainBtnController[0].trainStatus);
+		run.NoErrors();
+	}
+
+	/// <summary>The browse arrows fade a second after a release, but not when pressed again first.</summary>
+	[Fact]
+	public void BrowseArrowsStayWhilePressedAgain()
+	{
+		var run = Saved();
+		Open(run, 4, "kapre");
+		run.Host.Send(Info + "Browse", "OnPress", false);
+		run.Host.Wait(0.5f);
+		run.Host.Send(Info + "Browse", "OnPress", true);
+		run.Host.Wait(2);
+		Assert.Equal(1f, Host.Find(Info + "Browse/Left").GetComponent<TweenAlpha>().to);
+		run.Host.Send(Info + "Browse", "OnPress", false);
+		run.Host.Wait(2.5f);
+		Assert.Equal(0f, Host.Find(Info + "Browse/Left").GetComponent<TweenAlpha>().to);
+		run.NoErrors();
+	}
+
 	/// <summary>The rules of a training by level: its TP cost, its length, its speed-up price and its
 	/// gain, collected when its time ends while the popup is closed (back still leaves then).</summary>
 	[Theory]

@@ -76,6 +76,21 @@ public class ItemsTests
 		run.NoErrors();
 	}
 
+	/// <summary>The in-battle shop lists every shop-type item, wherever it stands in the sheet.</summary>
+	[Fact]
+	public void TheBattleShopListsTheShopItemsWhereverTheyStand()
+	{
+		var run = Battle("luzon5 kapre:5");
+		ItemSheet shield = Item.Manager.itemSheet[2];
+		Item.Manager.itemSheet.Remove(shield);
+		Item.Manager.itemSheet.Insert(0, shield);
+		run.Host.Click("Battle/UI/Upper/Shop");
+		run.Host.Wait(0.5f);
+		Assert.Equal(new[] { "item_herbPotion", "item_healingScroll" },
+			Host.Find("Battle/UI/Shop/BattleShop/Roster").GetComponentsInChildren<InGameShopItemSelection>().Select(c => c.itemName));
+		run.NoErrors();
+	}
+
 	/// <summary>The duwende (hybrid) brought to a quarter of its HP shows its capture button on the
 	/// player's turn. The slot machine is rigged as the tutorial rigs it (NO YES NO NO YES NO NO YES
 	/// YES); the reels stop a third of the roll apart, so when they stop decides three YES or not. A

@@ -50,6 +50,20 @@ public class ShopTests
 		run.NoErrors();
 	}
 
+	/// <summary>A bought engkanto takes a capture id no other creature holds, also after a removal.</summary>
+	[Fact]
+	public void ABoughtEngkantoTakesAnUnusedId()
+	{
+		var run = new Run();
+		Host.Pref("MonstersInfo", "1,kapre,kapre,3,1000,120,80,12,8,4,0,0,0|2,tikbalang,tikbalang,2,500,100,90,10,14,2,0,0,0|");
+		Shop(500, run);
+		MonsterCollection.Manager.RemoveFromCollection(MonsterCollection.Manager.monSheet[0]);
+		Buy(run, 0);
+		Assert.Equal(new[] { 2, 3 }, MonsterCollection.Manager.monSheet.Select(m => m.captureID));
+		Assert.Equal("tikbalang", MonsterCollection.Manager.monSheet[MonsterCollection.Manager.GetMonsterIndex(2)].name);
+		run.NoErrors();
+	}
+
 	[Theory]
 	[InlineData(500, 1, 2, "item_shield", 5, 450)]  // the second buy is past the limit of 5
 	[InlineData(200, 0, 1, "santelmo", 0, 200)]     // 250 is more than the gold

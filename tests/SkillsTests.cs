@@ -88,7 +88,7 @@ public class SkillsTests
 	[InlineData("apolaki", 3, "SlashSprite")] // VictoriousFury
 	[InlineData("mayari", 1, "LunarLightEffect")] // LucentLight
 	[InlineData("mayari", 3, "HolyFireEffect")] // HolyFire
-	[InlineData("bakunawa", 1, "CurseEffect")] // Growl
+	[InlineData("bakunawa", 1, "CurseEffect,GrowlEffect")] // Growl
 	[InlineData("bakunawa", 3, "CurseEffect")] // MultiCurse
 	[InlineData("minokawa", 3, "LightningEffect")] // StormFury
 	[InlineData("siyokoy", 1, "GenericHitEffect")] // MultiStun
@@ -107,11 +107,21 @@ public class SkillsTests
 		if (creature == "apolaki") Assert.True(Enemies.Sum(m => m.BaseHP - m.HP) > 0);
 		else Assert.All(Enemies, m => Assert.True(m.HP < m.BaseHP));
 		Assert.Equal(1, Combat.Manager.turnCount);
-		Assert.True(effect == null || !Busy(effect), effect + " kept");
+		Assert.True(effect == null || !effect.Split(',').Any(Busy), effect + " kept");
 		run.NoErrors();
 	}
 
 	static SkillSheet Skill(MonsterBase caster, int skill) { return Row(Skills.Manager.SortSkillsByLevel(caster.SkillList)[skill]); }
+
+	/// <summary>A list shorter than the four slots still goes into the slots of its unlock levels.</summary>
+	[Fact]
+	public void AShortSkillListSortsIntoItsSlots()
+	{
+		new Run();
+		string[] skills = Monster.Manager.monSheet[Monster.Manager.MonsterInfo("bakunawa")].skillList;
+		string[] sorted = Skills.Manager.SortSkillsByLevel(new[] { skills[3], skills[0] });
+		Assert.Equal(new[] { skills[0], null, null, skills[3] }, sorted);
+	}
 
 	/// <summary>The heals give the clicked ally (or every ally) a flat amount or a share of its HP.</summary>
 	[Theory]

@@ -12,11 +12,11 @@ public class AnimationModule : Identity {
 	protected string spriteFrom = string.Empty;
 	protected string spriteTo = string.Empty;
 	
-	public virtual void PlayAnimationModule (GameObject fr, GameObject to, string callback, float duration = 0f){
+	public virtual void PlayAnimationModule (GameObject fr, GameObject to, string callback, float duration){
 
 	}
 	
-	public virtual void StopAnimationModule (string callback = ""){
+	public virtual void StopAnimationModule (string callback){
 
 	}
 

@@ -26,6 +26,7 @@ public class Anitun : MonsterBase
 	{
 		for(int i = idleModule.Count-1; i>= 0; i--)
 		{
+			idleModule[i].StopAnimationModule(string.Empty);
 			if(Resource.Manager != null) Resource.Manager.ReleaseObject(idleModule[i].gameObject);
 			idleModule.Remove(idleModule[i]);
 		}
@@ -37,7 +38,7 @@ public class Anitun : MonsterBase
 		// SetOffset.
 		idleModule[idleModule.Count-1].SendMessage("SetOffset", 7f, SendMessageOptions.DontRequireReceiver);
 		idleModule[idleModule.Count-1].PlayAnimationModule(monsterSprite.gameObject, 
-						monsterSprite.gameObject, string.Empty);
+						monsterSprite.gameObject, string.Empty, 1);
 
 		// The shadow resize only plays when a shadow is assigned.
 		if(shadow != null)
@@ -45,7 +46,7 @@ public class Anitun : MonsterBase
 			go = Resource.Manager.RequestObject("MoveToResize", MyTrans,string.Empty, true);
 			idleModule.Add(go.GetComponent<AnimationModule>());
 			idleModule[idleModule.Count-1].PlayAnimationModule(shadow, 
-										shadow, string.Empty);
+										shadow, string.Empty, 1);
 		}
 	}
 	
@@ -53,7 +54,7 @@ public class Anitun : MonsterBase
 	{
 		for(int i = idleModule.Count-1; i>= 0; i--)
 		{
-			idleModule[i].StopAnimationModule();
+			idleModule[i].StopAnimationModule(string.Empty);
 			if(Resource.Manager != null) Resource.Manager.ReleaseObject(idleModule[i].gameObject);
 			idleModule.Remove(idleModule[i]);
 		}

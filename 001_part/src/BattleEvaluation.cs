@@ -29,14 +29,17 @@ public class BattleEvaluation : Identity {
         // Gold is credited immediately, while the counter is still animating from 0.
         Game.Manager.PlayerGold += Mission.Manager.GetMissionGold();
 
+        // Guests (-1) and empty slots (0) take no share.
+        int members = 0;
         for(int i = 0; i < playerParty.Count; ++i)
-            if(playerParty[i] == -1) {
+            if(playerParty[i] < 1) {
                 continue;
             }
+            else ++members;
 
         // expReward is divided as integers before rounding, so any remainder is dropped. For
         // example, 100 EXP over 3 members gives 33 each.
-        int rInt = UnityEngine.Mathf.RoundToInt(expReward / playerParty.Count);
+        int rInt = UnityEngine.Mathf.RoundToInt(expReward / UnityEngine.Mathf.Max(members, 1));
 
         expIndivReward = new int[playerParty.Count];
 

@@ -45,6 +45,7 @@ public class BattleStatsInfoController : Identity {
         // dropped.
         if(tweenPos.enabled == false) {
             if(mb == null) {
+                tempBase = null;
                 infoIsOpen = false;
             }
             else {

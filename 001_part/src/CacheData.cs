@@ -30,7 +30,9 @@ public class CacheData
     public void CreateCacheData(string resourcePath, string resourceName, bool setActive, GameObject duplicate)
     {
         name = resourceName;
-        go = Object.Instantiate(Resources.Load(resourcePath + resourceName)) as GameObject;
+        Object prefab = Resources.Load(resourcePath + resourceName);
+        if (prefab)
+            go = Object.Instantiate(prefab) as GameObject;
 
         if (!go && duplicate)
             go = Object.Instantiate(duplicate) as GameObject;

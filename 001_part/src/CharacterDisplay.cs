@@ -41,8 +41,9 @@ public class CharacterDisplay : Identity {
 	
 	public void chosenMonster(string name, int i, bool isGuest)
 	{
-		// Every slot gets the name, even slots whose id does not match.
-		storedName = (string)Monster.Manager.GetMonsterInfo(name, MonsterInfoType.name);
+		// Only the picked slot takes the name, and a slot that holds a guest takes only a guest.
+		if(i == id && (isGuest || !guestEngkanto))
+			storedName = (string)Monster.Manager.GetMonsterInfo(name, MonsterInfoType.name);
 
 		if(isGuest)
 		{

@@ -464,7 +464,7 @@ public class InactiveFade : UnityEngine.MonoBehaviour {
 		}
 		else
 		{
-			StartCoroutine(FadeTimeout());
+			StartCoroutine("FadeTimeout");
 		}
 	}
 	
@@ -881,7 +881,7 @@ public class SlotMachineMinigame : UnityEngine.MonoBehaviour
 	}
 	/// <summary>
 	/// The first press starts the reels and the next press stops them. The button is disabled
-	/// during the start sequence.
+	/// during the start sequence and from the stop on.
 	/// </summary>
 	public void BeginSlotRoll()
 	{
@@ -892,6 +892,7 @@ public class SlotMachineMinigame : UnityEngine.MonoBehaviour
 		}
 		else
 		{
+			buttonEvent.enabled = false;
 			StartCoroutine(RandomizeStop());
 		}
 	}

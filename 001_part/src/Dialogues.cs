@@ -131,6 +131,7 @@ public class Tutorial1 : Tutorial {
 	public void EnlargeAnimatedHand()
 	{
 		tScale.callWhenFinished = "TweenAnimatedHand";
+		tScale.style = UITweener.Style.Once;
 		tScale.Play(false);
 	}
 }

@@ -30,6 +30,7 @@ public class Duwende : MonsterBase {
 		for(int iter=idleModule.Count-1; iter>=0; iter--)
 		{
 			// Releases backwards so removal does not skip entries.
+			idleModule[iter].StopAnimationModule(string.Empty);
 			if (Resource.Manager != null)
 				Resource.Manager.ReleaseObject(idleModule[iter].gameObject);
 			idleModule.Remove(idleModule[iter]);

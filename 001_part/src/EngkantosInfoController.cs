@@ -218,7 +218,8 @@ public class EngkantosInfoController : AddMenuController                        
             LoadMonsterInfo(0);
         }
 
-        // Timers for monsters not on screen are left in the list here.
+        // Only the monster on screen has its button reset; every finished timer raises its own
+        // monster's stat.
         if(displayedMonID == tte.monsterID)
         {
             switch(tte.trainingContent)
@@ -227,18 +228,15 @@ public class EngkantosInfoController : AddMenuController                        
                 case TrainingContent.str    : trainBtnController[1].SuggestTraining(); break;
                 case TrainingContent.agi    : trainBtnController[2].SuggestTraining(); break;
             }
-            RemoveTrainStatus(tte.trainingContent, tte.monsterID);
         }
+        RemoveTrainStatus(tte.trainingContent, tte.monsterID);
     }
 
-    /// <summary>
-    /// The match uses displayedMonID, not id.
-    /// </summary>
     public void RemoveTrainStatus(TrainingContent tc, int id)
     {
         for(int i = 0; i < trainTimedEvents.Count; i++)
         {
-            if(trainTimedEvents[i].monsterID == displayedMonID &&
+            if(trainTimedEvents[i].monsterID == id &&
                trainTimedEvents[i].trainingContent == tc)
             {
                 trainTimedEvents[i].RemoveFromTimeMonitor();
@@ -246,11 +244,12 @@ public class EngkantosInfoController : AddMenuController                        
                 // it does no harm.
                 trainTimedEvents.Remove(trainTimedEvents[i]);
 
+                MonsterSheet trainedSheet = MonsterCollection.Manager.monSheet[id];
                 switch(tc)
                 {
-                    case TrainingContent.hpsp   : monSheet.hpspLevel++; break;
-                    case TrainingContent.str    : monSheet.strLevel++;  break;
-                    case TrainingContent.agi    : monSheet.agiLevel++;  break;
+                    case TrainingContent.hpsp   : trainedSheet.hpspLevel++; break;
+                    case TrainingContent.str    : trainedSheet.strLevel++;  break;
+                    case TrainingContent.agi    : trainedSheet.agiLevel++;  break;
                 }
 
                 // Reloading after the level bump refreshes costs and button state; the tab and the
@@ -270,13 +269,10 @@ public class EngkantosInfoController : AddMenuController                        
 
     public bool BeginTraining(TrainingContent tc, int trainCost)                //Begin training if possible
     {
-        // This check runs before the duplicate-timer check, so starting training that is already
-        // running still costs TP. The return value is true in that case.
+        // A training that is already running costs no TP; the return value is true then, so the
+        // button shows the running timer.
         if(monSheet.currentTP < trainCost)                                      //If there are not enough Training Points,
             return false;                                                       //return false so the display doesn't flip
-
-        monSheet.currentTP -= trainCost;
-        trainingPoints.text = "Training Points: " + monSheet.currentTP;
 
         bool isTrain = false;
         for(int i = 0; i < trainTimedEvents.Count; i++)
@@ -290,6 +286,9 @@ public class EngkantosInfoController : AddMenuController                        
 
         if(!isTrain)
         {
+            monSheet.currentTP -= trainCost;
+            trainingPoints.text = "Training Points: " + monSheet.currentTP;
+
             trainTimedEvents.Add(new NewTrainingTimedEvent());
             int trainingLevel = 0;
             switch(tc)

@@ -38,10 +38,12 @@ public class Growl : SkillBase
 	}
 
 	/// <summary>
-	/// Reached by name from the growl effect; it spawns one curse per target, in targets order.
+	/// Reached by name from the growl effect, which goes back to the pool; it spawns one curse per
+	/// target, in targets order.
 	/// </summary>
-	public virtual IEnumerator GrowlEffectDamage ()
+	public virtual IEnumerator GrowlEffectDamage (GameObject growl)
 	{	
+		Resource.Manager.ReleaseObject(growl);
 
 		for (int x = 0; x < targets.Count; x ++) {
 			gos.Add(Resource.Manager.RequestObject("CurseEffect", string.Empty, true));

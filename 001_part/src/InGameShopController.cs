@@ -50,10 +50,9 @@ public class InGameShopController : Identity
         roster = new List<GameObject>();
         for(int i = 0; i < Item.Manager.itemSheet.Count; i++)
         {
-            // The check and every read below index itemSheet by roster.Count, not by i. The first
-            // non-shop entry stops all later additions.
+            // Every shop-type entry gets a card, wherever it stands in the sheet.
             if(roster.Count < Item.Manager.itemSheet.Count 
-               && Item.Manager.itemSheet[roster.Count].itemType == ItemType.shop)
+               && Item.Manager.itemSheet[i].itemType == ItemType.shop)
             {
                 roster.Add(Resource.Manager.RequestObject("inshop_item_info", rosterParent, string.Empty, true));
 
@@ -64,12 +63,12 @@ public class InGameShopController : Identity
                 InGameShopItemSelection itemInfo = roster[roster.Count-1].GetComponent<InGameShopItemSelection>();
                 UICheckbox uic = itemInfo.GetComponent<UICheckbox>();
 
-                itemInfo.itemID = Item.Manager.itemSheet[roster.Count-1].itemID;
-                itemInfo.itemName = Item.Manager.itemSheet[roster.Count-1].itemName;
-                itemInfo.descriptiveName = Item.Manager.itemSheet[roster.Count-1].descriptiveName;
-                itemInfo.itemQty = Item.Manager.itemSheet[roster.Count-1].itemQty;
-                itemInfo.itemLim = Item.Manager.itemSheet[roster.Count-1].itemLimit;
-                itemInfo.itemPrice = Item.Manager.itemSheet[roster.Count-1].itemPrice;
+                itemInfo.itemID = Item.Manager.itemSheet[i].itemID;
+                itemInfo.itemName = Item.Manager.itemSheet[i].itemName;
+                itemInfo.descriptiveName = Item.Manager.itemSheet[i].descriptiveName;
+                itemInfo.itemQty = Item.Manager.itemSheet[i].itemQty;
+                itemInfo.itemLim = Item.Manager.itemSheet[i].itemLimit;
+                itemInfo.itemPrice = Item.Manager.itemSheet[i].itemPrice;
 
                 itemInfo.name = "inshop_item_info";
                 itemInfo.ingameShopController = this;

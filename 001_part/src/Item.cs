@@ -38,6 +38,8 @@ public class Item : MonoBehaviour {
         DontDestroyOnLoad(gameObject);
         if (manager == null) { // should only be one item manager and it should stay forever
             manager = this;
+        } else if (manager != this) {
+            Destroy(gameObject);
         }
     }
 

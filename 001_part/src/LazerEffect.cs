@@ -17,7 +17,7 @@ public class LazerEffect : AnimationModule
 		MyTrans.position = fr.transform.position;
 		// Flips the emitter's local Z between -1 and 1 to match the facing.
 		if(Combat.Manager.currentTurn==Affiliation.player) {
-			rotationObj.localRotation=new Quaternion(0f,0f,0f,0f);
+			rotationObj.localRotation=Quaternion.identity;
 			Vector3 tVec = particleSystem.transform.localPosition;
 			particleSystem.transform.localPosition = new Vector3(tVec.x,tVec.y,-1f);
 		}

@@ -93,8 +93,8 @@ public class Mission : MonoBehaviour
 	}
 		
     /// <summary>
-    /// Only the first instance claims the static slot; a later duplicate still survives scene loads
-    /// and subscribes to Game events, so it is not destroyed here.
+    /// Only the first instance claims the static slot; a later duplicate, from a scene loaded
+    /// again, is destroyed before it subscribes to Game events.
     /// </summary>
     public void Awake()
     {
@@ -103,6 +103,11 @@ public class Mission : MonoBehaviour
         if (manager == null)
         {
             manager = this;
+		}
+		else if (manager != this)
+		{
+			Destroy(gameObject);
+			return;
 		}
 		
         Game.currentGameMap += currentGameMap;

@@ -48,21 +48,21 @@ public class MissionDetailsController : AdditionalLevelSelectPages
             if(ms.enemyParty.top == string.Empty){
                 top.alpha = 0;
             }else{
-                top.spriteName = "box-sqr-"+Monster.Manager.GetMonsterInfo(ms.enemyParty.middle,MonsterInfoType.name);
+                top.spriteName = "box-sqr-"+Monster.Manager.GetMonsterInfo(ms.enemyParty.top,MonsterInfoType.name);
             }
             
             // MIDDLE       
             if(ms.enemyParty.middle == string.Empty){
                 middle.alpha = 0;
             }else{
-                middle.spriteName = "box-3-"+Monster.Manager.GetMonsterInfo(ms.enemyParty.bottom,MonsterInfoType.name);
+                middle.spriteName = "box-3-"+Monster.Manager.GetMonsterInfo(ms.enemyParty.middle,MonsterInfoType.name);
             }
             
             // BOTTOM
             if(ms.enemyParty.bottom == string.Empty){
                 bottom.alpha = 0;
             }else{
-                bottom.spriteName = "box-sqr-"+Monster.Manager.GetMonsterInfo(ms.enemyParty.top,MonsterInfoType.name);
+                bottom.spriteName = "box-sqr-"+Monster.Manager.GetMonsterInfo(ms.enemyParty.bottom,MonsterInfoType.name);
             }
         }
         // Runs even when ms is null.

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Linq;
 
 /// <summary>
 /// Persistent list of the player's captured creatures. Survives scene loads and is written out
@@ -121,9 +122,9 @@ public class MonsterCollection : MonoBehaviour
             {
                 int latestIndex = monSheet.Count - 1;
                 monSheet[latestIndex].playerGivenName = monSheet[latestIndex].name = mb.monstername;
-                // captureID is the list count after the add, so IDs start at 1. Removing entries
-                // can later produce an ID that repeats one still in use.
-                monSheet[latestIndex].captureID = monSheet.Count;
+                // captureID is one past the highest in use, so IDs start at 1 and stay unique
+                // after a removal.
+                monSheet[latestIndex].captureID = monSheet.Max(sheet => sheet.captureID) + 1;
                 monSheet[latestIndex].currentLevel = 1;
                 // Level 1 gives 0 XP, which is the base of the level curve.
                 monSheet[latestIndex].currentXP = ComputedExp(monSheet[latestIndex].currentLevel);
@@ -180,7 +181,7 @@ public class MonsterCollection : MonoBehaviour
         {
             int latestIndex = monSheet.Count - 1;
             monSheet[latestIndex].playerGivenName = monSheet[latestIndex].name = monstername;
-            monSheet[latestIndex].captureID = monSheet.Count;
+            monSheet[latestIndex].captureID = monSheet.Max(sheet => sheet.captureID) + 1;
             monSheet[latestIndex].currentLevel = 1;
 
             monSheet[latestIndex].baseHealth = (float)Monster.Manager.GetMonsterInfo(monstername, MonsterInfoType.baseHealth);

@@ -54,18 +54,19 @@ public class MonsterDamaged : Identity {
 	}
 	
 	/// <summary>
-	/// Runs when the object is released and restores the colour saved before the flash.
+	/// Runs when the object is released: stops each target's own flash and restores the colour it
+	/// had before it. A target that never flashed has no tween and is left as it is.
 	/// </summary>
 	public void OnDisable() {
-		if(spriteTarget!=null) {
-			// With both sprite and texture, MyTcolor holds only the last tween, so the first is
-			// never disabled here.
+		if(spriteTarget!=null && spriteTarget.GetComponent<TweenColor>()!=null) {
+			MyTcolor = spriteTarget.GetComponent<TweenColor>();
 			MyTcolor.enabled = false;
-			spriteTarget.color = fr;
+			spriteTarget.color = MyTcolor.from;
 		}
-		if(uiTexture!=null) {
+		if(uiTexture!=null && uiTexture.GetComponent<TweenColor>()!=null) {
+			MyTcolor = uiTexture.GetComponent<TweenColor>();
 			MyTcolor.enabled = false;
-			uiTexture.color = fr;
+			uiTexture.color = MyTcolor.from;
 		}
 	}
 }

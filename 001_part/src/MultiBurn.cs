@@ -42,8 +42,8 @@ public class MultiBurn : SkillBase
 	
 	public void MultiBurnEffectDamage (GameObject go)
 	{
-		// If go is not in gos, index stays 0, and the index<ctr check still lets target 0 take the
-		// hit.
+		// If go is not in gos, index stays 0, and target 0 takes the hit. Burns may report back in
+		// any order.
 		index = 0;
 		ctr++;
 		if(gos.Contains(go))
@@ -53,7 +53,7 @@ public class MultiBurn : SkillBase
 			Resource.Manager.ReleaseObject(go);
 			
 		}
-		if(index<ctr)
+		if(index<targets.Count)
 		if (targets [index].TakeDamage (ComputeDamage(), caster.Element, caster, isCrit)) 
 				CheckStatusAilment (targets [index]);	
 

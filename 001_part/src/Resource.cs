@@ -126,11 +126,12 @@ public class Resource : MonoBehaviour
                 {
                     isSearched = isObjectInstantiated = true;
 
-                    // New instances are created with isAssigned equal to isActive. An inactive
-                    // grown instance therefore stays free and can be handed out again.
+                    // New instances are created with isAssigned equal to isActive; this one is
+                    // handed out, so it is marked assigned also when it stays inactive.
                     resourceData[resourceDataIndex].cacheData.Add(new CacheData(resourceData[resourceDataIndex].resourcePath,
                                                                                     resourceData[resourceDataIndex].resourceName,
                                                                                     isActive));
+                    resourceData[resourceDataIndex].cacheData[resourceData[resourceDataIndex].cacheData.Count - 1].isAssigned = true;
                     go = resourceData[resourceDataIndex].cacheData[resourceData[resourceDataIndex].cacheData.Count - 1].go;
 
                     if (objParent != null)

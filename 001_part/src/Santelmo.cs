@@ -52,6 +52,7 @@ public class Santelmo : MonsterBase {
 		// clear anim
 		for(int iter=idleModule.Count-1; iter>=0; iter--)
 		{
+			idleModule[iter].StopAnimationModule(string.Empty);
 			if (Resource.Manager != null)
 				Resource.Manager.ReleaseObject(idleModule[iter].gameObject);
 			idleModule.Remove(idleModule[iter]);

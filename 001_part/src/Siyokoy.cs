@@ -31,6 +31,7 @@ public class Siyokoy : MonsterBase {
 
 		// remove previous idleModule stored in array
 		for (int i = idleModule.Count - 1; i >= 0; i--) {
+			idleModule[i].StopAnimationModule(string.Empty);
 			if (Resource.Manager != null) {
 				Resource.Manager.ReleaseObject(idleModule[i].gameObject);
 			}

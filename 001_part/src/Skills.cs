@@ -561,12 +561,12 @@ public class Skills : MonoBehaviour {
 	
 	/// <summary>
 	/// Places skills into fixed slots by unlock level 1, 3, 5, 7 -&gt; indices 0 to 3. Other levels
-	/// are dropped, and two skills with the same level overwrite the slot. An input shorter than 4
-	/// with a level 7 or similar skill throws out of range; slots with no match stay null.
+	/// are dropped, and two skills with the same level overwrite the slot. The result has at least
+	/// the four slots; slots with no match stay null.
 	/// </summary>
 	public string[] SortSkillsByLevel(string[] str) 
 	{
-		string[] arry = new string[str.Length];
+		string[] arry = new string[Mathf.Max(str.Length, 4)];
 		
 		int[] levelArry = { 1,3,5,7 };
 		

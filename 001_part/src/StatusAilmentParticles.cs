@@ -10,18 +10,19 @@ public class StatusAilmentParticles : Identity {
 		base.Awake();
 		particleSystem = GetComponent<ParticleSystem>();
 		particleSystem.Stop(true);
-		// The parent must carry a MonsterBase, or RegisterThis in the next lines will fail.
+		// The parent must carry a MonsterBase, or RegisterThis in OnEnable will fail.
 		baseParent = MyTrans.parent.GetComponent<MonsterBase>();
 		if(ps == null){
 			ps = GetComponentInChildren<ParticleSystem>();
 		}
-		RegisterThis();
 	}
 	
 	/// <summary>
-	/// Every re-enable starts with the particles stopped until a status event plays them.
+	/// Every enable registers again and starts with the particles stopped until a status event
+	/// plays them.
 	/// </summary>
 	public override void OnEnable (){
+		RegisterThis();
 		Stop();
 	}
 	

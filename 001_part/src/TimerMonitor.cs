@@ -73,9 +73,9 @@ public class TimerMonitor : MonoBehaviour {
 	{
 		gameTime += Time.deltaTime;
 		
-		// Events completing here must not unregister themselves during the loop, or the next event
-		// shifts into index i and is skipped for this frame.
-		for(int i = 0; i < timedEvents.Count; i++)
+		// Walked backwards, so an event that unregisters itself on completing shifts no event
+		// still to be checked this frame.
+		for(int i = timedEvents.Count - 1; i >= 0; i--)
 		{
 			if(timedEvents[i].CheckTimedEvent)
 			{

@@ -88,6 +88,7 @@ public class TrainingController : AddMenuController {
 				if(Resource.Manager != null)
 					Resource.Manager.ReleaseObject(roster[i]);
 			}
+			roster.Clear();
 		}
 	}
 	
@@ -222,12 +223,10 @@ public class TrainingController : AddMenuController {
 	
 	public void TrainStatus(TrainingContent tc)
 	{
-		// One training point is spent even when this stat is already training and no new event is
-		// made.
+		// One training point is spent only when a new event is made, not when this stat is already
+		// training.
 		if(MonsterCollection.Manager.monSheet[displayedMonID].currentTP > 0)
 		{
-			MonsterCollection.Manager.monSheet[displayedMonID].currentTP -= 1;
-			
 			bool exist = false;
 			for(int i = 0; i < trainTimedEvents.Count; i++)
 			{
@@ -237,6 +236,7 @@ public class TrainingController : AddMenuController {
 			
 			if(!exist)
 			{
+				MonsterCollection.Manager.monSheet[displayedMonID].currentTP -= 1;
 				trainTimedEvents.Add(new TrainingTimedEvent());
 				int level = 0;
 				switch(tc)

@@ -14,7 +14,7 @@ public class Tutorial12 : Tutorial
 	public SlotMachineMinigame slot_machine;
 
 	/// <summary>
-	/// Granted once through case 7 when the starter is first captured, or directly in SkipTutorial.
+	/// Granted once with the starter in case 6, or directly in SkipTutorial.
 	/// </summary>
 	private int goldReward = 150;
 	
@@ -76,6 +76,7 @@ public class Tutorial12 : Tutorial
 				else
 				{
 					MonsterCollection.Manager.CaptureToCollection("tikbalang");
+					Game.Manager.PlayerGold += goldReward;
 					// Setting this key is what makes the starter and gold one-time rewards across
 					// runs.
 					SecurePrefs.SetInt("CapturedStarter", 1);
@@ -84,7 +85,6 @@ public class Tutorial12 : Tutorial
                 break;
 
 			case 7:
-				Game.Manager.PlayerGold += goldReward;
 				instruction.text = "Received " + goldReward + " folkstones";
 				instructionCtr = 5; // call again next instruction after backtracking
 				break;

@@ -15,7 +15,7 @@ public class Tutorial13 : Tutorial
 	public BattleStatsInfoController battleStatsInfo;
 	public Transform skipButton;
 	/// <summary>
-	/// Granted once: either via case 18 or directly in SkipTutorial.
+	/// Granted once: either with the potions in case 17 or directly in SkipTutorial.
 	/// </summary>
 	private int goldReward = 100;
 
@@ -161,6 +161,7 @@ public class Tutorial13 : Tutorial
 					Item.Manager.ItemReward("item_herbPotion");
 					Item.Manager.ItemReward("item_herbPotion");
 					Item.Manager.ItemReward("item_herbPotion");
+					Game.Manager.PlayerGold += goldReward;
 					
 					SecurePrefs.SetInt("UIstarter", 1);
 					
@@ -170,7 +171,6 @@ public class Tutorial13 : Tutorial
 				break;	
 
 			case (18):
-				Game.Manager.PlayerGold += goldReward;
 				instruction.text = "Received " + goldReward + " folkstones";
 				// The rewind to 16 plus the increment below makes the next tap land on case 17,
 				// which now finds the key set and ends the tutorial.

@@ -26,6 +26,7 @@ public class VictoryController : MonoBehaviour {
 		
 		LevelTo = levelTo;
 		LevelFrom = levelFrom;
+		islevelup = false;
 		
 		// The counter starts after one second and runs for three; the level label changes only
 		// when it ends.
