@@ -43,8 +43,7 @@ public static partial class Data
 			e.uiTweener = Tween(e.gameObject);
 			e.sprite = e.uiTweener.GetComponent<UISprite>();
 		});
-		// MonsterDamaged keeps its flash tween in MyTcolor, which OnDisable turns off.
-		s.Pooled<MonsterDamaged>("MonsterDamaged", 2, d => { d.to = Color.red; d.gameObject.AddComponent<TweenColor>().enabled = false; });
+		s.Pooled<MonsterDamaged>("MonsterDamaged", 2, d => d.to = Color.red);
 		s.Pooled<MonsterDisabled>("MonsterDisabled", 1, d => { d.fr = Color.white; d.to = new Color(0.5f, 0.5f, 0.5f); });
 		s.Pooled<MoveToAttack>("MoveToAttack", 2);
 		s.Pooled<MoveToCast>("MoveToCast", 1);

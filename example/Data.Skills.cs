@@ -46,7 +46,7 @@ public static partial class Data
 		s.Pooled<SlashSprite>("SlashSprite", 3, e => e.gameObject.AddComponent<UISprite>());
 		// The rows of a unit's ailments in its info panel (a double click on the unit).
 		s.Pooled<StatusAilmentInfo>("StatusAilmentInfo", 7);
-		s.Pooled<MonsterDamaged>("MonsterPoisoned", 1, d => { d.to = Color.magenta; d.gameObject.AddComponent<TweenColor>().enabled = false; });
+		s.Pooled<MonsterDamaged>("MonsterPoisoned", 1, d => d.to = Color.magenta);
 
 		// A mission whose enemies burn and poison (the balbal and diwata of level 5), so that the party's
 		// cleanses have ailments to take.
