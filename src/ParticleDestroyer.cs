@@ -21,19 +21,14 @@ public partial class ParticleDestroyer : MonoBehaviour
 
 		// Started by name so the coroutine runs on this component; disabling the object stops it,
 		// so each enable restarts the timer.
-		StartCoroutine("ActivateSpark2");
+		StartCoroutine("DeactivateAfterDuration");
 	}
 	
-	public virtual IEnumerator ActivateSpark2()
+	public virtual IEnumerator DeactivateAfterDuration()
 	{
 		yield return new WaitForSeconds(duration);
 		// Deactivates rather than destroys, letting the object be re-enabled and rerun via
 		// OnEnable.
 		gameObject.SetActive(false);
-	}
-	
-	public virtual void Main()
-	{
-		
 	}
 }
