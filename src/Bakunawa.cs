@@ -66,7 +66,7 @@ public class Bakunawa : MonsterBase {
 		executedSkill.transform.localRotation = MyTrans.localRotation;
 
 		// Initialize, start attack, and finish attack
-		SkillBase attackObj = executedSkill.GetComponent<SkillBase>() as SkillBase;
+		SkillBase attackObj = executedSkill.GetComponent<SkillBase>();
 		// Initializer must run before DealingDamage so the skill knows its caster and targets.
 		attackObj.Initializer(this, Combat.Manager.primaryTarget, Combat.Manager.targets);
 		attackObj.DealingDamage();

@@ -37,7 +37,7 @@ public class Diwata : MonsterBase {
 		
 		// play anim
 		GameObject anim = Resource.Manager.RequestObject("MoveToFloat", MyTrans, string.Empty, true);
-		idleModule.Add(anim.GetComponent<AnimationModule>() as AnimationModule);
+		idleModule.Add(anim.GetComponent<AnimationModule>());
 		// Sets the float offset to 7 for this creature; a module without a SetOffset receiver
 		// ignores it.
 		idleModule[idleModule.Count-1].SendMessage("SetOffset", 7f, SendMessageOptions.DontRequireReceiver);
@@ -47,7 +47,7 @@ public class Diwata : MonsterBase {
 		if(shadow != null)
 		{
 			anim = Resource.Manager.RequestObject("MoveToResize", MyTrans, string.Empty, true);
-			idleModule.Add(anim.GetComponent<AnimationModule>() as AnimationModule);
+			idleModule.Add(anim.GetComponent<AnimationModule>());
 			idleModule[idleModule.Count-1].PlayAnimationModule(shadow, shadow, string.Empty, 1);
 		}
 	}

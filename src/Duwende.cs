@@ -38,13 +38,13 @@ public class Duwende : MonsterBase {
 		
 		// play anim
 		GameObject anim = Resource.Manager.RequestObject("MoveToFloat", MyTrans, string.Empty, true);
-		idleModule.Add(anim.GetComponent<AnimationModule>() as AnimationModule);
+		idleModule.Add(anim.GetComponent<AnimationModule>());
 		idleModule[idleModule.Count-1].PlayAnimationModule(monsterSprite.gameObject, monsterSprite.gameObject, string.Empty, 1);
 
 		if(shadow != null)
 		{
 			anim = Resource.Manager.RequestObject("MoveToResize", MyTrans, string.Empty, true);
-			idleModule.Add(anim.GetComponent<AnimationModule>() as AnimationModule);
+			idleModule.Add(anim.GetComponent<AnimationModule>());
 			idleModule[idleModule.Count-1].PlayAnimationModule(shadow, shadow, string.Empty, 1);
 		}
 	}

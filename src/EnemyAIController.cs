@@ -65,7 +65,7 @@ public class EnemyAIController : Identity {
                 tempSkills.Add(skillButtons[i]);
                 // Weight depends on button position, not on how many are usable: earlier buttons
                 // are likelier. With 4 buttons, weights are 40, 30, 20, 10.
-                temp = Mathf.RoundToInt(10 * skillButtons.Length) - Mathf.RoundToInt(10 * i);
+                temp = 10 * skillButtons.Length - 10 * i;
                 total += temp;
                 // Running totals; e.g. 40, 70, 90, 100. A roll in 0 to 99 below 40 picks the first
                 // skill.

@@ -44,7 +44,7 @@ public class ItemCaster : MonsterBase {
 		executedSkill.transform.localRotation = MyTrans.localRotation;
 
 		// Initialize, start attack, and finish attack
-		SkillBase attackObj = executedSkill.GetComponent<SkillBase>() as SkillBase;
+		SkillBase attackObj = executedSkill.GetComponent<SkillBase>();
 		attackObj.Initializer(this, Combat.Manager.primaryTarget, Combat.Manager.targets);
 		attackObj.DealingDamage();
 

@@ -36,7 +36,7 @@ public class Manananggal : MonsterBase {
 		
 		// play anim
 		GameObject anim = Resource.Manager.RequestObject("AnimatedFloater", MyTrans, string.Empty, true);
-		idleModule.Add(anim.GetComponent<AnimationModule>() as AnimationModule);
+		idleModule.Add(anim.GetComponent<AnimationModule>());
 		// Sprites must be set before playing so the floater flips between these two frames.
 		idleModule[idleModule.Count-1].SetSprites("manananggal_idle1", "manananggal_idle2");
 		idleModule[idleModule.Count-1].PlayAnimationModule(monsterSprite.gameObject, monsterSprite.gameObject, string.Empty, 1);
@@ -44,7 +44,7 @@ public class Manananggal : MonsterBase {
 		if(shadow != null)
 		{
 			anim = Resource.Manager.RequestObject("MoveToResize", MyTrans, string.Empty, true);
-			idleModule.Add(anim.GetComponent<AnimationModule>() as AnimationModule);
+			idleModule.Add(anim.GetComponent<AnimationModule>());
 			idleModule[idleModule.Count-1].PlayAnimationModule(shadow, shadow, string.Empty, 1);
 		}
 		

@@ -37,7 +37,7 @@ public class Mayari : MonsterBase {
 		executedSkill.transform.localRotation = MyTrans.localRotation;
 
 		// Initialize, start attack, and finish attack
-		SkillBase attackObj = executedSkill.GetComponent<SkillBase>() as SkillBase;
+		SkillBase attackObj = executedSkill.GetComponent<SkillBase>();
 		// Initializer must precede DealingDamage so the skill knows caster and targets.
 		attackObj.Initializer(this, Combat.Manager.primaryTarget, Combat.Manager.targets);
 		attackObj.DealingDamage();

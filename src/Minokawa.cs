@@ -62,7 +62,7 @@ public class Minokawa : MonsterBase {
 		executedSkill.transform.localRotation = MyTrans.localRotation;
 
 		// Initialize, start attack, and finish attack
-		SkillBase attackObj = executedSkill.GetComponent<SkillBase>() as SkillBase;
+		SkillBase attackObj = executedSkill.GetComponent<SkillBase>();
 		attackObj.Initializer(this, Combat.Manager.primaryTarget, Combat.Manager.targets);
 		// This routine has no yield after dealing damage; the routine ends there.
 		attackObj.DealingDamage();
@@ -95,7 +95,7 @@ public class Minokawa : MonsterBase {
 		
 		// play anim
 		GameObject anim = Resource.Manager.RequestObject("AnimatedFloater", MyTrans, string.Empty, true);
-		idleModule.Add(anim.GetComponent<AnimationModule>() as AnimationModule);
+		idleModule.Add(anim.GetComponent<AnimationModule>());
 		// Frames are assigned before the floater plays.
 		idleModule[idleModule.Count-1].SetSprites("minokawa_idle1", "minokawa_idle2");
 		idleModule[idleModule.Count-1].PlayAnimationModule(monsterSprite.gameObject, monsterSprite.gameObject, string.Empty, 1);
@@ -103,7 +103,7 @@ public class Minokawa : MonsterBase {
 		if(shadow != null)
 		{
 			anim = Resource.Manager.RequestObject("MoveToResize", MyTrans, string.Empty, true);
-			idleModule.Add(anim.GetComponent<AnimationModule>() as AnimationModule);
+			idleModule.Add(anim.GetComponent<AnimationModule>());
 			idleModule[idleModule.Count-1].PlayAnimationModule(shadow, shadow, string.Empty, 1);
 		}
 		

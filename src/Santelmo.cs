@@ -32,7 +32,7 @@ public class Santelmo : MonsterBase {
 		executedSkill.transform.localRotation = MyTrans.localRotation;
 
 		// Initialize, start attack, and finish attack
-		SkillBase attackObj = executedSkill.GetComponent<SkillBase>() as SkillBase;
+		SkillBase attackObj = executedSkill.GetComponent<SkillBase>();
 		attackObj.Initializer(this, Combat.Manager.primaryTarget, Combat.Manager.targets);
 		attackObj.DealingDamage();
 		yield return null;
@@ -60,13 +60,13 @@ public class Santelmo : MonsterBase {
 		
 		// play anim
 		GameObject anim = Resource.Manager.RequestObject("MoveToFloat", MyTrans, string.Empty, true);
-		idleModule.Add(anim.GetComponent<AnimationModule>() as AnimationModule);
+		idleModule.Add(anim.GetComponent<AnimationModule>());
 		idleModule[idleModule.Count-1].PlayAnimationModule(monsterSprite.gameObject, monsterSprite.gameObject, string.Empty, 1);
 
 		if(shadow != null)
 		{
 			anim = Resource.Manager.RequestObject("MoveToResize", MyTrans, string.Empty, true);
-			idleModule.Add(anim.GetComponent<AnimationModule>() as AnimationModule);
+			idleModule.Add(anim.GetComponent<AnimationModule>());
 			idleModule[idleModule.Count-1].PlayAnimationModule(shadow, shadow, string.Empty, 1);
 		}
 		

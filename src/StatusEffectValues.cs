@@ -4,7 +4,7 @@ public class StatusEffectValues {
     /// <summary>
     /// The turn number when the effect was applied; durations are measured from it.
     /// </summary>
-    public int storedTurn = new int ();
+    public int storedTurn = 0;
 
 	public void Initialize (string name){
 		

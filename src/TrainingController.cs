@@ -162,7 +162,7 @@ public class TrainingController : AddMenuController {
 					switch(trainTimedEvents[i].trainingContent)
 					{
 						case TrainingContent.hpsp:
-							hpspSlider.sliderValue = (float) trainTimedEvents[i].CurrentTime/trainTimedEvents[i].TimeLength;
+							hpspSlider.sliderValue = trainTimedEvents[i].CurrentTime/trainTimedEvents[i].TimeLength;
 							hpspTimerLabel.text = trainTimedEvents[i].CountdownTime;
 							
 							// Ongoing is reported only while the event is unfinished and has
@@ -171,14 +171,14 @@ public class TrainingController : AddMenuController {
 								showTraining(TrainingContent.hpsp, TrainingStatus.ongoing);
 						break;
 						case TrainingContent.str:
-							strSlider.sliderValue = (float) trainTimedEvents[i].CurrentTime/trainTimedEvents[i].TimeLength;
+							strSlider.sliderValue = trainTimedEvents[i].CurrentTime/trainTimedEvents[i].TimeLength;
 							strTimerLabel.text = trainTimedEvents[i].CountdownTime;
 							
 							if(!trainTimedEvents[i].IsCompleted && trainTimedEvents[i].CountdownTime != string.Empty && showTraining != null)
 								showTraining(TrainingContent.str, TrainingStatus.ongoing);
 						break;
 						case TrainingContent.agi:
-							agiSlider.sliderValue = (float) trainTimedEvents[i].CurrentTime/trainTimedEvents[i].TimeLength;
+							agiSlider.sliderValue = trainTimedEvents[i].CurrentTime/trainTimedEvents[i].TimeLength;
 							agiTimerLabel.text = trainTimedEvents[i].CountdownTime;
 							
 							if(!trainTimedEvents[i].IsCompleted && trainTimedEvents[i].CountdownTime != string.Empty && showTraining != null)

@@ -62,7 +62,7 @@ public class Tutorial13 : Tutorial
 				instruction.transform.localPosition = new Vector3(-275f, -4f, 0f);
 				skipButton.localPosition = new Vector3(-87f, -203f, -5f);
 
-				Combat.Manager.ShowMonsterInfo(players[0] as MonsterBase, true);
+				Combat.Manager.ShowMonsterInfo(players[0], true);
 
 				battleStatsInfo.RequestStatusAilmentInfo(Affiliation.player, "stun_icon", "Incapable of action", new Color(0.54f, 0.53f, 0.79f));
 				battleStatsInfo.RequestStatusAilmentInfo(Affiliation.player, "poison_icon", "This unit takes damage for every turn", Color.magenta) ;
@@ -131,11 +131,11 @@ public class Tutorial13 : Tutorial
 				SetUiTextureTransform(e_front_bg, -1f, defaultShader);
 				instruction.transform.localPosition = new Vector3(77f, -4f, 0f);
 				skipButton.localPosition = new Vector3(283f, -203f, -5f);
-				Combat.Manager.ShowMonsterInfo(players[0] as MonsterBase, false);
+				Combat.Manager.ShowMonsterInfo(players[0], false);
 
 				// Loads the first party member's skills through the rigged path, so the skill step
 				// shows a fixed set.
-				Combat.Manager.RigLoadSkills(players[0], (players[0] as MonsterBase).SkillList);
+				Combat.Manager.RigLoadSkills(players[0], players[0].SkillList);
 				Combat.Manager.ToggleBattleMenu(false);
 
 				Language.Manager.Localize("Tutorial3_2_p1", instruction, "Ampersand");

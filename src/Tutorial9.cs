@@ -32,15 +32,15 @@ public class Tutorial9 : Tutorial
 		enemies = CombatSetup.Manager.GetEnemyParty();
 		for(int i = 0; i < enemies.Count; i++)
 		{
-			(enemies[i] as MonsterBase).disableDoubleClick = true;
-			(enemies[i] as MonsterBase).STR = 10f;
-			(enemies[i] as MonsterBase).AGI = 0f;
+			enemies[i].disableDoubleClick = true;
+			enemies[i].STR = 10f;
+			enemies[i].AGI = 0f;
 		}
 		
 		players = CombatSetup.Manager.GetPlayerParty();
 		for(int i = 0; i < players.Count; i++)
 		{
-			(players[i] as MonsterBase).disableDoubleClick = true;
+			players[i].disableDoubleClick = true;
 		}
 
 		contents.SetActive(true);

@@ -29,7 +29,7 @@ public class UIDragPage : MonoBehaviour
 		{
 			if (draggablePanel == null)
 			{
-				draggablePanel = panel.GetComponent<UIPagedPanel>() as UIPagedPanel;
+				draggablePanel = panel.GetComponent<UIPagedPanel>();
 
 				if (draggablePanel == null)
 				{
