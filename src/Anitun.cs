@@ -76,8 +76,7 @@ public class Anitun : MonsterBase
 			{
 				if(canBeSelect == null && Affiliation != Affiliation.enemy)
 				{
-					GameObject c_s = Resource.Manager.RequestObject("CanBeSelectedEffect", selectedEngkantoParent, string.Empty, true);
-					canBeSelect = c_s.GetComponent<CanBeSelectedEffect>();
+					canBeSelect = Resource.Manager.RequestObject("CanBeSelectedEffect", selectedEngkantoParent, string.Empty, true).GetComponent<CanBeSelectedEffect>();
 					canBeSelect.Play(true, base.gameObject);
 				}
 			}
@@ -90,8 +89,7 @@ public class Anitun : MonsterBase
 			// holds still.
 			if(selectedEngkanto == null && Affiliation != Affiliation.enemy)
 			{
-				GameObject c_s = Resource.Manager.RequestObject("SelectedEngkantoEffect", selectedEngkantoParent, string.Empty, true);
-				selectedEngkanto = c_s.GetComponent<SelectedEngkantoEffect>();
+				selectedEngkanto = Resource.Manager.RequestObject("SelectedEngkantoEffect", selectedEngkantoParent, string.Empty, true).GetComponent<SelectedEngkantoEffect>();
 				selectedEngkanto.PlayerSelected(true, spriteDepth);
 			}
 			

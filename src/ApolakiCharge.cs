@@ -7,7 +7,6 @@ public class ApolakiCharge : Charge {
 
 	public override float CheckBufferEffect (float dmg, MonsterBase mb)
 	{		
-		float finDmg = dmg + Mathf.RoundToInt(dmg * 1.5f);
-		return finDmg;
+		return dmg + Mathf.RoundToInt(dmg * 1.5f);
 	}
 }

@@ -21,7 +21,6 @@ public class Charge : Shield
 	public override float CheckBufferEffect (float dmg, MonsterBase mb)
 	{
 		// Adds ModDMG percent, rounded; 50 damage at ModDMG 20 gives 50 + 10 = 60.
-		float ctr = dmg + Mathf.Round(dmg*(skillModifier.ModDMG*.01f));
-		return ctr;
+		return dmg + Mathf.Round(dmg*(skillModifier.ModDMG*.01f));
 	}
 }

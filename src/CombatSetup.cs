@@ -416,9 +416,7 @@ public class CombatSetup : Identity
 
 		if (attreturn.Count > 0)
 		{
-			MonsterBase temp = attreturn[Random.Range(0, attreturn.Count)];
-				
-			return temp;
+			return attreturn[Random.Range(0, attreturn.Count)];
 		}
 		
 		return null;
@@ -456,9 +454,7 @@ public class CombatSetup : Identity
 		
 		if (tarreturn.Count > 0)
         {
-            MonsterBase temp = tarreturn[Random.Range(0, tarreturn.Count)];
-
-            return temp;
+            return tarreturn[Random.Range(0, tarreturn.Count)];
         }
 		
 		return null;

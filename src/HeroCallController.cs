@@ -39,8 +39,7 @@ public class HeroCallController : Identity
         // every sheet entry is evil.
         while(monsterName == string.Empty)
         {
-            int     len =  Monster.Manager.monSheet.Count;
-            int     rand = Random.Range (0, len);
+            int     rand = Random.Range (0, Monster.Manager.monSheet.Count);
             if (Monster.Manager.monSheet [rand].monsterSide != MonsterSide.evil) {
                 monsterName = Monster.Manager.monSheet [rand].name;
             }

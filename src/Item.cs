@@ -71,9 +71,7 @@ public class Item : MonoBehaviour {
 
         // Element 0 is the target type, element 1 the skill type, both as their enum integer
         // values.
-        int[] itemInfo = new int[2] {(int)itemSheet[itemInt].targetType, (int)itemSheet[itemInt].skillType};
-
-        return itemInfo;
+        return new int[2] {(int)itemSheet[itemInt].targetType, (int)itemSheet[itemInt].skillType};
     }
 
     /// <summary>

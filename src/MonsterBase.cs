@@ -852,12 +852,9 @@ public class MonsterBase : Identity
 
 	public float ComputeElementalResistance(float damage, ElementAffinity element)
 	{
-		float result;
 		float elementBonus = Elements.Manager.GetElementValue(element, Element);
 
-		result = damage + Mathf.RoundToInt(damage * elementBonus);
-
-		return result;
+		return damage + Mathf.RoundToInt(damage * elementBonus);
 	}
 
 	public Func<float, MonsterBase, float> SetBoostCallback

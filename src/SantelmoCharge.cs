@@ -6,7 +6,6 @@ public class SantelmoCharge : Charge {
 	{		
 		// 10 becomes 13.
 		float added = Mathf.RoundToInt(dmg * 0.3f);
-		float finDmg = dmg + added;
-		return finDmg;
+		return dmg + added;
 	}
 }
