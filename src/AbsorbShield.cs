@@ -7,15 +7,15 @@ public class AbsorbShield : Shield {
 		float newDmg;
 		// Absorbs a percent of damage rounded to whole numbers: with 50 damage and ModHP 30 it
 		// removes 15, so 35 reaches the base shield.
-		float healAmount = Mathf.RoundToInt(dmg * (skillModifier.ModHP/100f));
+		float absorbedDmg = Mathf.RoundToInt(dmg * (skillModifier.ModHP/100f));
 		
-		if(healAmount > dmg)
+		if(absorbedDmg > dmg)
 		{
 			newDmg = 0;
 		}
 		else
 		{
-			newDmg = dmg - healAmount;
+			newDmg = dmg - absorbedDmg;
 		}
 		
 		return base.CheckBufferEffect(newDmg, mb);

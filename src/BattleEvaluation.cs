@@ -39,19 +39,19 @@ public class BattleEvaluation : Identity {
 
         // expReward is divided as integers before rounding, so any remainder is dropped. For
         // example, 100 EXP over 3 members gives 33 each.
-        int rInt = UnityEngine.Mathf.RoundToInt(expReward / UnityEngine.Mathf.Max(members, 1));
+        int expShare = UnityEngine.Mathf.RoundToInt(expReward / UnityEngine.Mathf.Max(members, 1));
 
         expIndivReward = new int[playerParty.Count];
 
         for(int i = 0; i < playerParty.Count; ++i) {
-            expIndivReward[i] = rInt;
+            expIndivReward[i] = expShare;
 
-            // The running remainder shrinks each step. With 100 and rInt 33 it goes 67, then 34,
+            // The running remainder shrinks each step. With 100 and expShare 33 it goes 67, then 34,
             // then 1, and every member still receives 33.
-            if(expReward > rInt)
-                expReward -= rInt;
+            if(expReward > expShare)
+                expReward -= expShare;
             else
-                rInt = expReward;
+                expShare = expReward;
         }
     }
 

@@ -23,10 +23,10 @@ public class BattleSelectionController : MonoBehaviour {
     public bool selectionLock;
     private float tweenDuration = 0.4f;
 
-    private Vector3 temp;
+    private Vector3 startPosition;
 
     public void Awake() {
-        temp = transform.localPosition;
+        startPosition = transform.localPosition;
     }
 
     public void OnEnable() {
@@ -40,7 +40,7 @@ public class BattleSelectionController : MonoBehaviour {
     /// finish message does not fire on reopen.
     /// </summary>
     public void ResetBattlePopup() {
-        transform.localPosition = temp;
+        transform.localPosition = startPosition;
 
         battleSelectTweener.callWhenFinished = string.Empty;
         gameObject.GetComponent<TweenPosition>().Reset();
@@ -137,7 +137,7 @@ public class BattleSelectionController : MonoBehaviour {
     /// Arrays are indexed by slot and assume three entries per side. An empty enemy name shows a
     /// "box" sprite and leaves its level at 0.
     /// </summary>
-    public void InitializeBattleButtons(string[] guestSprites, int[] guestSpriteLevels, string[] enemySprites, int[] enemSpriteLevels) {
+    public void InitializeBattleButtons(string[] guestSprites, int[] guestSpriteLevels, string[] enemySprites, int[] enemySpriteLevels) {
         enemylevels = new int[3];
         for(int i = 0; i < EnemyParty.Length; i++) {
             if(enemySprites[i] == string.Empty) {
@@ -148,7 +148,7 @@ public class BattleSelectionController : MonoBehaviour {
 
             EnemyParty[i].spriteName = enemySprites[i];
             EnemyParty[i].MakePixelPerfect();
-            enemylevels[i] = enemSpriteLevels[i];
+            enemylevels[i] = enemySpriteLevels[i];
         }
 
         // A slot is either a guest (fixed, not accessible) or open for the player (accessible). An

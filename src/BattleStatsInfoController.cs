@@ -17,7 +17,7 @@ public class BattleStatsInfoController : Identity {
     public UILabel monsterName;
     public UILabel monsterLevel;
     private bool infoIsOpen;
-    private MonsterBase tempBase = null;
+    private MonsterBase shownMonster = null;
     public TweenPosition tweenPos;
     public Transform parentObj;
     public Transform avatarParent;
@@ -45,28 +45,28 @@ public class BattleStatsInfoController : Identity {
         // dropped.
         if(tweenPos.enabled == false) {
             if(mb == null) {
-                tempBase = null;
+                shownMonster = null;
                 infoIsOpen = false;
             }
             else {
                 ClearMonsterInfo();
 
-                if(tempBase != mb) {
+                if(shownMonster != mb) {
                     // Switching to a unit of the other side first slides the panel back, since the
                     // two sides open from opposite edges.
-                    if(tempBase != null && tempBase.Affiliation != mb.Affiliation) {
+                    if(shownMonster != null && shownMonster.Affiliation != mb.Affiliation) {
                         tweenPos.from = new Vector3(0.0F, 0.0F, 0.0F);
                         tweenPos.Play(false);
-                        tempBase = mb;
+                        shownMonster = mb;
                         infoIsOpen = true;
                     }
                     else {
-                        tempBase = mb;
+                        shownMonster = mb;
                         infoIsOpen = true;
                     }   
                 }
                 else {
-                    tempBase = null;
+                    shownMonster = null;
                     infoIsOpen = false;
                 }
             }

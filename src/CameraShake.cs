@@ -105,9 +105,9 @@ public class CameraShake : UnityEngine.MonoBehaviour {
 	/// <summary>
 	/// Always replaces the decay with 0.001, whatever the inspector holds.
 	/// </summary>
-	public void Shake(float intesity)
+	public void Shake(float intensity)
 	{
-		shakeIntensity = intesity;
+		shakeIntensity = intensity;
 		shakeDecay = 0.001f;
 	}
 }

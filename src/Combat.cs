@@ -511,17 +511,17 @@ public class Combat : MonoBehaviour
 		if(phase == CombatPhase.SelectSkill)
 		{
 			phase = CombatPhase.SelectTarget;
-		    Transform temp1;
+		    Transform targetPoint;
 			
 			// Range 4 aims at a point taken from the caster's own position and ignores the clicked
 			// target.
 			if(verifySkill[3] == 4)
 			{
-				temp1 = CombatSetup.Manager.GetTargetPoint(caster.gameObject, (SkillRange)verifySkill[3]);
+				targetPoint = CombatSetup.Manager.GetTargetPoint(caster.gameObject, (SkillRange)verifySkill[3]);
 			}
 			else
 			{
-		    	temp1 = CombatSetup.Manager.GetTargetPoint(storedGo, (SkillRange)verifySkill[3]);
+		    	targetPoint = CombatSetup.Manager.GetTargetPoint(storedGo, (SkillRange)verifySkill[3]);
 			}
 			
 		    if (beginBattle != null)
@@ -529,7 +529,7 @@ public class Combat : MonoBehaviour
 		        beginBattle(true);
 		    }
 			
-			caster.SendMessage("ExecuteAttackMove", temp1, SendMessageOptions.DontRequireReceiver);
+			caster.SendMessage("ExecuteAttackMove", targetPoint, SendMessageOptions.DontRequireReceiver);
 		}
 		else if(phase == CombatPhase.SelectItem)
 		{

@@ -85,19 +85,19 @@ public class CombatSetup : Identity
     {
         if (Combat.Manager.currentTurn == Affiliation.player)
         {
-            int temp = 0;
+            int doneCount = 0;
             for (int j = 0; j < PlayerParty.Count; j++)
             {
                 if (PlayerParty[j].gameObject.activeSelf)
                 {
                     if (PlayerParty[j].CheckStatusEffect(StatusAilment.stun) || ((PlayerParty[j].hasAttacked) && PlayerParty.Count != 1))
                     {
-                        temp++;
+                        doneCount++;
                     }
                 }
             }
-            // Inactive members never add to temp, so one inactive member stops the automatic pass.
-            if (temp >= PlayerParty.Count)
+            // Inactive members never add to doneCount, so one inactive member stops the automatic pass.
+            if (doneCount >= PlayerParty.Count)
             {
                 Combat.Manager.ChangeTurn();
             }
@@ -112,8 +112,8 @@ public class CombatSetup : Identity
 		
 		InitializeEnemies();
 		
-		int temp = Mission.Manager.selectedMission;
-		Transform newBg = Resource.Manager.RequestObject(Mission.Manager.missionSheet[temp].background
+		int missionIndex = Mission.Manager.selectedMission;
+		Transform newBg = Resource.Manager.RequestObject(Mission.Manager.missionSheet[missionIndex].background
 		                           , bgParent, string.Empty, true).transform;
 		newBg.SendMessage("MakePixelPerfect", SendMessageOptions.DontRequireReceiver);
 		
@@ -134,10 +134,10 @@ public class CombatSetup : Identity
 
             if (playerPartyList[i] != string.Empty)
             {
-                GameObject temp = Resource.Manager.RequestObject(playerPartyList[i], PlayerPartyPositions[i], string.Empty, true);
-                SetLayerRecursively(temp, PlayerPartyPositions[i].gameObject.layer);
-                temp.transform.localScale = PlayerPartyPositions[i].localScale;
-                PlayerParty.Add(temp.GetComponent<MonsterBase>());
+                GameObject monsterGO = Resource.Manager.RequestObject(playerPartyList[i], PlayerPartyPositions[i], string.Empty, true);
+                SetLayerRecursively(monsterGO, PlayerPartyPositions[i].gameObject.layer);
+                monsterGO.transform.localScale = PlayerPartyPositions[i].localScale;
+                PlayerParty.Add(monsterGO.GetComponent<MonsterBase>());
 
                 if (playerMonId[i] == -1)
                 {
@@ -181,10 +181,10 @@ public class CombatSetup : Identity
 
             if (enemyPartyList[i] != string.Empty)
             {
-                GameObject temp = Resource.Manager.RequestObject(enemyPartyList[i], EnemyPartyPositions[i], string.Empty, true);
-                SetLayerRecursively(temp, EnemyPartyPositions[i].gameObject.layer);
-                temp.transform.localScale = EnemyPartyPositions[i].localScale;
-                EnemyParty.Add(temp.GetComponent<MonsterBase>());
+                GameObject monsterGO = Resource.Manager.RequestObject(enemyPartyList[i], EnemyPartyPositions[i], string.Empty, true);
+                SetLayerRecursively(monsterGO, EnemyPartyPositions[i].gameObject.layer);
+                monsterGO.transform.localScale = EnemyPartyPositions[i].localScale;
+                EnemyParty.Add(monsterGO.GetComponent<MonsterBase>());
                 EnemyParty[EnemyParty.Count - 1].BaseLVL = enemyLevels[i];
                 EnemyParty[EnemyParty.Count - 1].monstername = (string)Monster.Manager.GetMonsterInfo(enemyPartyList[i], MonsterInfoType.name);
                 EnemyParty[EnemyParty.Count - 1].Affiliation = Affiliation.enemy;
@@ -500,19 +500,19 @@ public class CombatSetup : Identity
     /// </summary>
     public Transform StatBarPositions(Affiliation affil, int layer)
     {
-        Transform temp = MyTrans;
+        Transform statParent = MyTrans;
         if (affil == Affiliation.player)
         {
             switch (layer)
             {
                 case 13:
-                    temp = playerstatparent[2];
+                    statParent = playerstatparent[2];
                     break;
                 case 14:
-                    temp = playerstatparent[0];
+                    statParent = playerstatparent[0];
                     break;
                 case 15:
-                    temp = playerstatparent[1];
+                    statParent = playerstatparent[1];
                     break;
             }
         }
@@ -521,16 +521,16 @@ public class CombatSetup : Identity
             switch (layer)
             {
                 case 13:
-                    temp = enemystatparent[2];
+                    statParent = enemystatparent[2];
                     break;
                 case 14:
-                    temp = enemystatparent[0];
+                    statParent = enemystatparent[0];
                     break;
                 case 15:
-                    temp = enemystatparent[1];
+                    statParent = enemystatparent[1];
                     break;
             }
         }
-        return temp;
+        return statParent;
     }
 }

@@ -48,12 +48,12 @@ public class CureAll : SkillBase {
 			}
 		}
 		
-		List<StatusEffectBase> seb = primaryTarget.GetStatusEffects;
+		List<StatusEffectBase> statusEffects = primaryTarget.GetStatusEffects;
 		
 		// Backwards, as RemoveStatusEffect takes the entry out of this list.
-		for(int i = seb.Count - 1; i >= 0; i--)
+		for(int i = statusEffects.Count - 1; i >= 0; i--)
 		{
-			seb[i].RemoveStatusEffect();
+			statusEffects[i].RemoveStatusEffect();
 		}
 		
 		Resource.Manager.RequestObject("HpHeal", string.Empty, true).GetComponent<RecoverEffect>().PlayAnimationModule(this.MyGO, primaryTarget.gameObject, string.Empty, 0);

@@ -26,11 +26,11 @@ public class DamageSkill : SkillBase
 		MyTrans.position = caster.transform.position;
 		Audio.Manager.PlaySound(soundClip);
 
-		GameObject gos;
-		gos = Resource.Manager.RequestObject ("GenericHitEffect", string.Empty, true);
+		GameObject hitEffect;
+		hitEffect = Resource.Manager.RequestObject ("GenericHitEffect", string.Empty, true);
 		// The string names the method on this skill that the hit effect calls back when its
 		// animation ends; renaming that method breaks the callback.
-		gos.GetComponent <GenericHitEffect> ().PlayAnimationModule (MyGO, primaryTarget.gameObject, "GenericHitEffectDamage", 0f);
+		hitEffect.GetComponent <GenericHitEffect> ().PlayAnimationModule (MyGO, primaryTarget.gameObject, "GenericHitEffectDamage", 0f);
 		
 		yield return null;
 	}

@@ -64,8 +64,8 @@ public class DeathMonitorController : Identity {
         for(int i = 0; i < registeredEngkantos.Count; i++) {
             deathTimedEvents.Add(new DeathTimedEvent());
             // Duration grows with level, e.g. level 25 gives 1000.
-            int milliseconds = MonsterCollection.Manager.monSheet[registeredEngkantos[i]].currentLevel * 40;
-            deathTimedEvents[deathTimedEvents.Count - 1].RegisterTimeEvent(registeredEngkantos[i], milliseconds);
+            int seconds = MonsterCollection.Manager.monSheet[registeredEngkantos[i]].currentLevel * 40;
+            deathTimedEvents[deathTimedEvents.Count - 1].RegisterTimeEvent(registeredEngkantos[i], seconds);
         }
 
         // Saves right after registering so the new timers survive a crash or quit.
@@ -77,12 +77,12 @@ public class DeathMonitorController : Identity {
     /// </summary>
     public int ReviveCost {
         get {
-            int milliseconds = 0;
+            int totalLevel = 0;
             for(int i = 0; i < registeredEngkantos.Count; i++) {
-                milliseconds += MonsterCollection.Manager.monSheet[registeredEngkantos[i]].currentLevel;
+                totalLevel += MonsterCollection.Manager.monSheet[registeredEngkantos[i]].currentLevel;
             }
 
-            return (milliseconds * 12);
+            return (totalLevel * 12);
         }
     }
 

@@ -57,33 +57,33 @@ public class EnemyAIController : Identity {
             attacker.MonsterIsClicked();
         }
 
-        List<SkillBtn> tempSkills = new List<SkillBtn>();
+        List<SkillBtn> usableSkills = new List<SkillBtn>();
         List<int> prob = new List<int>();
-        int total = 0, temp = 0;
+        int total = 0, weight = 0;
         for(int i = 0; i < skillButtons.Length; i++) {
             if(skillButtons[i].isClickable == true) {
-                tempSkills.Add(skillButtons[i]);
+                usableSkills.Add(skillButtons[i]);
                 // Weight depends on button position, not on how many are usable: earlier buttons
                 // are likelier. With 4 buttons, weights are 40, 30, 20, 10.
-                temp = 10 * skillButtons.Length - 10 * i;
-                total += temp;
+                weight = 10 * skillButtons.Length - 10 * i;
+                total += weight;
                 // Running totals; e.g. 40, 70, 90, 100. A roll in 0 to 99 below 40 picks the first
                 // skill.
                 prob.Add(total);
             }
         }
 
-        if(tempSkills.Count > 0) {
-            int num = UnityEngine.Random.Range(0, total);
+        if(usableSkills.Count > 0) {
+            int roll = UnityEngine.Random.Range(0, total);
             int choice = 0;
             for(int i = 0; i < prob.Count; i++) {
-                if(num < prob[i]) {
+                if(roll < prob[i]) {
                     choice = i;
                     break;
                 }
             }
 
-            tempSkills[choice].EnemySkillIsClicked();
+            usableSkills[choice].EnemySkillIsClicked();
 
             if(rig_defender == null) {
                 defender = CombatSetup.Manager.GetTargets();
@@ -98,12 +98,12 @@ public class EnemyAIController : Identity {
         }
 
         // With no usable skill or no target, the turn passes, but only while player units remain.
-        if(tempSkills.Count == 0 || defender == null) {
+        if(usableSkills.Count == 0 || defender == null) {
             if(CombatSetup.Manager.GetNoOfPlayers(Affiliation.player) != 0) {
                 if(defender != null)
-                    Debug.Log("Start Enemy Turn - Changed Turn " + tempSkills.Count + " " + defender.name + " " + CombatSetup.Manager.GetNoOfPlayers(Affiliation.player));
+                    Debug.Log("Start Enemy Turn - Changed Turn " + usableSkills.Count + " " + defender.name + " " + CombatSetup.Manager.GetNoOfPlayers(Affiliation.player));
                 else
-                    Debug.Log("Start Enemy Turn - Changed Turn " + tempSkills.Count + " " + CombatSetup.Manager.GetNoOfPlayers(Affiliation.player));
+                    Debug.Log("Start Enemy Turn - Changed Turn " + usableSkills.Count + " " + CombatSetup.Manager.GetNoOfPlayers(Affiliation.player));
                 Combat.Manager.ChangeTurn();
             }
         }

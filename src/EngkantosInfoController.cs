@@ -63,19 +63,19 @@ public class EngkantosInfoController : AddMenuController                        
     {
         displayedMonID  = i;
         monSheet        = MonsterCollection.Manager.monSheet[i];
-        int levelcap    = monSheet.currentLevel;
+        int currentLevel = monSheet.currentLevel;
 
-        exp.text     = "exp   " + monSheet.currentXP + "/" + MonsterCollection.Manager.ComputedExpGoal(levelcap);
-        hp.text      = "hp   "  + monSheet.HP(levelcap);
-        sp.text      = "sp   "  + monSheet.SP(levelcap);
-        str.text     = "str   " + monSheet.STR(levelcap);
-        agi.text     = "agi   " + monSheet.AGI(levelcap);
+        exp.text     = "exp   " + monSheet.currentXP + "/" + MonsterCollection.Manager.ComputedExpGoal(currentLevel);
+        hp.text      = "hp   "  + monSheet.HP(currentLevel);
+        sp.text      = "sp   "  + monSheet.SP(currentLevel);
+        str.text     = "str   " + monSheet.STR(currentLevel);
+        agi.text     = "agi   " + monSheet.AGI(currentLevel);
 
         trainingPoints.text = "Training Points: " + monSheet.currentTP;
 
         sprite.spriteName   = monSheet.name;                                    //Put UI information
         name.text           = Language.Manager.Localize(monSheet.name);
-        level.text          = "level " + levelcap;
+        level.text          = "level " + currentLevel;
         Language.Manager.Localize(monSheet.name + "_desc", description, "HighTower");
 
         // Exactly four skill slots are filled, so the sorted list must hold at least four entries

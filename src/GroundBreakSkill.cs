@@ -29,11 +29,11 @@ public class GroundBreakSkill : SkillBase
 		go.GetComponent <GroundEffect> ().PlayAnimationModule (MyGO, MyGO, "RemoveGroundEffect", 0f);
 		
 		
-		GameObject gos;
-		gos = Resource.Manager.RequestObject ("GenericHitEffect", string.Empty, true);
+		GameObject hitEffect;
+		hitEffect = Resource.Manager.RequestObject ("GenericHitEffect", string.Empty, true);
 		// Damage to the primary target happens in GenericHitEffectDamage when this hit animation
 		// ends.
-		gos.GetComponent <GenericHitEffect> ().PlayAnimationModule (MyGO, primaryTarget.gameObject, "GenericHitEffectDamage", 0f);
+		hitEffect.GetComponent <GenericHitEffect> ().PlayAnimationModule (MyGO, primaryTarget.gameObject, "GenericHitEffectDamage", 0f);
 		
 		yield return null;
 	}

@@ -141,7 +141,7 @@ public class InGameShopController : Identity
                 
                 // The item loader is rebuilt so the new quantity shows there too.
                 ilc.ReleaseItemRoster();
-                ilc.PopuplateItemRoster();
+                ilc.PopulateItemRoster();
             }
         }
     }

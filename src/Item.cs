@@ -48,13 +48,13 @@ public class Item : MonoBehaviour {
     /// loop never breaks.
     /// </summary>
     public int ItemInfo(string itemName) { // function for getting the index of the item name inside the item sheet
-        int itemInt = -1;
+        int index = -1;
         for (int i=0; i<itemSheet.Count; i++) {
             if (itemName == itemSheet[i].itemName) {
-                itemInt = i;
+                index = i;
             }
         }
-        return itemInt;
+        return index;
     }
 
     /// <summary>
@@ -62,16 +62,16 @@ public class Item : MonoBehaviour {
     /// failing; an empty sheet throws.
     /// </summary>
     public int[] VerifyItem(string itemName) { // function for checking what the target type and skill type of the item is if and only if the item is being used in battle
-        int itemInt = 0;
+        int index = 0;
         for (int i=0; i<itemSheet.Count; i++) {
             if (itemName == itemSheet[i].itemName) {
-                itemInt = i;
+                index = i;
             }
         }
 
         // Element 0 is the target type, element 1 the skill type, both as their enum integer
         // values.
-        return new int[2] {(int)itemSheet[itemInt].targetType, (int)itemSheet[itemInt].skillType};
+        return new int[2] {(int)itemSheet[index].targetType, (int)itemSheet[index].skillType};
     }
 
     /// <summary>

@@ -27,7 +27,7 @@ public class ItemLoaderController : Identity
     public override void RegisterThis ()
     {
         base.RegisterThis ();
-        PopuplateItemRoster();
+        PopulateItemRoster();
     }
 
     public override void UnregisterThis ()
@@ -42,7 +42,7 @@ public class ItemLoaderController : Identity
         return itemRoster;
     }
 
-    public void PopuplateItemRoster ()
+    public void PopulateItemRoster ()
     {
         for (int i = 0; i < itemList.Length; ++i) 
 		{

@@ -35,15 +35,15 @@ public class LifestealBuff : SkillBase
 
 	public void LifestealEffectBuff (GameObject go)
 	{		
-		GameObject damage;
+		GameObject modifier;
 		
 		// The modifier is spawned at the target and initialised with the skill name, caster and
 		// target.
-		damage = Resource.Manager.RequestObject ("Lifesteal", primaryTarget.transform, string.Empty, true);
+		modifier = Resource.Manager.RequestObject ("Lifesteal", primaryTarget.transform, string.Empty, true);
 		
-		damage.GetComponent <SkillModifierBase> ().Initializer (skillname, caster, primaryTarget);
+		modifier.GetComponent <SkillModifierBase> ().Initializer (skillname, caster, primaryTarget);
 		// Reparented under the effects panel after it is set up at the target's transform.
-		damage.transform.parent	=	Combat.Manager.effectsPanel;
+		modifier.transform.parent	=	Combat.Manager.effectsPanel;
 		
 		Resource.Manager.ReleaseObject (go);
 		// Finish follows release of the curse effect, once the modifier exists.

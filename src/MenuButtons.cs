@@ -43,23 +43,23 @@ public class MenuButtons : Identity {
 	
 	public void OnClick()
 	{
-        UIButtonTween[] sprites = GetComponentsInChildren<UIButtonTween>();
+        UIButtonTween[] buttonTweens = GetComponentsInChildren<UIButtonTween>();
 
         if (id == 4 || id == 5)
         {
             if (SaveData.Manager.LoadTutorial() != 2)
             {
-                for (int x = 0; x < sprites.Length; x++)
+                for (int x = 0; x < buttonTweens.Length; x++)
                 {
                     // Turns off the button tweens so a locked button gives no visual response.
-                    sprites[x].enabled = false;
+                    buttonTweens[x].enabled = false;
                 }
             }
             else
             {
-                for (int x = 0; x < sprites.Length; x++)
+                for (int x = 0; x < buttonTweens.Length; x++)
                 {
-                    sprites[x].enabled = true;
+                    buttonTweens[x].enabled = true;
                 }
 
                 if (isChangePage)
@@ -75,9 +75,9 @@ public class MenuButtons : Identity {
         }
         else
         {
-            for (int x = 0; x < sprites.Length; x++)
+            for (int x = 0; x < buttonTweens.Length; x++)
             {
-                sprites[x].enabled = true;
+                buttonTweens[x].enabled = true;
             }
 
             if (isChangePage)

@@ -424,7 +424,7 @@ public class Mission : MonoBehaviour
 	public void AssignLocations ()
 	{
 		//Luzon //0 
-		string[] temp1 = new string[]{
+		string[] luzonBackgrounds = new string[]{
 			"Volcano",//0
 			"Forest",
 			"Forest",
@@ -470,7 +470,7 @@ public class Mission : MonoBehaviour
 		// Loops over the sheet length, so a sheet longer than this list throws.
 		for(int i = 0; i < luzonSheet.Length; i++)
 		{
-			luzonSheet[i].background = temp1[i];
+			luzonSheet[i].background = luzonBackgrounds[i];
 		}
 	}
 	

@@ -687,11 +687,11 @@ public class MonsterBase : Identity
 		if(attackModule != null && Resource.Manager != null)
 			Resource.Manager.ReleaseObject(attackModule.gameObject);
 
-		for(int i1 = idleModule.Count - 1; i1 >= 0; i1--)
+		for(int iter = idleModule.Count - 1; iter >= 0; iter--)
 		{
 			if(Resource.Manager != null)
-				Resource.Manager.ReleaseObject(idleModule[i1].gameObject);
-			idleModule.Remove(idleModule[i1]);
+				Resource.Manager.ReleaseObject(idleModule[iter].gameObject);
+			idleModule.Remove(idleModule[iter]);
 		}
 			
 		// The disabled marker is always released before it is re-created, so at most one exists
@@ -954,15 +954,15 @@ public class MonsterBase : Identity
 				Debug.Log(attacker.gameObject + " deals " + (Mathf.Round(damage - defend)) + " CRIT DAMAGE to " + base.gameObject);
 
 			//floating combat text
-			float t = Mathf.Round(damage - defend);
-			string s = "[FFFFFF]";
+			float damageDealt = Mathf.Round(damage - defend);
+			string colorTag = "[FFFFFF]";
 			if(isCrit)
-				s = "[FF6600]";
+				colorTag = "[FF6600]";
 			
-			AnimateFloatingText(s + t + "[-]", 0f, 1f, FloatingTextDirection.up, string.Empty, Color.white);
+			AnimateFloatingText(colorTag + damageDealt + "[-]", 0f, 1f, FloatingTextDirection.up, string.Empty, Color.white);
 			// Goes through the HP setter, which clamps, updates the bar and may trigger death, so
 			// HP must be reread afterwards rather than computed locally.
-			HP -= t;
+			HP -= damageDealt;
 
 			// The hurt animation only plays on survivors; a dead monster has already been handed
 			// to MonsterDeath by the setter.

@@ -2,7 +2,7 @@ using UnityEngine;
 public class MoveToResize : AnimationModule
 {
 	TweenScale MyTscale;
-	Vector3 vec = new Vector3();
+	Vector3 originalScale = new Vector3();
 
 	/// <summary>
 	/// Pings the X scale out by 10 units and back until stopped.
@@ -14,10 +14,10 @@ public class MoveToResize : AnimationModule
 		MyTscale.style = UITweener.Style.PingPong;
 		MyTscale.method = UITweener.Method.EaseInOut;
 		// Keeps the starting scale so stop can set it back exactly.
-		vec = fr.transform.localScale;
-		MyTscale.from = vec;
+		originalScale = fr.transform.localScale;
+		MyTscale.from = originalScale;
 		
-		MyTscale.to = new Vector3(vec.x+10f,vec.y,vec.z);
+		MyTscale.to = new Vector3(originalScale.x+10f,originalScale.y,originalScale.z);
 
 	}
 	
@@ -26,7 +26,7 @@ public class MoveToResize : AnimationModule
 			// Reverses, makes it play once, then snaps to the stored scale.
 			MyTscale.Play(false);
 			MyTscale.style = UITweener.Style.Once;
-			targetObj.transform.localScale = vec;
+			targetObj.transform.localScale = originalScale;
 		}
 	}
 }

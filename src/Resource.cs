@@ -191,11 +191,11 @@ public class Resource : MonoBehaviour
         Debug.Log("ON LEVEL WAS LOADED - RESOURCE MANAGER");
         for (int resourceDataIndex = 0; resourceDataIndex < resourceData.Count; resourceDataIndex++)
         {
-            for (int resourceDataCount = resourceData[resourceDataIndex].cacheData.Count - 1; resourceDataCount >= 0; resourceDataCount--)
+            for (int cacheDataIndex = resourceData[resourceDataIndex].cacheData.Count - 1; cacheDataIndex >= 0; cacheDataIndex--)
             {
-                if (resourceData[resourceDataIndex].cacheData[resourceDataCount].go == null)
+                if (resourceData[resourceDataIndex].cacheData[cacheDataIndex].go == null)
                 {
-                    resourceData[resourceDataIndex].cacheData.Remove(resourceData[resourceDataIndex].cacheData[resourceDataCount]);
+                    resourceData[resourceDataIndex].cacheData.Remove(resourceData[resourceDataIndex].cacheData[cacheDataIndex]);
                 }
 
             }

@@ -113,22 +113,22 @@ public class ShopController : AddMenuController {
 				switch(index)
 				{
 					case 0:
-						offsetX = PopuplateEngkantoShop(offsetX, i);
+						offsetX = PopulateEngkantoShop(offsetX, i);
 					break;
 					
 					case 1:
-						offsetX = PopuplateItemShop(offsetX, i);
+						offsetX = PopulateItemShop(offsetX, i);
 					break;
 					
 					case 2:
-						offsetX = PopuplateEquipmentShop(offsetX, i);
+						offsetX = PopulateEquipmentShop(offsetX, i);
 					break;
 				}
 			}
 		}
 	}
 	
-	public float PopuplateEngkantoShop(float increment_offsetX, int i)
+	public float PopulateEngkantoShop(float increment_offsetX, int i)
 	{
 		if(Item.Manager.itemSheet[i].itemType == ItemType.engkanto)
 		{
@@ -163,7 +163,7 @@ public class ShopController : AddMenuController {
 		return increment_offsetX;
 	}
 	
-	public float PopuplateItemShop(float increment_offsetX, int i)
+	public float PopulateItemShop(float increment_offsetX, int i)
 	{
 		if(Item.Manager.itemSheet[i].itemType == ItemType.item)
 		{
@@ -193,7 +193,7 @@ public class ShopController : AddMenuController {
 		return increment_offsetX;
 	}
 	
-	public float PopuplateEquipmentShop(float increment_offsetX, int i)
+	public float PopulateEquipmentShop(float increment_offsetX, int i)
 	{
 		if(Item.Manager.itemSheet[i].itemType == ItemType.equipment)
 		{

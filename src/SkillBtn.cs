@@ -139,7 +139,7 @@ public class SkillBtn : Identity {
 			}
 			
 			if(isClickable){
-				float spCost = caster.SP;
+				float currentSP = caster.SP;
 				float spBuffer = caster.spCostBuffer;
 				int[] sk = Skills.Manager.VerifySkill(imageSprite.spriteName);
 				// The color is reset to white here only, so banned or locked colors set above stay
@@ -147,7 +147,7 @@ public class SkillBtn : Identity {
 				imageSprite.color = Color.white;
 				// sk[2] is used as the SP cost with the caster's buffer added in; freeCost skips
 				// this check.
-				if(spCost < sk[2] +  Mathf.RoundToInt(sk[2] * spBuffer) && !Combat.Manager.freeCost){
+				if(currentSP < sk[2] +  Mathf.RoundToInt(sk[2] * spBuffer) && !Combat.Manager.freeCost){
 					imageSprite.color = Combat.Manager.skillCostColor;
 					isClickable = false;	
 				}

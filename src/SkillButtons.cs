@@ -127,12 +127,12 @@ public class SkillButtons : Identity {
 			}
 			
 			if(isClickable){
-				float spCost = caster.SP;
+				float currentSP = caster.SP;
 				float spBuffer = caster.spCostBuffer;
 				int[] sk = Skills.Manager.VerifySkill(MySprite.spriteName);
 				// Cost here is sk[2] plus the caster's spCostBuffer share, rounded; freeCost skips
 				// it.
-				if(spCost < sk[2] +  Mathf.RoundToInt(sk[2] * spBuffer) && !Combat.Manager.freeCost){
+				if(currentSP < sk[2] +  Mathf.RoundToInt(sk[2] * spBuffer) && !Combat.Manager.freeCost){
 					MySprite.color = Combat.Manager.skillCostColor;
 					isClickable = false;	
 				}

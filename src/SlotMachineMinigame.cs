@@ -245,19 +245,19 @@ public class SlotMachineMinigame : UnityEngine.MonoBehaviour
 	
 	public  System.Collections.IEnumerator EvaluateSlotRolls()
 	{
-		int isCaptured = 0;
+		int winningReels = 0;
 		for(int x=0; x < slotRoll.Length; x++)
 		{
 			if(slotRoll[x].GetSlotResult())
 			{
-				isCaptured++;
+				winningReels++;
 			}
-			UnityEngine.Debug.Log("Slot Roll Result: " + slotRoll[x].slot_item[slotRoll[x].setIndex].spriteName + " isCaptured: " + isCaptured);
+			UnityEngine.Debug.Log("Slot Roll Result: " + slotRoll[x].slot_item[slotRoll[x].setIndex].spriteName + " isCaptured: " + winningReels);
 		}
 		yield return new UnityEngine.WaitForSeconds(1f);
 		// Three or more winning reels capture the monster, so with fewer reels only autoCap can
 		// succeed.
-		if( isCaptured >= 3 || autoCap)
+		if( winningReels >= 3 || autoCap)
 			Combat.Manager.MonsterCaptureSuccess();
 		else
 			Combat.Manager.MonsterCaptureFailed();

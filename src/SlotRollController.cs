@@ -21,16 +21,16 @@ public class SlotRollController : MonoBehaviour {
 	{
 		// The last three sprites repeat the first ones, so the reel's looping end matches its
 		// start. With 10 sprites, entries 0-2 are also copied to 7-9.
-		int number = slot_item.Count - 3;
+		int wrapStart = slot_item.Count - 3;
 		for(int i = 0; i<str.Length; i++)
 		{
 			slot_item[i].spriteName = str[i];
 			slot_item[i].MakePixelPerfect();
 			
-			if(number + i < slot_item.Count)
+			if(wrapStart + i < slot_item.Count)
 			{
-				slot_item[number + i].spriteName = str[i];
-				slot_item[number + i].MakePixelPerfect();
+				slot_item[wrapStart + i].spriteName = str[i];
+				slot_item[wrapStart + i].MakePixelPerfect();
 			}
 		}
 	}

@@ -29,8 +29,8 @@ public class StatusEffectBase : Identity {
 		// The roll is 0 to 98. Immune targets, a failed roll, or a target at the effect's cap release
 		// the effect at once, without RemoveStatusEffect, whose overrides give back what was never
 		// taken.
-		int eff = UnityEngine.Random.Range(0, 99);
-		if(eff < statusEffectValues.StatusEffectChance && !target.StatusImmunity){
+		int roll = UnityEngine.Random.Range(0, 99);
+		if(roll < statusEffectValues.StatusEffectChance && !target.StatusImmunity){
 			CheckEffectIteration();
 		}
 		if(!target.GetStatusEffects.Contains(this)){

@@ -254,11 +254,11 @@ public class TrainingController : AddMenuController {
 				
 				// Level 0 trains for 20; otherwise length is level squared times 90, so level 2
 				// gives 360 and level 5 gives 2250.
-				int _timeLength = 20;
+				int timeLength = 20;
 				if(level != 0)
-					_timeLength = Mathf.RoundToInt(level * 3000 * (level * .03f));
+					timeLength = Mathf.RoundToInt(level * 3000 * (level * .03f));
 				
-				trainTimedEvents[trainTimedEvents.Count -1].RegisterTimeEvent(displayedMonID, tc, _timeLength, this);
+				trainTimedEvents[trainTimedEvents.Count -1].RegisterTimeEvent(displayedMonID, tc, timeLength, this);
 				trainTimedEvents[trainTimedEvents.Count -1].timedCallback += timedCallback;
 			}
 		}

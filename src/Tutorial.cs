@@ -50,9 +50,9 @@ public class Tutorial : DialogueMenu {
 	/// Changes only z, so x and y stay where they were placed.
 	/// </summary>
 	public void SetUiTextureTransform(UITexture uiTexture, float zPos, Shader shader){
-		Vector3 a = uiTexture.transform.localPosition;
-		a.z = zPos;
-		uiTexture.transform.localPosition = a;
+		Vector3 pos = uiTexture.transform.localPosition;
+		pos.z = zPos;
+		uiTexture.transform.localPosition = pos;
 		uiTexture.shader = shader;
 		uiTexture.gameObject.SetActive(true);
 	}
