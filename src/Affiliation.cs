@@ -1,9 +1,7 @@
 /// <summary>
-/// The side a monster fights on; player0 and player1 are older names of player.
+/// The side a monster fights on.
 /// </summary>
 public enum Affiliation {
 	player = 0,
-	enemy = 1,
-	player0 = player,
-	player1 = player
+	enemy = 1
 }

@@ -131,7 +131,7 @@ public class MonsterBase : Identity
 			else if(isGuest)
 				NumberOfPlayers++;
 		}
-		else if(Affiliation == Affiliation.player0)
+		else if(Affiliation == Affiliation.player)
 		{
 			monSheet = MonsterCollection.Manager.monSheet[monsterID];
 			monstername = monSheet.name;
@@ -288,7 +288,7 @@ public class MonsterBase : Identity
 
 				if(Affiliation == Affiliation.enemy)
 					NumberOfEnemies--;
-				else if(Affiliation == Affiliation.player0)
+				else if(Affiliation == Affiliation.player)
 					NumberOfPlayers--;
 
 				RemoveModules();
@@ -716,7 +716,7 @@ public class MonsterBase : Identity
 
 		if(captureButton != null)
 		{
-			if(Combat.Manager.currentTurn == Affiliation.player0)
+			if(Combat.Manager.currentTurn == Affiliation.player)
 			{
 				if(MonSide == MonsterSide.hybrid && Affiliation == Affiliation.enemy)
 				{
@@ -1012,7 +1012,7 @@ public class MonsterBase : Identity
 	{
 		if(!disableClick)
 		{
-			if(Combat.Manager.currentTurn == Affiliation.player0)
+			if(Combat.Manager.currentTurn == Affiliation.player)
 				MonsterIsClicked();
 			else if(Combat.Manager.testMode)
 				MonsterIsClicked();
@@ -1021,7 +1021,7 @@ public class MonsterBase : Identity
 
 	public void OnDoubleClick()
 	{
-		if(!disableDoubleClick && Combat.Manager.currentTurn == Affiliation.player0)
+		if(!disableDoubleClick && Combat.Manager.currentTurn == Affiliation.player)
 		{
 			if(Combat.Manager.phase != CombatPhase.SelectTarget && Combat.Manager.phase != CombatPhase.EndTurn)
 				Combat.Manager.ShowMonsterInfo(this, true);

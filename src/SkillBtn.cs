@@ -55,7 +55,7 @@ public class SkillBtn : Identity {
 	}
 	
 	public void OnClick(){
-		if(Combat.Manager.currentTurn == Affiliation.player1){
+		if(Combat.Manager.currentTurn == Affiliation.player){
 			SkillIsClicked();
 		}else if(Combat.Manager.testMode){
 			SkillIsClicked();
@@ -158,8 +158,8 @@ public class SkillBtn : Identity {
 	public void changedTurn(int i){
 		isChecked = false;
 		PlayTweener(isChecked);
-		// The collider stays off in test mode, even on player1's turn.
-		if (Combat.Manager.currentTurn == Affiliation.player1 && !Combat.Manager.testMode){
+		// The collider stays off in test mode, even on the player's turn.
+		if (Combat.Manager.currentTurn == Affiliation.player && !Combat.Manager.testMode){
 			MyCol.enabled = true;
 		}else{
 			MyCol.enabled = false;

@@ -40,7 +40,7 @@ public class SkillButtons : Identity {
 	}
 	
 	public void OnClick(){
-		if(Combat.Manager.currentTurn == Affiliation.player1){
+		if(Combat.Manager.currentTurn == Affiliation.player){
 			SkillIsClicked();
 		}else if(Combat.Manager.testMode){
 			SkillIsClicked();
@@ -141,10 +141,10 @@ public class SkillButtons : Identity {
 	}
 	
 	public void changedTurn(int i){
-		// Each turn change clears the selection, and only player1 outside test mode gets a live
-		// collider.
+		// Each turn change clears the selection, and only the player's turn outside test mode gets a
+		// live collider.
 		checkbox.isChecked = false;
-		if (Combat.Manager.currentTurn == Affiliation.player1 && !Combat.Manager.testMode){
+		if (Combat.Manager.currentTurn == Affiliation.player && !Combat.Manager.testMode){
 			MyCol.enabled = true;
 		}else{
 			MyCol.enabled = false;
