@@ -513,9 +513,9 @@ public class Combat : MonoBehaviour
 			phase = CombatPhase.SelectTarget;
 		    Transform targetPoint;
 			
-			// Range 4 aims at a point taken from the caster's own position and ignores the clicked
-			// target.
-			if(verifySkill[3] == 4)
+			// A stationary skill aims at a point taken from the caster's own position and ignores the
+			// clicked target.
+			if(verifySkill[3] == (int)SkillRange.stationary)
 			{
 				targetPoint = CombatSetup.Manager.GetTargetPoint(caster.gameObject, (SkillRange)verifySkill[3]);
 			}
